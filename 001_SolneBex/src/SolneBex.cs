@@ -1,0 +1,31 @@
+using Microsoft.Tools.WindowsInstallerXml.Bootstrapper;
+using System.Security.Principal;
+using System.Windows.Threading;
+
+namespace SolneBex
+{
+    internal class SolneBex : BootstrapperApplication
+    {
+        public static Dispatcher BootstrapperDispatcher { get; private set; }
+
+        protected override void Run()
+        {
+
+            this.Engine.Log(LogLevel.Verbose, "Launching Custom UI");
+            BootstrapperDispatcher = Dispatcher.CurrentDispatcher;
+            MainWindow window = new MainWindow(this);     
+            // Detect runs asynchronously. Its events reach handlers already subscribed in the
+            // MainWindow constructor.
+            window.Bootstrapper.Engine.Detect();            
+            window.DataContext = window;
+            window.Closed += (sender, e) => BootstrapperDispatcher.InvokeShutdown();
+            window.Show();
+
+            // This blocks until some code calls InvokeShutdown. Quit then ends the bundle with
+            // exit code 0.
+            Dispatcher.Run();
+            this.Engine.Quit(0);
+         
+        }
+    }
+}

@@ -1,0 +1,564 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows;
+using System.Windows.Media.Animation;
+using System.Windows.Threading;
+using Microsoft.Win32;
+
+namespace BraveLor
+{
+    public partial class OptimizePanel
+    {
+        /// <summary>
+        /// Runs on the UI thread. Only the path is used. A result of 0 from Filedeletepathwise
+        /// counts the file as used. Any other result lists it as removable and bumps both the
+        /// category count and the utility total.
+        /// </summary>
+        private void OfflineWebpages1workDelegateLabel21(int i, string file, int pro, int pro1, int filecount, double size)
+        {
+            string fileinfo;
+            fileinfo = file.ToString();
+            int istestused = Quickscan.Filedeletepathwise(fileinfo);
+            if (istestused == 0)
+            {
+                // Convert.ToInt32 throws FormatException unless the box holds digits. The reset
+                // handler puts "0" back into every box parsed here.
+                int sum9998 = Convert.ToInt32(utilityfilecountused.Text) + 1;
+                utilityfilecountused.Text = sum9998.ToString();
+            }
+            else
+            {
+                tempfilelistbox.Items.Add(fileinfo);
+                txtfile.Text = fileinfo;
+                int sum7878 = Convert.ToInt32(OfflineWebpagescount111.Text) + 1;
+                OfflineWebpagescount111.Text = sum7878.ToString();
+                int sum6 = Convert.ToInt32(utilityfilecount.Text) + 1;
+                utilityfilecount.Text = sum6.ToString();
+            }
+        }
+        private void OfflineWebpages1workdemo1(int i)
+        {
+
+        }
+
+        /// <summary>
+        /// After the document-tool scan, the console scan runs next if its box is checked.
+        /// Otherwise the run goes straight to the totals stage.
+        /// </summary>
+        private void MSword1work_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
+        {
+            // The progress ring is drawn full before the next stage starts.
+            circlepro.EndAngle = 360;
+            lblpre.Content = "100%";
+            // A cancelled scan starts no further stage.
+            if (!e.Cancelled)
+            {
+                if (MSConsole511.IsChecked == true)
+                {
+                    // RunWorkerAsync throws InvalidOperationException while the worker is still
+                    // running, hence the IsBusy check.
+                    if (!MSManagementConsolework1.IsBusy)
+                    {
+                        scanfiletype.Content = "Fix -MS Management Console";
+                        // Handlers and the cancellation flag are set before RunWorkerAsync so the
+                        // run uses them.
+                        MSManagementConsolework1.DoWork += MSManagementConsole1work_DoWork;
+                        MSManagementConsolework1.RunWorkerCompleted += MSManagementConsole1work_RunWorkerCompleted;
+                        MSManagementConsolework1.WorkerSupportsCancellation = true;
+                        MSManagementConsolework1.RunWorkerAsync();
+                    }
+                }
+                else
+                {
+                    Completework1.DoWork += Complete1work_DoWork;
+                    Completework1.RunWorkerCompleted += Complete1work_RunWorkerCompleted;
+                    Completework1.WorkerSupportsCancellation = true;
+                    Completework1.RunWorkerAsync();
+                }
+            }
+            else
+            {
+            }
+        }
+        /// <summary>
+        /// Scans the document-tool folder and all subfolders on a background thread. A missing
+        /// folder, an empty folder or any exception posts the no-op callback instead.
+        /// </summary>
+        private void MSword1work_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
+        {
+            try
+            {
+                int loldpro = 0;
+                int lconversionsize = 0;
+                int contagem = 0;
+                int contagemtest = 0;
+                if (Directory.Exists(MSword))
+                {
+                    // The GetFiles array is built once when the query is created, so Count() and
+                    // the foreach both walk the same snapshot. Any access error in GetFiles lands
+                    // in the catch below.
+                    var blocks = (from file in Directory.GetFiles(MSword, "*.*", SearchOption.AllDirectories) select file);
+                    if (blocks.Count() != 0)
+                    {
+                        foreach (string blockfile in blocks)
+                        {
+                            // Each file adds at least 5 ms to the scan, so 1,000 files take at
+                            // least 5 seconds.
+                            Thread.Sleep(5);
+                            contagemtest = contagemtest + 1;
+                            FileInfo fabloco = new FileInfo(blockfile);
+                            // Dividing by 1 leaves the byte length unchanged, and the long becomes
+                            // a double.
+                            double tamanho = fabloco.Length / 1;
+
+                            MSword1workDelegatedelegate resetDeleg12 = MSword1workDelegateLabel21;
+                            // The worker thread must not touch controls, so each file's counters
+                            // are queued onto the UI thread. The queued call runs later, not
+                            // before the next loop step.
+                            filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, resetDeleg12, loldpro, blockfile, lconversionsize, contagem, contagemtest, tamanho);
+                        }
+                    }
+                    else
+                    {
+                        // Empty folder: nothing is counted for this category.
+                        var x = 1;
+                        MSword1workdemo pdemo = MSword1workdemo1;
+                        filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, pdemo, x);
+                    }
+                }
+                else
+                {
+                    var x = 1;
+                    MSword1workdemo pdemo = MSword1workdemo1;
+                    filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, pdemo, x);
+                }
+            }
+            catch
+            {
+                var x = 1;
+                MSword1workdemo pdemo = MSword1workdemo1;
+                filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, pdemo, x);
+            }
+        }
+        private void MSword1workDelegateLabel21(int i, string file, int pro, int pro1, int filecount, double size)
+        {
+            string fileinfo;
+            fileinfo = file.ToString();
+            int istestused = Quickscan.Filedeletepathwise(fileinfo);
+            if (istestused == 0)
+            {
+                int sum9998 = Convert.ToInt32(utilityfilecountused.Text) + 1;
+                utilityfilecountused.Text = sum9998.ToString();
+            }
+            else
+            {
+                tempfilelistbox.Items.Add(fileinfo);
+                txtfile.Text = fileinfo;
+                int sum7878 = Convert.ToInt32(WordPadFileListcount111.Text) + 1;
+                WordPadFileListcount111.Text = sum7878.ToString();
+                int sum6 = Convert.ToInt32(utilityfilecount.Text) + 1;
+                utilityfilecount.Text = sum6.ToString();
+            }
+        }
+        private void MSword1workdemo1(int i)
+        {
+
+        }
+
+        /// <summary>
+        /// The console scan always hands over to the totals stage, whether the console box is
+        /// checked or not.
+        /// </summary>
+        private void MSManagementConsole1work_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
+        {
+            circlepro.EndAngle = 360;
+            lblpre.Content = "100%";
+            if (!e.Cancelled)
+            {
+                if (!Completework1.IsBusy)
+                {
+                    Completework1.DoWork += Complete1work_DoWork;
+                    Completework1.RunWorkerCompleted += Complete1work_RunWorkerCompleted;
+                    Completework1.WorkerSupportsCancellation = true;
+                    Completework1.RunWorkerAsync();
+                }
+            }
+            else
+            {
+            }
+        }
+        /// <summary>
+        /// Same pattern as the document-tool scan, over the management-console folder.
+        /// </summary>
+        private void MSManagementConsole1work_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
+        {
+            try
+            {
+                int loldpro = 0;
+                int lconversionsize = 0;
+                int contagem = 0;
+                int contagemtest = 0;
+                if (Directory.Exists(MSManagementConsole))
+                {
+                    var blocks = (from file in Directory.GetFiles(MSManagementConsole, "*.*", SearchOption.AllDirectories) select file);
+                    if (blocks.Count() != 0)
+                    {
+                        foreach (string blockfile in blocks)
+                        {
+                            Thread.Sleep(5);
+                            contagemtest = contagemtest + 1;
+                            FileInfo fabloco = new FileInfo(blockfile);
+                            double tamanho = fabloco.Length / 1;
+
+                            MSManagementConsole1workDelegatedelegate resetDeleg12 = MSManagementConsole1workDelegateLabel21;
+                            filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, resetDeleg12, loldpro, blockfile, lconversionsize, contagem, contagemtest, tamanho);
+                        }
+                    }
+                    else
+                    {
+                        var x = 1;
+                        MSManagementConsole1workdemo pdemo = MSManagementConsole1workdemo1;
+                        filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, pdemo, x);
+                    }
+                }
+                else
+                {
+                    var x = 1;
+                    MSManagementConsole1workdemo pdemo = MSManagementConsole1workdemo1;
+                    filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, pdemo, x);
+
+                }
+            }
+            catch
+            {
+                var x = 1;
+                MSManagementConsole1workdemo pdemo = MSManagementConsole1workdemo1;
+                filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, pdemo, x);
+            }
+        }
+        private void MSManagementConsole1workDelegateLabel21(int i, string file, int pro, int pro1, int filecount, double size)
+        {
+            string fileinfo;
+            fileinfo = file.ToString();
+            int istestused = Quickscan.Filedeletepathwise(fileinfo);
+            if (istestused == 0)
+            {
+                int sum9998 = Convert.ToInt32(utilityfilecountused.Text) + 1;
+                utilityfilecountused.Text = sum9998.ToString();
+            }
+            else
+            {
+                tempfilelistbox.Items.Add(fileinfo);
+                txtfile.Text = fileinfo;
+                int sum7878 = Convert.ToInt32(MSConsolecount111.Text) + 1;
+                MSConsolecount111.Text = sum7878.ToString();
+                int sum6 = Convert.ToInt32(utilityfilecount.Text) + 1;
+                utilityfilecount.Text = sum6.ToString();
+            }
+        }
+        /// <summary>
+        /// Missing, empty or unreadable console folder: its label shows "0".
+        /// </summary>
+        private void MSManagementConsole1workdemo1(int i)
+        {
+            MSConsolecount11.Content = "0";
+        }
+
+        /***********************Data Base Update process start************************/
+        private void Complete1work_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
+        {
+            if (!e.Cancelled)
+            {
+                if (!Completeworklast1.IsBusy)
+                {
+                    Completeworklast1.DoWork += Complete1worklast_DoWork;
+                    Completeworklast1.RunWorkerCompleted += Complete1worklast_RunWorkerCompleted;
+                    Completeworklast1.WorkerSupportsCancellation = true;
+                    Completeworklast1.RunWorkerAsync();
+                }
+            }
+            else
+            {
+            }
+        }
+        /// <summary>
+        /// This stage only moves onto the UI thread. The registry, list and history work all happen
+        /// in Complete1workdemo1.
+        /// </summary>
+        private void Complete1work_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
+        {
+            try
+            {
+
+                int x = 1;
+                Complete1workdemo pdemo = Complete1workdemo1;
+                filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, pdemo, x);
+
+
+            }
+            catch
+            {
+            }
+        }
+        /// <summary>
+        /// Runs on the UI thread. It swaps to the results panel, updates the daily registry totals,
+        /// lists the non-empty categories and logs the removable paths.
+        /// </summary>
+        private void Complete1workdemo1(int i)
+        {
+
+            // Rows from the previous run are removed before the category rows are added.
+            filelode.Items.Clear();
+            circlepro.EndAngle = 360;
+            ((Storyboard)FindResource("WaitStoryboard")).Stop();
+            therdload.Visibility = Visibility.Visible;
+            secendload.Visibility = Visibility.Hidden;
+
+            // Only the day of the month is compared, so the 5th of one month matches a stored "05"
+            // from an earlier month, and the totals keep accumulating.
+            string day = DateTime.Now.ToString("dd");
+            // OpenSubKey returns null when the key is absent, and GetValue returns null for a
+            // missing value. This step needs the Protection key to already hold Day, SystemFile,
+            // WindowsFile and UtilitiesFile, or ToString throws outside any try.
+            RegistryKey shellfolders = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\BraveLor\Protection", true);
+            string RegistryKeyday = shellfolders.GetValue("Day").ToString();
+            string systemfile11 = shellfolders.GetValue("SystemFile").ToString();
+            string windowsfile1 = shellfolders.GetValue("WindowsFile").ToString();
+            string utilitiesfile1 = shellfolders.GetValue("UtilitiesFile").ToString();
+            if (RegistryKeyday == day)
+            {
+                // Same day: the stored total plus this run's count. For example, a stored "12" and
+                // a this-run "5" are saved back as "17".
+                var sum2 = Convert.ToInt32(systemfile11.ToString()) + Convert.ToInt32(systemfilecount.Text);
+                var sum3 = Convert.ToInt32(windowsfile1.ToString()) + Convert.ToInt32(windowsfilecount.Text);
+                var sum4 = Convert.ToInt32(utilitiesfile1.ToString()) + Convert.ToInt32(utilityfilecount.Text);
+                // The values are removed and then rewritten through a key opened by CreateSubKey.
+                // Totals are always stored as strings, because the read side calls ToString and
+                // Convert.ToInt32 on them.
+                shellfolders.DeleteValue("SystemFile", false);
+                shellfolders.DeleteValue("WindowsFile", false);
+                shellfolders.DeleteValue("UtilitiesFile", false);
+
+                RegistryKey shellfolders1 = Registry.CurrentUser.CreateSubKey(@"SOFTWARE\BraveLor\Protection");
+                shellfolders1.SetValue("SystemFile", sum2.ToString());
+                shellfolders1.SetValue("WindowsFile", sum3.ToString());
+                shellfolders1.SetValue("UtilitiesFile", sum4.ToString());
+
+
+            }
+            else
+            {
+                RegistryKey shellfolders11 = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\BraveLor\Protection", true);
+                // New day: each stored total is replaced by this run's count, with no adding.
+                shellfolders.DeleteValue("Day", false);
+                shellfolders.SetValue("Day", day);
+
+                shellfolders.DeleteValue("SystemFile", false);
+                shellfolders.SetValue("SystemFile", systemfilecount.Text);
+                shellfolders.DeleteValue("WindowsFile", false);
+                shellfolders.SetValue("WindowsFile", windowsfilecount.Text);
+                shellfolders.DeleteValue("UtilitiesFile", false);
+                shellfolders.SetValue("UtilitiesFile", utilityfilecount.Text);
+            }
+
+            
+
+            // A category row appears only when its total is not "0".
+            if (systemfilecount.Text != "0")
+            {
+                Test ghost17 = new Test
+                {
+
+                    filename = "System File",
+                    totalfile = "Total File " + systemfilecount.Text,
+                    usedfile = "Used File " + systemfilecountused.Text
+
+                };
+                filelode.Items.Add(ghost17);
+            }
+            if (windowsfilecount.Text != "0")
+            {
+                Test ghost17 = new Test
+                {
+
+                    filename = "Windows File",
+                    totalfile = "Total File " + windowsfilecount.Text,
+                    usedfile = "Used File " + windowsfilecountused.Text
+
+                };
+                filelode.Items.Add(ghost17);
+            }
+            if (utilityfilecount.Text != "0")
+            {
+                Test ghost17 = new Test
+                {
+
+                    filename = "Utilities File",
+                    totalfile = "Total File " + utilityfilecount.Text,
+                    usedfile = "Used File " + utilityfilecountused.Text
+
+                };
+                filelode.Items.Add(ghost17);
+            }
+            try
+            {
+                // The history entry is "-" followed by each path and a CRLF. Two files give
+                // "-C:\a\r\nC:\b\r\n", and none gives just "-". An entry is written on every run.
+                string deletefile = "Delete File";
+                string Pfilename = "-";
+                if (tempfilelistbox.Items.Count != 0)
+                {
+                    foreach (var item in tempfilelistbox.Items)
+                    {
+                        Pfilename = Pfilename + item.ToString() + "\r\n";
+                    }
+                }
+                conDB.InsertEntrie(deletefile, Pfilename.ToString());
+                // The pending list is cleared only after the insert succeeds. If the insert fails,
+                // the paths stay for the next run.
+                tempfilelistbox.Items.Clear();
+            }
+            catch
+            {
+
+            }
+        }
+        private void Complete1worklast_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
+        {
+            if (!e.Cancelled)
+            {
+
+            }
+            else
+            {
+
+            }
+        }
+        private void Complete1worklast_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
+        {
+            try
+            {
+
+                int x = 2;
+                Complete1workdemo11 pdemo = Complete1workdemo111;
+                filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, pdemo, x);
+
+
+            }
+            catch
+            {
+            }
+        }
+        private void Complete1workdemo111(int i)
+        {
+
+            if (filelode.Items.Count > 0)
+            {
+
+            }
+            else
+            {
+            }
+        }
+        /**************************Data Base Update process end ************************/
+
+
+        private void btnfinish_Click_1(object sender, RoutedEventArgs e)
+        {
+            // Resets every counter parsed with Convert.ToInt32 to "0" and clears the per-folder
+            // labels, so the next run starts from zero.
+            utilityfilecountused.Text = "0";
+            utilityfilecount.Text = "0";
+            windowsfilecountused.Text = "0";
+            windowsfilecount.Text = "0";
+            systemfilecountused.Text = "0";
+            systemfilecount.Text = "0";
+
+            // Returns to the first panel for a new scan.
+            therdload.Visibility = Visibility.Hidden;
+            secendload.Visibility = Visibility.Hidden;
+            firstload.Visibility = Visibility.Visible;
+
+            logfilecount.Content = "";
+            Temporarycount.Content = "";
+            Prefetchcount.Content = "";
+            CBScount.Content = "";
+            errorcount.Content = "";
+            Windowscount.Content = "";
+            FeedsCachecount1.Content = "";
+            NetworkConnections1.Content = "";
+            RecentFilecount1.Content = "";
+            SearchHistorycount1.Content = "";
+            Thumbnailcount1.Content = "";
+            DocumentHistorycount1.Content = "";
+
+            Shortcutscount11.Content = "";
+            GameExplorercount11.Content = "";
+            CDBurnFoldercount11.Content = "";
+            OfflineWebpagescount11.Content = "";
+            WordPadFileListcount11.Content = "";
+            WordPadFile.Content = "";
+            MSConsolecount11.Content = "";
+
+            lbltotal.Text = "0";
+            lbltotal1.Text = "0";
+            lbltotal2.Text = "0";
+
+            lbltotal.Visibility = Visibility.Hidden;
+            lbltotal1.Visibility = Visibility.Hidden;
+            lbltotal2.Visibility = Visibility.Hidden;
+
+
+
+            Activate.Visibility = Visibility.Visible;
+            btnfix.Visibility = Visibility.Hidden;
+            lblfile.Content = "System Speedup displays a list of applications that run on start";
+            lbltype.Content = "Optimize Your System ";
+            logfilecount1.Text = "0";
+            Temporarycount1.Text = "0";
+            Prefetchcount1.Text = "0";
+            CBScount1.Text = "0";
+            errorcount1.Text = "0";
+            Windowscount1.Text = "0";
+            FeedsCachecount11.Text = "0";
+            NetworkConnections111.Text = "0";
+            RecentFilecount11.Text = "0";
+            SearchHistorycount11.Text = "0";
+            Thumbnailcount11.Text = "0";
+            DocumentHistorycount11.Text = "0";
+
+            Shortcutscount111.Text = "0";
+            GameExplorercount111.Text = "0";
+            CDBurnFoldercount111.Text = "0";
+            OfflineWebpagescount111.Text = "0";
+            WordPadFileListcount111.Text = "0";
+            MSConsolecount111.Text = "0";
+        }
+
+        private void expirebutton_Click_1(object sender, RoutedEventArgs e)
+        {
+            try
+            {
+
+                expiredmessage.Visibility = Visibility.Hidden;
+            }
+            catch
+            {
+
+            }
+        }
+
+        private void buynow_Click_1(object sender, RoutedEventArgs e)
+        {
+            try
+            {
+                // Process.Start with a web address opens it in the default browser. Any failure is
+                // ignored.
+                System.Diagnostics.Process.Start("https://vendor-store.example/");
+            }
+            catch { }
+        }
+    }
+}
