@@ -1,3 +1,4 @@
+using System.Configuration;
 using System.Data.SqlClient; 
 namespace BraveLor
 {
@@ -7,7 +8,7 @@ namespace BraveLor
         {
             SqlConnection cnn = new SqlConnection();
             //Connect To Remote Database
-          cnn.ConnectionString = "Data Source=203.0.113.25;Initial Catalog=sample_db;Persist Security Info=True;User ID=sample_user;Password=<password>";
+          cnn.ConnectionString = ConfigurationManager.ConnectionStrings["ClassDB"].ConnectionString;
             return cnn;
         }
     }

@@ -1,7 +1,4 @@
-using IWshRuntimeLibrary;
 using Microsoft.Win32;
-using NativeClass;
-using BraveLor.Class;
 using System;
 using System.ComponentModel;
 using System.Data.OleDb;

@@ -10,9 +10,6 @@ using System.Management;
 using Microsoft.Win32;
 using System.Threading;
 using System.Windows.Threading;
-using BraveLor.Common;
-using BraveLor.Optimize;
-using BraveLor.Services.FileMessages;
 using System.ServiceProcess;
 
 namespace BraveLor
