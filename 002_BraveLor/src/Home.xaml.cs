@@ -1,7 +1,9 @@
 namespace BraveLor
 {
+    using System;
     using System.Windows;
     using System.Windows.Controls;
+    using System.Windows.Media.Animation;
 
     /// <summary>
     /// Interaction logic for Home.xaml
@@ -21,6 +23,14 @@ namespace BraveLor
         private void Activate_Click_1(object sender, RoutedEventArgs e)
       
         {
+            // Opens the key entry, as MainWindow does for a trial.
+            licenssKeyEnter spk = new licenssKeyEnter();
+            DoubleAnimation da = new DoubleAnimation();
+            da.From = 0;
+            da.To = 1;
+            da.Duration = new Duration(TimeSpan.FromSeconds(.3));
+            spk.BeginAnimation(OpacityProperty, da);
+            spk.ShowDialog();
         }
 
         private void UserControl_Loaded_1(object sender, RoutedEventArgs e)

@@ -419,7 +419,7 @@ namespace BraveLor
                             count++;
                         }
                     }
-                    notificationcount.Content = count.ToString();
+                    notificationcount.Dispatcher.Invoke((Func<object>)(() => notificationcount.Content = count.ToString()));
                     cn.Close();
                 }
             }
@@ -497,8 +497,7 @@ namespace BraveLor
                         }
                         else
                         {
-                            lblday.Content = Visibility.Visible;
-                            lblday.Content = "You have 15 days left";
+                            UpdateUI("You have 15 days left");
                         }
            
 
@@ -540,8 +539,8 @@ namespace BraveLor
 
         #region pageload
         /// <summary>
-        /// LastScan and Expire are both stored as dd/MM/yyyy. If either is missing or fails to
-        /// parse, the label keeps its previous text.
+        /// LastScan is stored as dd/MM/yyyy. If it fails to parse, the label keeps its previous
+        /// text.
         /// </summary>
         public void lastscaning()
         {
@@ -552,9 +551,7 @@ namespace BraveLor
                 RegistryKey rkh = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\BraveLor\Protection", true);
                 if (Microsoft.Win32.Registry.CurrentUser.OpenSubKey("SOFTWARE\\BraveLor\\Protection").GetValue(dtecheck) != null)
                 {
-                    string dayz = rkh.GetValue("Expire").ToString();
                     string stringdate = DateTime.Now.ToString("dd/MM/yyyy");
-                    DateTime dt = DateTime.ParseExact(dayz, "dd/MM/yyyy", null);
                     DateTime newdt = DateTime.ParseExact(stringdate, "dd/MM/yyyy", null);
                     string oldscandt = rkh.GetValue("LastScan").ToString();
                     DateTime oldscan = DateTime.ParseExact(oldscandt, "dd/MM/yyyy", null);
@@ -618,6 +615,11 @@ namespace BraveLor
         {
             try
             {
+                // The totals that the Optimize fix writes; the first start sets them to "0".
+                RegistryKey rkf = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\BraveLor\Protection");
+                systemFile.Content = rkf.GetValue("SystemFile");
+                WindowsFile.Content = rkf.GetValue("WindowsFile");
+                utiliteFile.Content = rkf.GetValue("UtilitiesFile");
             }
             catch
             { }
@@ -652,6 +654,7 @@ namespace BraveLor
             try
             {
                 lastscaning();
+                filecount();
                 get_all_data();
                 defaltgrid.Visibility = Visibility.Visible;
 
@@ -686,6 +689,8 @@ namespace BraveLor
         {
             try
             {
+                // The receiver of this machine's notifications in message().
+                macAdd = Convert.ToString(Registry.CurrentUser.OpenSubKey(@"SOFTWARE\BraveLor\Protection").GetValue("Mac"));
                 installdatasend();
                 dayfetch();
                 // A fixed 10 second pause separates the licence sync from the notification sync.
