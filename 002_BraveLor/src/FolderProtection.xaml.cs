@@ -270,6 +270,8 @@ namespace BraveLor
                     DataTable dt = Mainclass.getfolderlock(stat);
                     if (dt.Rows.Count > 0)
                     {
+                        // One Random for the whole loop, so folders locked together get different Slno.
+                        Random ram = new Random();
                         foreach (DataRow dr in dt.Rows)
                         {
                             string path = (string)dr["Path"].ToString();
@@ -300,7 +302,6 @@ namespace BraveLor
                                 else
                                     directory.MoveTo(directory.Parent.FullName + directory.Name + status);
 
-                                Random ram = new Random();
                                 int j = ram.Next(10, 100000);
 
                                 insertlock(j.ToString(), name, path);
