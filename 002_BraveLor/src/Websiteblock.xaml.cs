@@ -590,6 +590,8 @@ namespace BraveLor
         {
             try
             {
+                // The mark's handler runs before its row is selected, and deleteitem reads the selection.
+                listbox1.SelectedItem = ((FrameworkElement)sender).DataContext;
                 RegistryKey skey = Registry.CurrentUser.OpenSubKey("SOFTWARE\\BraveLor\\Protection", true);
                 String strckunch = skey.GetValue("Condition").ToString();
                 if (strckunch == "Trial")
