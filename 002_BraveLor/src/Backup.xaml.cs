@@ -78,12 +78,13 @@ namespace BraveLor
         {
             try
             {
-                if (listbox1.SelectedItem != null)
+                // The mark's handler runs before the row is selected, so the row is the mark's DataContext.
+                Test selectedtest = ((FrameworkElement)sender).DataContext as Test;
+                if (selectedtest != null)
                 {
-                    Test selectedtest = (Test)listbox1.SelectedItem;
                     string Path = selectedtest.Test1.ToString();
                     int deletefromlist = Mainclass.deleteback(Path);
-                    listbox1.Items.RemoveAt(listbox1.Items.IndexOf(listbox1.SelectedItem));
+                    listbox1.Items.RemoveAt(listbox1.Items.IndexOf(selectedtest));
                     count();
                 }
             }
@@ -107,7 +108,8 @@ namespace BraveLor
 
         private void Button_Click_1(object sender, RoutedEventArgs e)
         {
-            // Only the displayed list is cleared here, and no database call is made.
+            // The recorded rows are cleared with the list, so cleared files stay out of the next backup.
+            Mainclass.back.Clear();
             listbox1.Items.Clear();
             count();
         }
