@@ -316,6 +316,7 @@ namespace BraveLor
                         bool? progressReport = ModalDialog.ShowHandlerDialog(message);
                         // The list and save path are cleared only after success, so a failed run
                         // keeps the user's selection.
+                        Mainclass.back.Clear();
                         listbox1.Items.Clear();
                         Savepath.Text = String.Empty;
                         count();
