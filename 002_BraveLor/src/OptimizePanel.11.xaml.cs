@@ -9,7 +9,6 @@ using System.Windows.Controls;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using System.Threading;
-using VTRegScan;
 using System.ComponentModel;
 using System.Windows.Threading;
 using ICSharpCode.SharpZipLib.Zip;
@@ -35,7 +34,11 @@ namespace BraveLor
         /// must be set before the first worker starts. A null or missing path fails
         /// Directory.Exists, so the group is treated as empty rather than raising an error.
         /// </summary>
-        public static String DocumentHistory, ApplicationShortcuts, GameExplorer, CDBurn, OfflineWebpages;
+        public static String DocumentHistory = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\Microsoft\\Office\\Recent",
+            ApplicationShortcuts = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + "\\Microsoft\\Windows\\Application Shortcuts",
+            GameExplorer = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + "\\Microsoft\\Windows\\GameExplorer",
+            CDBurn = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + "\\Microsoft\\Windows\\Burn\\Burn",
+            OfflineWebpages = Environment.ExpandEnvironmentVariables("%SYSTEMROOT%") + "\\Offline Web Pages";
 
         /// <summary>
         /// Runs on the UI thread when the document history worker ends. It moves the ring to the

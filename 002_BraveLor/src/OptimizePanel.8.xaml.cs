@@ -24,8 +24,8 @@ namespace BraveLor
         /// Root folders for the first two stages. They are read when each worker runs, so they must
         /// be set before those workers start.
         /// </summary>
-        public static String CBSLogs = null;
-        public static String windowsErrorReporting = null;
+        public static String CBSLogs = Environment.ExpandEnvironmentVariables("%SYSTEMROOT%") + "\\Logs\\CBS";
+        public static String windowsErrorReporting = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\Microsoft\\Windows\\WER";
         /// <summary>
         /// Runs after the CBS stage ends. It starts the first checked category that follows, in the
         /// fixed order of the else-if chain below, and runs the completion worker when none is

@@ -15,7 +15,6 @@ namespace BraveLor
     using System.Windows.Controls.Primitives;
     using System.Windows.Media.Animation;
     using System.Windows.Threading;
-    using VTRegScan;
     #endregion
 
     public partial class OptimizePanel : UserControl

@@ -22,95 +22,6 @@ namespace BraveLor
   {
     private DBCON conDB;
     private IEnumerable<string> filesListforBrowserCache;
-    internal Grid firstload;
-    internal Image imgprog;
-    internal Image imgprog1;
-    internal Grid Circle1;
-    internal Arc circle;
-    internal Label lbltype;
-    internal Label lblfile;
-    internal Button Activate;
-    internal Button btnfix;
-    internal TextBlock lbltotal;
-    internal Label logfilecount;
-    internal ToggleButton cheLogFile;
-    internal Label Temporarycount;
-    internal ToggleButton Temporary;
-    internal Label Prefetchcount;
-    internal ToggleButton Prefetch2;
-    internal Label CBScount;
-    internal ToggleButton CBSFile3;
-    internal Label errorcount;
-    internal ToggleButton errorFile4;
-    internal Label Windowscount;
-    internal ToggleButton WindowsFile5;
-    internal TextBlock lbltotal1;
-    internal Label FeedsCachecount1;
-    internal ToggleButton FeedsCache11;
-    internal Label NetworkConnections1;
-    internal ToggleButton NetworkConnections11;
-    internal Label RecentFilecount1;
-    internal ToggleButton RecentFile31;
-    internal Label SearchHistorycount1;
-    internal ToggleButton SearchHistory41;
-    internal Label Thumbnailcount1;
-    internal ToggleButton Thumbnail51;
-    internal Label DocumentHistorycount1;
-    internal ToggleButton DocumentHistory51;
-    internal TextBlock lbltotal2;
-    internal Label Shortcutscount11;
-    internal ToggleButton Shortcuts1111;
-    internal Label GameExplorercount11;
-    internal ToggleButton GameExplorer21;
-    internal Label CDBurnFoldercount11;
-    internal ToggleButton CDBurnFolder211;
-    internal Label OfflineWebpagescount11;
-    internal ToggleButton OfflineWebpages311;
-    internal Label WordPadFileListcount11;
-    internal ToggleButton WordPadFile;
-    internal Label MSConsolecount11;
-    internal ToggleButton MSConsole511;
-    internal Grid secendload;
-    internal Ellipse circle3;
-    internal Arc main12;
-    internal Arc circlepro;
-    internal Label lblpre;
-    internal TextBlock systemfilecount;
-    internal TextBlock windowsfilecount;
-    internal TextBlock utilityfilecount;
-    internal TextBlock systemfilecountused;
-    internal TextBlock windowsfilecountused;
-    internal TextBlock utilityfilecountused;
-    internal Label scanfiletype;
-    internal TextBlock txtfile;
-    internal Grid therdload;
-    internal ListBox filelode;
-    internal Image man;
-    internal Label lbltype1;
-    internal TextBlock logfilecount1;
-    internal TextBlock Temporarycount1;
-    internal TextBlock Prefetchcount1;
-    internal TextBlock CBScount1;
-    internal TextBlock errorcount1;
-    internal TextBlock Windowscount1;
-    internal TextBlock FeedsCachecount11;
-    internal TextBlock NetworkConnections111;
-    internal TextBlock RecentFilecount11;
-    internal TextBlock SearchHistorycount11;
-    internal TextBlock Thumbnailcount11;
-    internal TextBlock DocumentHistorycount11;
-    internal TextBlock Shortcutscount111;
-    internal TextBlock GameExplorercount111;
-    internal TextBlock CDBurnFoldercount111;
-    internal TextBlock OfflineWebpagescount111;
-    internal TextBlock WordPadFileListcount111;
-    internal TextBlock MSConsolecount111;
-    internal Button btnfinish;
-    internal ListBox tempfilelistbox;
-    internal Border expiredmessage;
-    internal Button buynow;
-    internal Button expirebutton;
-    private bool _contentLoaded;
     private int systemfiletotal1;
     private int systemfiletotal2;
     private int systemfiletotal3;
@@ -138,6 +49,19 @@ namespace BraveLor
     /// Resolved once, when the panel is created.
     /// </summary>
     private string recent_path = Environment.GetFolderPath(Environment.SpecialFolder.Recent);
+    public static string Log2 = Environment.ExpandEnvironmentVariables("%SYSTEMROOT%") + "\\Logs";
+    private string temp_file_path = Environment.ExpandEnvironmentVariables("%TEMP%");
+    private string temp_file_path1 = Environment.ExpandEnvironmentVariables("%SYSTEMROOT%") + "\\Temp";
+    private string WindowsUpdate = Environment.ExpandEnvironmentVariables("%SYSTEMROOT%") + "\\SoftwareDistribution\\Download";
+    private string FeedsCache = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + "\\Microsoft\\Feeds Cache";
+    private string RecentNetworkConnections = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\Microsoft\\Windows\\Network Shortcuts";
+    private string Searchhistory = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + "\\Microsoft\\Windows\\ConnectedSearch\\History";
+    private string ThumbnailCache = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + "\\Microsoft\\Windows\\Explorer";
+    /// <summary>
+    /// WordPad keeps its recent file list as a jump list among those of the other programs.
+    /// </summary>
+    private string MSword = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\Microsoft\\Windows\\Recent\\AutomaticDestinations";
+    private string MSManagementConsole = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\Microsoft\\MMC";
     /// <summary>
     /// Each category has its own worker, so each one can have its own DoWork and RunWorkerCompleted
     /// handlers. A BackgroundWorker can only run one job at a time.
