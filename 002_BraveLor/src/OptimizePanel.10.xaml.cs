@@ -311,7 +311,7 @@ namespace BraveLor
                             // Argument order must match the delegate: i, file, pro, pro1,
                             // filecount, size.
                             filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal,
-                                new RecentFileworkDelegatedelegate(RecentFileworkDelegateLabel21), urlsTestSuite,
+                                new RecentFileworkDelegatedelegate(RecentFilework1DelegateLabel21), urlsTestSuite,
                                 new object[] { file, item, zeff, Count1, fileSize });
                         }
                     else
@@ -319,14 +319,14 @@ namespace BraveLor
                         var urlsTestSuite1 = 1;
 
                         filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal,
-                            new RecentFileworkdemo(RecentFileworkdemo1), urlsTestSuite1);
+                            new RecentFileworkdemo(RecentFilework1demo1), urlsTestSuite1);
                     }
                 }
                 else
                 {
                     var urlsTestSuite1 = 1;
 
-                    filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new RecentFileworkdemo(RecentFileworkdemo1),
+                    filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new RecentFileworkdemo(RecentFilework1demo1),
                         urlsTestSuite1);
                 }
             }
@@ -336,13 +336,13 @@ namespace BraveLor
                 // instead.
                 var urlsTestSuite1 = 3;
 
-                filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new RecentFileworkdemo(RecentFileworkdemo1),
+                filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new RecentFileworkdemo(RecentFilework1demo1),
                     urlsTestSuite1);
             }
         }
 
         /// <summary>
-        /// Same rules as the network handler, but failures to return 0 are tallied in
+        /// Same rules as the network handler, but deleted files are tallied in
         /// RecentFilecount11. The label texts must hold integers.
         /// </summary>
         private void RecentFilework1DelegateLabel21(int i, string file, int pro, int pro1, int filecount, double size)

@@ -42,6 +42,16 @@ namespace BraveLor {
                         WindowsUpdatework.RunWorkerAsync();
                     }
                 }
+                else if (FeedsCache11.IsChecked == true) {
+                    if (!FeedsCachework.IsBusy) {
+                        lbltotal1.Visibility = System.Windows.Visibility.Visible;
+                        lbltype.Content = "Scanning - Feeds Cache File";
+                        FeedsCachework.DoWork += new System.ComponentModel.DoWorkEventHandler(FeedsCachework_DoWork);
+                        FeedsCachework.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(FeedsCachework_RunWorkerCompleted);
+                        FeedsCachework.WorkerSupportsCancellation = true;
+                        FeedsCachework.RunWorkerAsync();
+                    }
+                }
                 else if (NetworkConnections11.IsChecked == true) {
                     if (!RecentNetworkConnectionswork.IsBusy) {
                         lbltotal1.Visibility = System.Windows.Visibility.Visible;
@@ -257,6 +267,16 @@ namespace BraveLor {
                         WindowsUpdatework.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(WindowsupdateWorkerClean_RunWorkerCompleted);
                         WindowsUpdatework.WorkerSupportsCancellation = true;
                         WindowsUpdatework.RunWorkerAsync();
+                    }
+                }
+                else if (FeedsCache11.IsChecked == true) {
+                    if (!FeedsCachework.IsBusy) {
+                        lbltotal1.Visibility = System.Windows.Visibility.Visible;
+                        lbltype.Content = "Scanning - Feeds Cache File";
+                        FeedsCachework.DoWork += new System.ComponentModel.DoWorkEventHandler(FeedsCachework_DoWork);
+                        FeedsCachework.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(FeedsCachework_RunWorkerCompleted);
+                        FeedsCachework.WorkerSupportsCancellation = true;
+                        FeedsCachework.RunWorkerAsync();
                     }
                 }
                 else if (NetworkConnections11.IsChecked == true) {

@@ -561,7 +561,7 @@ namespace BraveLor
 
         /// <summary>
         /// Each toggle handler keeps the control and its setting in step. The value stays in memory
-        /// until Properties.Settings.Default.Save() runs.
+        /// until a scan starts, which saves it (Activate_Click_2).
         /// </summary>
         private void ToggleButton_Checked_1(object sender, RoutedEventArgs e)
         {

@@ -334,7 +334,7 @@ namespace BraveLor
                     // Start the asynchronous operation.
                     if (FeedsCachework1.IsBusy != true)
                     {
-                        scanfiletype.Content = "Fix - Recent Network Connections File";
+                        scanfiletype.Content = "Fix - Feeds Cache File";
                         FeedsCachework1.DoWork += new DoWorkEventHandler(FeedsCache1work_DoWork);
                         FeedsCachework1.RunWorkerCompleted += new RunWorkerCompletedEventHandler(FeedsCache1work_RunWorkerCompleted);
                         FeedsCachework1.WorkerSupportsCancellation = true;

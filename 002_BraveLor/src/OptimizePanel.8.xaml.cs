@@ -72,7 +72,7 @@ namespace BraveLor
                 {
                     if (!FeedsCachework1.IsBusy)
                     {
-                        scanfiletype.Content = "Fix - Recent Network Connections File";
+                        scanfiletype.Content = "Fix - Feeds Cache File";
                         FeedsCachework1.DoWork += new DoWorkEventHandler(FeedsCache1work_DoWork);
                         FeedsCachework1.RunWorkerCompleted += new RunWorkerCompletedEventHandler(FeedsCache1work_RunWorkerCompleted);
                         FeedsCachework1.WorkerSupportsCancellation = true;
@@ -364,7 +364,7 @@ namespace BraveLor
                 {
                     if (!FeedsCachework1.IsBusy)
                     {
-                        scanfiletype.Content = "Fix - Recent Network Connections File";
+                        scanfiletype.Content = "Fix - Feeds Cache File";
                         FeedsCachework1.DoWork += new DoWorkEventHandler(FeedsCache1work_DoWork);
                         FeedsCachework1.RunWorkerCompleted += new RunWorkerCompletedEventHandler(FeedsCache1work_RunWorkerCompleted);
                         FeedsCachework1.WorkerSupportsCancellation = true;

@@ -49,7 +49,7 @@ namespace BraveLor
                     // here.
                     if (!FeedsCachework1.IsBusy)
                     {
-                        scanfiletype.Content = "Fix - Recent Network Connections File";
+                        scanfiletype.Content = "Fix - Feeds Cache File";
                         // WorkerSupportsCancellation must be true before CancelAsync is called on
                         // this worker, or that call throws. The completed handler must be attached
                         // before RunWorkerAsync so the chain can carry on.
@@ -300,8 +300,8 @@ namespace BraveLor
 
         /// <summary>
         /// Runs on the UI thread, so the deletion itself happens here, one file per queued call,
-        /// and not on the worker. A return of 0 from Filedeletepathwise counts as removed; any
-        /// other value counts as a failure.
+        /// and not on the worker. Filedeletepathwise returns 1 when the file was deleted and 0 when
+        /// it could not be (for example, a file in use); 0 is counted in systemfilecountused.
         /// </summary>
         private void Windowsupdate1WorkerClean113(int i, string file, string f1, int pro, int pro1, int filecount, double size)
         {
@@ -317,12 +317,12 @@ namespace BraveLor
             }
             else
             {
-                // Failed paths from every category collect in the same list, and txtfile shows
+                // Deleted paths from every category collect in the same list, and txtfile shows
                 // only the most recent one.
                 tempfilelistbox.Items.Add(filename);
                 txtfile.Text = filename;
 
-                // A failure moves two counts together: Windowscount1 for this category and
+                // A deletion moves two counts together: Windowscount1 for this category and
                 // systemfilecount for the wider total shown beside systemfilecountused.
                 int count44 = Convert.ToInt32(Windowscount1.Text) + 1;
                 Windowscount1.Text = count44.ToString();
@@ -336,7 +336,7 @@ namespace BraveLor
         }
 
         /// <summary>
-        /// Does nothing; receiving this call leaves every counter and the failed-file list
+        /// Does nothing; receiving this call leaves every counter and the deleted-file list
         /// unchanged.
         /// </summary>
         private void Windowsupdate1WorkerClean1demo1(int i)
@@ -580,7 +580,7 @@ namespace BraveLor
 
         /// <summary>
         /// Runs on the UI thread and deletes one feeds cache file. A result of 0 counts in
-        /// windowsfilecountused. Any other result adds the path to the failed list and raises
+        /// windowsfilecountused. Any other result adds the path to the deleted list and raises
         /// FeedsCachecount11 and windowsfilecount.
         /// </summary>
         private void FeedsCache1workDelegateLabel21(int i, string file, int pro, int pro1, int filecount, double size)
@@ -597,8 +597,8 @@ namespace BraveLor
             }
             else
             {
-                // Uses the failed-file list shared with the Windows update step, and txtfile shows
-                // the latest failure from either step.
+                // Uses the deleted-file list shared with the Windows update step, and txtfile shows
+                // the latest deletion from either step.
                 tempfilelistbox.Items.Add(filename);
                 txtfile.Text = filename;
 

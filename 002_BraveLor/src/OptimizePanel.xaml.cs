@@ -142,6 +142,14 @@ namespace BraveLor
       this.Circle1.Visibility = Visibility.Visible;
       ((Storyboard) this.FindResource("main")).Begin();
       this.lastscansetdate();
+      try
+      {
+        // Keeps the ticked categories for the next start.
+        BraveLor.Properties.Settings.Default.Save();
+      }
+      catch
+      {
+      }
       this.Activate.Visibility = Visibility.Hidden;
       this.imgprog1.Visibility = Visibility.Hidden;
       this.startopti();
@@ -327,8 +335,8 @@ namespace BraveLor
 
     /// <summary>
     /// Runs after the log count finishes. It starts exactly one worker: the first checked category,
-    /// tested in this fixed order. Temp, prefetch, CBS log, error reporting, Windows update,
-    /// network connections, recent files, search history, thumbnails, document history, shortcuts,
+    /// tested in this fixed order. Temp, prefetch, CBS log, error reporting, Windows update, Feeds
+    /// Cache, network connections, recent files, search history, thumbnails, document history, shortcuts,
     /// Game Explorer, CD burn, offline pages, WordPad, then management console. If none is checked,
     /// Completework runs instead.
     /// </summary>
@@ -404,6 +412,16 @@ namespace BraveLor
                   this.WindowsUpdatework.RunWorkerCompleted += new RunWorkerCompletedEventHandler(this.WindowsupdateWorkerClean_RunWorkerCompleted);
                   this.WindowsUpdatework.WorkerSupportsCancellation = true;
                   this.WindowsUpdatework.RunWorkerAsync();
+                }
+                else if (this.FeedsCache11.IsChecked == true)
+                {
+                  if (this.FeedsCachework.IsBusy)
+                    return;
+                  this.lbltype.Content = (object) "Scanning - Feeds Cache File";
+                  this.FeedsCachework.DoWork += new DoWorkEventHandler(this.FeedsCachework_DoWork);
+                  this.FeedsCachework.RunWorkerCompleted += new RunWorkerCompletedEventHandler(this.FeedsCachework_RunWorkerCompleted);
+                  this.FeedsCachework.WorkerSupportsCancellation = true;
+                  this.FeedsCachework.RunWorkerAsync();
                 }
                 else
                 {

@@ -103,7 +103,7 @@ namespace BraveLor
                {
                    if (FeedsCachework1.IsBusy != true)
                    {
-                       scanfiletype.Content = "Fix - Recent Network Connections File";
+                       scanfiletype.Content = "Fix - Feeds Cache File";
                        FeedsCachework1.DoWork += new DoWorkEventHandler(FeedsCache1work_DoWork);
                        FeedsCachework1.RunWorkerCompleted += new RunWorkerCompletedEventHandler(FeedsCache1work_RunWorkerCompleted);
                        FeedsCachework1.WorkerSupportsCancellation = true;
@@ -296,7 +296,7 @@ namespace BraveLor
                         // The value passed is ignored by temp1WorkerClean1demo1.
                         int i1 = 1;
 
-                        // An empty folder resets logfilecount to 0 instead of touching the
+                        // An empty folder resets Temporarycount to 0 instead of touching the
                         // per-file counters.
                         filelode.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, new temp1WorkerClean1demo(temp1WorkerClean1demo1), i1);
 
@@ -332,7 +332,7 @@ namespace BraveLor
             catch
             {
                 // Any exception ends the whole scan, including files not yet queued and the second
-                // folder. The handler then resets logfilecount to 0. Files already queued are
+                // folder. The handler then resets Temporarycount to 0. Files already queued are
                 // still deleted by their dispatcher callbacks.
                 int i1 = 1;
 
@@ -377,7 +377,7 @@ namespace BraveLor
         /// </summary>
         private void temp1WorkerClean1demo1(int i)
         {
-            logfilecount.Content = 0;
+            Temporarycount.Content = 0;
         }
         /// <summary>
         /// Same chaining as the temporary-files handler, but it starts one position later, at the
@@ -428,7 +428,7 @@ namespace BraveLor
               {
                   if (FeedsCachework1.IsBusy != true)
                   {
-                      scanfiletype.Content = "Fix - Recent Network Connections File";
+                      scanfiletype.Content = "Fix - Feeds Cache File";
                       FeedsCachework1.DoWork += new DoWorkEventHandler(FeedsCache1work_DoWork);
                       FeedsCachework1.RunWorkerCompleted += new RunWorkerCompletedEventHandler(FeedsCache1work_RunWorkerCompleted);
                       FeedsCachework1.WorkerSupportsCancellation = true;

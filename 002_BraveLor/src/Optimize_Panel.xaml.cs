@@ -78,6 +78,18 @@ namespace BraveLor
                         WindowsUpdatework.RunWorkerAsync();
                     }
                 }
+                else if (FeedsCache11.IsChecked == true)
+                {
+                    if (!FeedsCachework.IsBusy)
+                    {
+                        lbltotal1.Visibility = Visibility.Visible;
+                        lbltype.Content = "Scanning - Feeds Cache File";
+                        FeedsCachework.DoWork += FeedsCachework_DoWork;
+                        FeedsCachework.RunWorkerCompleted += FeedsCachework_RunWorkerCompleted;
+                        FeedsCachework.WorkerSupportsCancellation = true;
+                        FeedsCachework.RunWorkerAsync();
+                    }
+                }
                 else if (NetworkConnections11.IsChecked == true)
                 {
                     if (!RecentNetworkConnectionswork.IsBusy)
@@ -337,12 +349,13 @@ namespace BraveLor
         }
 
         /// <summary>
-        /// Queued once for each empty folder and once on failure. It sets logfilecount to 0, and i
-        /// is not read.
+        /// Queued once for each empty folder and once on failure. It shows the temp count so far
+        /// (0 when nothing was found), so an empty second folder keeps the first one's count. i is
+        /// not read.
         /// </summary>
         private void tempWorkerClean1demo1(int i)
         {
-            logfilecount.Content = 0;
+            Temporarycount.Content = systemfiletotal2;
         }
         #endregion
 
@@ -394,6 +407,18 @@ namespace BraveLor
                         WindowsUpdatework.RunWorkerCompleted += WindowsupdateWorkerClean_RunWorkerCompleted;
                         WindowsUpdatework.WorkerSupportsCancellation = true;
                         WindowsUpdatework.RunWorkerAsync();
+                    }
+                }
+                else if (FeedsCache11.IsChecked == true)
+                {
+                    if (!FeedsCachework.IsBusy)
+                    {
+                        lbltotal1.Visibility = Visibility.Visible;
+                        lbltype.Content = "Scanning - Feeds Cache File";
+                        FeedsCachework.DoWork += FeedsCachework_DoWork;
+                        FeedsCachework.RunWorkerCompleted += FeedsCachework_RunWorkerCompleted;
+                        FeedsCachework.WorkerSupportsCancellation = true;
+                        FeedsCachework.RunWorkerAsync();
                     }
                 }
                 else if (NetworkConnections11.IsChecked == true)
