@@ -545,9 +545,9 @@ namespace BraveLor
 
                             FeedsCache1workDelegatedelegate del = new FeedsCache1workDelegatedelegate(FeedsCache1workDelegateLabel21);
                             // The array is spread after scantot, so the target receives (scantot,
-                            // file, scantot1, filecount1, size) for (i, file, pro, pro1,
+                            // file, scantot, scantot1, filecount1, size) for (i, file, pro, pro1,
                             // filecount, size). Keep the two in step.
-                            filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, del, scantot, new object[] { file, scantot1, filecount1, size });
+                            filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, del, scantot, new object[] { file, scantot, scantot1, filecount1, size });
 
                         }
                     }
