@@ -24,8 +24,8 @@ namespace BraveLor
         /// Root folders for the first two stages. They are read when each worker runs, so they must
         /// be set before those workers start.
         /// </summary>
-        public static String CBSLogs = null;
-        public static String windowsErrorReporting = null;
+        public static String CBSLogs = Environment.ExpandEnvironmentVariables("%SYSTEMROOT%") + "\\Logs\\CBS";
+        public static String windowsErrorReporting = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\Microsoft\\Windows\\WER";
         /// <summary>
         /// Runs after the CBS stage ends. It starts the first checked category that follows, in the
         /// fixed order of the else-if chain below, and runs the completion worker when none is
@@ -72,7 +72,7 @@ namespace BraveLor
                 {
                     if (!FeedsCachework1.IsBusy)
                     {
-                        scanfiletype.Content = "Fix - Recent Network Connections File";
+                        scanfiletype.Content = "Fix - Feeds Cache File";
                         FeedsCachework1.DoWork += new DoWorkEventHandler(FeedsCache1work_DoWork);
                         FeedsCachework1.RunWorkerCompleted += new RunWorkerCompletedEventHandler(FeedsCache1work_RunWorkerCompleted);
                         FeedsCachework1.WorkerSupportsCancellation = true;
@@ -364,7 +364,7 @@ namespace BraveLor
                 {
                     if (!FeedsCachework1.IsBusy)
                     {
-                        scanfiletype.Content = "Fix - Recent Network Connections File";
+                        scanfiletype.Content = "Fix - Feeds Cache File";
                         FeedsCachework1.DoWork += new DoWorkEventHandler(FeedsCache1work_DoWork);
                         FeedsCachework1.RunWorkerCompleted += new RunWorkerCompletedEventHandler(FeedsCache1work_RunWorkerCompleted);
                         FeedsCachework1.WorkerSupportsCancellation = true;
