@@ -9,6 +9,7 @@ using System.Windows.Controls;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using System.Threading;
+using VTRegScan;
 using System.ComponentModel;
 using System.Windows.Threading;
 using ICSharpCode.SharpZipLib.Zip;

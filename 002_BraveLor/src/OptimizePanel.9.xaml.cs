@@ -15,6 +15,7 @@ namespace BraveLor
     using System.Windows.Controls.Primitives;
     using System.Windows.Media.Animation;
     using System.Windows.Threading;
+    using VTRegScan;
     #endregion
 
     public partial class OptimizePanel : UserControl
