@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -480,6 +481,50 @@ namespace BraveLor
             therdload.Visibility = Visibility.Hidden;
             secendload.Visibility = Visibility.Hidden;
             firstload.Visibility = Visibility.Visible;
+            // Every run attaches its handlers with +=, so the next scan and fix get new workers
+            // and each handler runs once.
+            Log = new BackgroundWorker();
+            tempWorkerClean = new BackgroundWorker();
+            prefetchwork = new BackgroundWorker();
+            CBSLogswork = new BackgroundWorker();
+            windowsErrorReportingwork = new BackgroundWorker();
+            WindowsUpdatework = new BackgroundWorker();
+            FeedsCachework = new BackgroundWorker();
+            RecentNetworkConnectionswork = new BackgroundWorker();
+            RecentFilework = new BackgroundWorker();
+            SearchHistorywork = new BackgroundWorker();
+            Thumbnailwork = new BackgroundWorker();
+            DocumentHistorywork = new BackgroundWorker();
+            ApplicationShortcutswork = new BackgroundWorker();
+            GameExplorerwork = new BackgroundWorker();
+            CDBurnStorageFolderwork = new BackgroundWorker();
+            MSManagementConsolework = new BackgroundWorker();
+            WordPadRecentFileListwork = new BackgroundWorker();
+            OfflineWebpageswork = new BackgroundWorker();
+            MSwordwork = new BackgroundWorker();
+            Completework = new BackgroundWorker();
+            Completeworklast = new BackgroundWorker();
+            Log12 = new BackgroundWorker();
+            tempWorkerClean12 = new BackgroundWorker();
+            prefetchwork1 = new BackgroundWorker();
+            CBSLogswork1 = new BackgroundWorker();
+            windowsErrorReportingwork1 = new BackgroundWorker();
+            WindowsUpdatework1 = new BackgroundWorker();
+            FeedsCachework1 = new BackgroundWorker();
+            RecentNetworkConnectionswork1 = new BackgroundWorker();
+            RecentFilework1 = new BackgroundWorker();
+            SearchHistorywork1 = new BackgroundWorker();
+            Thumbnailwork1 = new BackgroundWorker();
+            DocumentHistorywork1 = new BackgroundWorker();
+            ApplicationShortcutswork1 = new BackgroundWorker();
+            GameExplorerwork1 = new BackgroundWorker();
+            CDBurnStorageFolderwork1 = new BackgroundWorker();
+            MSManagementConsolework1 = new BackgroundWorker();
+            WordPadRecentFileListwork1 = new BackgroundWorker();
+            OfflineWebpageswork1 = new BackgroundWorker();
+            MSwordwork1 = new BackgroundWorker();
+            Completework1 = new BackgroundWorker();
+            Completeworklast1 = new BackgroundWorker();
 
             logfilecount.Content = "";
             Temporarycount.Content = "";

@@ -74,7 +74,7 @@ namespace BraveLor
                                 Log12.DoWork += new DoWorkEventHandler(Log1_DoWork);
                                 Log12.RunWorkerCompleted += new RunWorkerCompletedEventHandler(Log1_RunWorkerCompleted);
                                 Log12.WorkerSupportsCancellation = true;
-                                Log12.RunWorkerAsync();
+                                Log12.RunWorkerAsync(cheLogFile.IsChecked == true);
                             }
                         }
                         else
@@ -118,7 +118,7 @@ namespace BraveLor
                                 Log12.DoWork += new DoWorkEventHandler(Log1_DoWork);
                                 Log12.RunWorkerCompleted += new RunWorkerCompletedEventHandler(Log1_RunWorkerCompleted);
                                 Log12.WorkerSupportsCancellation = true;
-                                Log12.RunWorkerAsync();
+                                Log12.RunWorkerAsync(cheLogFile.IsChecked == true);
                             }
                         }
                         else
@@ -153,9 +153,9 @@ namespace BraveLor
                 int filecount = 0;
                 int pro3 = 0;
 
-                // Log2 is the root searched. A missing folder and an empty folder both post code 1
-                // to Log1demo1 instead of any file.
-                if (Directory.Exists(Log2))
+                // Log2 is the root searched. A missing folder, an empty folder and an unticked Log
+                // File toggle all post code 1 to Log1demo1 instead of any file.
+                if ((bool)e.Argument && Directory.Exists(Log2))
                 {
                     // GetFiles builds the whole list before the loop starts. With AllDirectories,
                     // one unreadable subfolder throws and the catch posts code 3, so no file in

@@ -213,7 +213,8 @@ namespace BraveLor
       // Cancellation must be enabled before CancelAsync is used. Otherwise CancelAsync throws
       // InvalidOperationException.
       this.Log.WorkerSupportsCancellation = true;
-      this.Log.RunWorkerAsync();
+      // The worker reads the Log File toggle from its argument, as it can't read the control.
+      this.Log.RunWorkerAsync((object) (this.cheLogFile.IsChecked == true));
     }
 
     /// <summary>
@@ -251,7 +252,8 @@ namespace BraveLor
         int num2 = 0;
         int num3 = 0;
         int num4 = 0;
-        if (Directory.Exists(OptimizePanel.Log2))
+        // An unticked Log File toggle takes the path of a missing folder and shows 0.
+        if ((bool) e.Argument && Directory.Exists(OptimizePanel.Log2))
         {
           // With AllDirectories, one unreadable subfolder makes GetFiles throw. The whole count is
           // then dropped and the catch below shows 0.
