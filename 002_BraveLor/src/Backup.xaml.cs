@@ -28,6 +28,8 @@ namespace BraveLor
             InitializeComponent();
 
             this.ModalDialog.SetParent(ModalDialogParent);
+            // Each screen starts with an empty list, so no earlier screen's files stay queued.
+            Mainclass.back.Clear();
         }
         private void UserControl_Loaded_1(object sender, RoutedEventArgs e)
         {

@@ -305,12 +305,15 @@ namespace BraveLor
                                 int j = ram.Next(10, 100000);
 
                                 insertlock(j.ToString(), name, path);
+                                // A locked folder leaves the list, as an unlocked one leaves the lock list.
+                                Mainclass.deletefolderlock(name);
                             }
                             else
                             {
 
                             }
                         }
+                        getlist();
                         getlistlockfolder();
                     }
                     else

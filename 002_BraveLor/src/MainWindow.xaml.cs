@@ -646,8 +646,9 @@ namespace BraveLor
         #region Timer
 
         /// <summary>
-        /// Only the last-scan label is filled on the UI thread. The server and SQLite work goes to
-        /// a background thread so the window appears without waiting on the network.
+        /// Only the last-scan label and the file counters are filled on the UI thread. The server
+        /// and SQLite work goes to a background thread so the window appears without waiting on
+        /// the network.
         /// </summary>
         private void Window_Loaded_1(object sender, RoutedEventArgs e)
         {
@@ -1078,6 +1079,8 @@ namespace BraveLor
                         shadow.Visibility = Visibility.Hidden;
                         dayfetch();
                         Home hme = new Home();
+                        // The dashboard now lies above Mainload, so it is hidden as for each screen.
+                        defaltgrid.Visibility = Visibility.Hidden;
                         Mainload.Children.Clear();
                         Mainload.Children.Add(hme);
                     }
