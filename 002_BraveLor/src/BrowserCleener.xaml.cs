@@ -2376,6 +2376,21 @@ namespace BraveLor
 
     private void startScan_Click_1(object sender, RoutedEventArgs e)
     {
+        // The scan attaches its handlers with +=, so each scan gets new workers and
+        // each handler runs once; the counters start again so it counts only its own files.
+        MyWorker = new BackgroundWorker();
+        InternetexplWorker = new BackgroundWorker();
+        MozillaWorker = new BackgroundWorker();
+        OperaWorker = new BackgroundWorker();
+        lastscan = new BackgroundWorker();
+        Chromefilecount.Text = "0";
+        Chrometotmb.Text = "0";
+        InternetExfilecount.Text = "0";
+        InternetExtotmb.Text = "0";
+        Firefoxfilecount.Text = "0";
+        Firefoxtotmb.Text = "0";
+        Operafilecount.Text = "0";
+        Operatotmb.Text = "0";
         RegistryKey key12 = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\BraveLor\Protection", true);
         object hwid = key12.GetValue("Condition");
         string Condition = hwid.ToString();
