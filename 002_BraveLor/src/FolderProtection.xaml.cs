@@ -381,7 +381,7 @@ namespace BraveLor
 
                         r.DeleteValue("Password", false);
 
-                        r.SetValue("Password", txtrepass.Password);
+                        r.SetValue("Password", BraveLor.checkpassword.Hash(txtrepass.Password));
                         shadow.Visibility = System.Windows.Visibility.Collapsed;
                         setpwd.Visibility = System.Windows.Visibility.Collapsed;
                     }
