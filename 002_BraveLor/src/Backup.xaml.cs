@@ -248,19 +248,24 @@ namespace BraveLor
                     DataTable dtablet = Mainclass.getback(Condition);
                     if (dtablet.Rows.Count > 0)
                     {
+                        HashSet<string> copied = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
                         foreach (DataRow dr in dtablet.Rows)
                         {
                             string Path = dr["Filepath"].ToString();
                             FileInfo filetomanage = new FileInfo(Path);
-                            // Recorded paths that no longer exist are skipped without notice.
-                            if (filetomanage.Exists == true)
+                            // Recorded paths that no longer exist, and a path recorded twice, are
+                            // skipped without notice.
+                            if (filetomanage.Exists == true && copied.Add(filetomanage.FullName))
                             {
                                 try
                                 {
-                                    // Files are copied flat by name only. If two sources share a
-                                    // file name, the later copy overwrites the earlier one, so
-                                    // only one of them reaches the archive.
-                                    filetomanage.CopyTo(directorystring + filetomanage.Name, true);
+                                    // Files are copied flat by name. A name already taken in the
+                                    // temp folder gets a number, e.g. "a (2).txt", so two sources
+                                    // that share a file name both reach the archive.
+                                    string target = directorystring + filetomanage.Name;
+                                    for (int n = 2; File.Exists(target); n++)
+                                        target = directorystring + System.IO.Path.GetFileNameWithoutExtension(filetomanage.Name) + " (" + n + ")" + filetomanage.Extension;
+                                    filetomanage.CopyTo(target, true);
                                 }
                                 catch
                                 {
@@ -325,6 +330,16 @@ namespace BraveLor
                     }
                     catch (Exception)
                     {
+                        // A failed run leaves neither the temp folder nor a partial archive for the
+                        // next backup to pick up.
+                        try
+                        {
+                            System.IO.Directory.Delete(directorystring, true);
+                            File.Delete(Savepath.Text + "\\" + rnumber + ".zip");
+                        }
+                        catch
+                        {
+                        }
                         String message = "Backup Operation Error";
                         bool? progressReport = ModalDialog.ShowHandlerDialog(message);
                     }
