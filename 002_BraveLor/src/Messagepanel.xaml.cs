@@ -1,5 +1,6 @@
 using Microsoft.Win32;
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data.SQLite;
 using System.Diagnostics;
@@ -21,6 +22,8 @@ namespace BraveLor
         private delegate void UpdateMyDelegatedelegate212(string titel1, string message1, string url1, int count, int countall);
         private BackgroundWorker Notificationwoprk1 = new BackgroundWorker();
         private int checkvisible = 0;
+        // The Slno of each row the list shows; only these are marked Read.
+        private List<string> shown = new List<string>();
         public MessagePanel()
         {
             InitializeComponent();
@@ -49,46 +52,52 @@ namespace BraveLor
         {
             try
             {
-                SQLiteConnection con1 = new SQLiteConnection("Data Source=C:\\Windows\\BraveLor\\Database.sqlite;" + "Version=3;" + "New=True;" + "Compress=True;");
-
-                if (con1.State == System.Data.ConnectionState.Open)
+                using (SQLiteConnection con1 = new SQLiteConnection("Data Source=C:\\Windows\\BraveLor\\Database.sqlite;" + "Version=3;" + "New=True;" + "Compress=True;"))
                 {
 
-                }
-                else
-                {
-
-                    con1.Open();
-                }
-
-                using (SQLiteCommand cmd = con1.CreateCommand())
-                {
-                    int count = 0;
-                   
-                    String status = "Unread";
-                    // Marks every row that is Unread at this moment, including any added after the
-                    // worker's query.
-                    cmd.CommandText = "SELECT Slno FROM Notification where Status='" + status + "'";
-                    SQLiteDataReader sdr = cmd.ExecuteReader();
-                    while (sdr.Read())
+                    if (con1.State == System.Data.ConnectionState.Open)
                     {
-                        count = 1;
-                        // Slno must be stored as text. Any other type makes the cast throw, and
-                        // the catch ends the marking with the remaining rows still Unread.
-                        string slno = (string)sdr["slno"];
-                        String status1 = "Read";
-                        SQLiteCommand cmd1 = new SQLiteCommand(con1);
-                        cmd1.CommandText = "Update Notification set Status=@status where Slno=@slno";
-                        cmd1.Parameters.AddWithValue("@status", status1);
-                        cmd1.Parameters.AddWithValue("@slno", slno);
-                        cmd1.ExecuteNonQuery();
+
                     }
+                    else
+                    {
+
+                        con1.Open();
+                    }
+
+                    using (SQLiteCommand cmd = con1.CreateCommand())
+                    {
+                        int count = 0;
+                   
+                        String status = "Unread";
+                        // Marks the rows that are Unread at this moment and that the worker showed;
+                        // a row added after the worker's query stays Unread for next time.
+                        cmd.CommandText = "SELECT Slno FROM Notification where Status='" + status + "'";
+                        using (SQLiteDataReader sdr = cmd.ExecuteReader())
+                        {
+                            while (sdr.Read())
+                            {
+                                count = 1;
+                                // Slno must be stored as text. Any other type makes the cast throw, and
+                                // the catch ends the marking with the remaining rows still Unread.
+                                string slno = (string)sdr["slno"];
+                                if (!shown.Contains(slno))
+                                    continue;
+                                String status1 = "Read";
+                                SQLiteCommand cmd1 = new SQLiteCommand(con1);
+                                cmd1.CommandText = "Update Notification set Status=@status where Slno=@slno";
+                                cmd1.Parameters.AddWithValue("@status", status1);
+                                cmd1.Parameters.AddWithValue("@slno", slno);
+                                cmd1.ExecuteNonQuery();
+                            }
+                        }
                     
                     
                     
 
+                    }
+                    con1.Close();
                 }
-                con1.Close();
             }
             catch
             {
@@ -116,47 +125,52 @@ namespace BraveLor
         {
             try
             {
-                SQLiteConnection con1 = new SQLiteConnection("Data Source=C:\\Windows\\BraveLor\\Database.sqlite;" + "Version=3;" + "New=True;" + "Compress=True;");
-
-                if (con1.State == System.Data.ConnectionState.Open)
+                using (SQLiteConnection con1 = new SQLiteConnection("Data Source=C:\\Windows\\BraveLor\\Database.sqlite;" + "Version=3;" + "New=True;" + "Compress=True;"))
                 {
 
-                }
-                else
-                {
-
-                    con1.Open();
-                }
-
-                using (SQLiteCommand cmd = con1.CreateCommand())
-                {
-                    int slno1 = 0;
-                    int count = 0;
-                    String status = "Unread";
-                    // DISTINCT covers all five columns, so only wholly identical rows collapse;
-                    // different Slno values still show separately.
-                    cmd.CommandText = "SELECT  DISTINCT Slno,Title,Message,Url,Status FROM Notification where Status='"+ status + "'";
-                    SQLiteDataReader sdr = cmd.ExecuteReader();
-                    while (sdr.Read())
+                    if (con1.State == System.Data.ConnectionState.Open)
                     {
 
-                        // Written on the worker thread and read in RunWorkerCompleted, which runs
-                        // after DoWork returns.
-                        checkvisible = 1;
-                        count = 1;
-                        string titel2 = (string)sdr["Title"];
-                                string message2 = (string)sdr["Message"];
-                                    string url = (string)sdr["Url"];
-                           
-                            slno1 += 1;
-
-
-                        UpdateMyDelegatedelegate212 update212 = new UpdateMyDelegatedelegate212(UpdateMyDelegateLabel212);
-                        // ListBox items may be touched only on the UI thread, so each row is
-                        // queued to the dispatcher. slno1 numbers the rows from 1.
-                        backwork.Dispatcher.BeginInvoke(DispatcherPriority.Normal, update212, titel2, message2, url, slno1, count);
                     }
-                    con1.Close();
+                    else
+                    {
+
+                        con1.Open();
+                    }
+
+                    using (SQLiteCommand cmd = con1.CreateCommand())
+                    {
+                        int slno1 = 0;
+                        int count = 0;
+                        String status = "Unread";
+                        // DISTINCT covers all five columns, so only wholly identical rows collapse;
+                        // different Slno values still show separately.
+                        cmd.CommandText = "SELECT  DISTINCT Slno,Title,Message,Url,Status FROM Notification where Status='"+ status + "'";
+                        using (SQLiteDataReader sdr = cmd.ExecuteReader())
+                        {
+                            while (sdr.Read())
+                            {
+
+                                // Written on the worker thread and read in RunWorkerCompleted, which runs
+                                // after DoWork returns.
+                                checkvisible = 1;
+                                count = 1;
+                                string titel2 = (string)sdr["Title"];
+                                        string message2 = (string)sdr["Message"];
+                                            string url = (string)sdr["Url"];
+                                shown.Add((string)sdr["Slno"]);
+                           
+                                    slno1 += 1;
+
+
+                                UpdateMyDelegatedelegate212 update212 = new UpdateMyDelegatedelegate212(UpdateMyDelegateLabel212);
+                                // ListBox items may be touched only on the UI thread, so each row is
+                                // queued to the dispatcher. slno1 numbers the rows from 1.
+                                backwork.Dispatcher.BeginInvoke(DispatcherPriority.Normal, update212, titel2, message2, url, slno1, count);
+                            }
+                        }
+                        con1.Close();
+                    }
                 }
             }
             catch
@@ -187,7 +201,7 @@ namespace BraveLor
         {
            
             string name = ("Notifi");
-            if ((Registry.CurrentUser.OpenSubKey(@"SOFTWARE\BraveLor\Protection").GetValue(name)) != null)
+            if ((Registry.CurrentUser.OpenSubKey(@"SOFTWARE\BraveLor\Protection")?.GetValue(name)) != null)
             {
                 RegistryKey key = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\BraveLor\Protection", true);
                 if (key != null)
