@@ -314,61 +314,67 @@ namespace BraveLor
         {
             try
             {
-                SqlConnection cn = ClassDB.Connection();
-
-                cn.Open();
-
-
-                // Only rows with Service '0' are fetched, so each server notification is copied
-                // locally once.
-                SqlCommand cmd = new SqlCommand("Select Slno,Title,Message,Url,Status from Notification where Receiver_Mac=@Receiver_Mac and Service='0'", cn);
-                // A null macAdd is sent as an empty string rather than as a missing parameter
-                // value.
-                cmd.Parameters.AddWithValue("@Receiver_Mac", macAdd ?? "");
-                SqlDataAdapter da = new SqlDataAdapter(cmd);
-                DataTable dt = new DataTable();
-                da.Fill(dt);
-                if (dt.Rows.Count > 0)
+                using (SqlConnection cn = ClassDB.Connection())
                 {
-                    foreach (DataRow dr in dt.Rows)
+
+                    cn.Open();
+
+
+                    // Only rows with Service '0' are fetched, so each server notification is copied
+                    // locally once.
+                    SqlCommand cmd = new SqlCommand("Select Slno,Title,Message,Url,Status from Notification where Receiver_Mac=@Receiver_Mac and Service='0'", cn);
+                    // A null macAdd is sent as an empty string rather than as a missing parameter
+                    // value.
+                    cmd.Parameters.AddWithValue("@Receiver_Mac", macAdd ?? "");
+                    SqlDataAdapter da = new SqlDataAdapter(cmd);
+                    DataTable dt = new DataTable();
+                    da.Fill(dt);
+                    if (dt.Rows.Count > 0)
                     {
-                        string Slno = dr["Slno"].ToString();
-                        string Title = dr["Title"].ToString();
-                        string Message = dr["Message"].ToString();
-                        string Url = dr["Url"].ToString();
-                        string Status = dr["Status"].ToString();
-                        SQLiteConnection cnw = new SQLiteConnection("Data Source=C:\\Windows\\BraveLor\\Database.sqlite;Version=3;New=True;Compress=True;");
-                        ConnectionState cstw;
-                        cstw = cnw.State;
-                        cnw.Open();
-                        string syswrenew = "insert into Notification(Slno,Title,Message,Url,Status) values(@Slno,@Title,@Message,@Url,@Status)";
-                        SQLiteCommand cmnewwr = new SQLiteCommand(syswrenew, cnw);
-                        cmnewwr.Parameters.AddWithValue("@Slno", Slno);
-                        cmnewwr.Parameters.AddWithValue("@Title", Title);
-                        cmnewwr.Parameters.AddWithValue("@Message", Message);
-                        cmnewwr.Parameters.AddWithValue("@Url", Url);
-                        cmnewwr.Parameters.AddWithValue("@Status", Status);
-                        // The server row is marked Service=1 only after the local insert reports a
-                        // row written. A failed insert leaves the row at '0' to be fetched again.
-                        // Any exception ends the whole loop, but rows already marked stay marked.
-                        if (cmnewwr.ExecuteNonQuery() > 0)
+                        foreach (DataRow dr in dt.Rows)
                         {
-                            SqlConnection cnew = ClassDB.Connection();
+                            string Slno = dr["Slno"].ToString();
+                            string Title = dr["Title"].ToString();
+                            string Message = dr["Message"].ToString();
+                            string Url = dr["Url"].ToString();
+                            string Status = dr["Status"].ToString();
+                            using (SQLiteConnection cnw = new SQLiteConnection("Data Source=C:\\Windows\\BraveLor\\Database.sqlite;Version=3;New=True;Compress=True;"))
+                            {
+                                ConnectionState cstw;
+                                cstw = cnw.State;
+                                cnw.Open();
+                                string syswrenew = "insert into Notification(Slno,Title,Message,Url,Status) values(@Slno,@Title,@Message,@Url,@Status)";
+                                SQLiteCommand cmnewwr = new SQLiteCommand(syswrenew, cnw);
+                                cmnewwr.Parameters.AddWithValue("@Slno", Slno);
+                                cmnewwr.Parameters.AddWithValue("@Title", Title);
+                                cmnewwr.Parameters.AddWithValue("@Message", Message);
+                                cmnewwr.Parameters.AddWithValue("@Url", Url);
+                                cmnewwr.Parameters.AddWithValue("@Status", Status);
+                                // The server row is marked Service=1 only after the local insert reports a
+                                // row written. A failed insert leaves the row at '0' to be fetched again.
+                                // Any exception ends the whole loop, but rows already marked stay marked.
+                                if (cmnewwr.ExecuteNonQuery() > 0)
+                                {
+                                    using (SqlConnection cnew = ClassDB.Connection())
+                                    {
 
-                            ConnectionState cs;
-                            cs = cnew.State;
-                            cnew.Open();
-                            SqlCommand cmdeg = new SqlCommand("Update Notification set Service=@Service where Slno=@Slno", cnew);
-                            cmdeg.Parameters.AddWithValue("@Service", "1");
-                            cmdeg.Parameters.AddWithValue("@Slno", Slno);
-                            cmdeg.ExecuteNonQuery();
-                            cnew.Close();
+                                        ConnectionState cs;
+                                        cs = cnew.State;
+                                        cnew.Open();
+                                        SqlCommand cmdeg = new SqlCommand("Update Notification set Service=@Service where Slno=@Slno", cnew);
+                                        cmdeg.Parameters.AddWithValue("@Service", "1");
+                                        cmdeg.Parameters.AddWithValue("@Slno", Slno);
+                                        cmdeg.ExecuteNonQuery();
+                                        cnew.Close();
+                                    }
+                                }
+                                cnw.Close();
+                            }
                         }
-                        cnw.Close();
                     }
-                }
 
-                cn.Close();
+                    cn.Close();
+                }
 
 
 
@@ -384,43 +390,47 @@ namespace BraveLor
         {
             try
             {
-                SQLiteConnection cn = new SQLiteConnection("Data Source=C:\\Windows\\BraveLor\\Database.sqlite;Version=3;New=True;Compress=True;");
-                ConnectionState cs;
-                cs = cn.State;
-
-                if (cs == ConnectionState.Open)
+                using (SQLiteConnection cn = new SQLiteConnection("Data Source=C:\\Windows\\BraveLor\\Database.sqlite;Version=3;New=True;Compress=True;"))
                 {
+                    ConnectionState cs;
+                    cs = cn.State;
 
-                }
-                else
-                {
-                    cn.Open();
-                }
-                using (SQLiteCommand cmd = cn.CreateCommand())
-                {
-
-                    int count = 0;
-                    // Rows are only counted here; the Title, Message and Url reads are discarded.
-                    // A NULL in any read column makes the string cast throw, which leaves the
-                    // count label unchanged.
-                    cmd.CommandText = "SELECT Title,Message,Url,Status FROM Notification ORDER BY Slno DESC";
-                    SQLiteDataReader rdr = cmd.ExecuteReader();
-                    while (rdr.Read())
+                    if (cs == ConnectionState.Open)
                     {
 
-                        string ca = (string)rdr["Title"];
-                        string cb = (string)rdr["Message"];
-                        string cc = (string)rdr["Url"];
-
-
-                        // Only an exact "Unread" status adds to the badge count.
-                        if ((string)rdr["Status"] == "Unread")
-                        {
-                            count++;
-                        }
                     }
-                    notificationcount.Dispatcher.Invoke((Func<object>)(() => notificationcount.Content = count.ToString()));
-                    cn.Close();
+                    else
+                    {
+                        cn.Open();
+                    }
+                    using (SQLiteCommand cmd = cn.CreateCommand())
+                    {
+
+                        int count = 0;
+                        // Rows are only counted here; the Title, Message and Url reads are discarded.
+                        // A NULL in any read column makes the string cast throw, which leaves the
+                        // count label unchanged.
+                        cmd.CommandText = "SELECT Title,Message,Url,Status FROM Notification ORDER BY Slno DESC";
+                        using (SQLiteDataReader rdr = cmd.ExecuteReader())
+                        {
+                            while (rdr.Read())
+                            {
+
+                                string ca = (string)rdr["Title"];
+                                string cb = (string)rdr["Message"];
+                                string cc = (string)rdr["Url"];
+
+
+                                // Only an exact "Unread" status adds to the badge count.
+                                if ((string)rdr["Status"] == "Unread")
+                                {
+                                    count++;
+                                }
+                            }
+                        }
+                        notificationcount.Dispatcher.Invoke((Func<object>)(() => notificationcount.Content = count.ToString()));
+                        cn.Close();
+                    }
                 }
             }
             catch
@@ -970,9 +980,9 @@ namespace BraveLor
                 shadow.Visibility = Visibility.Visible;
                 Process p = Process.Start("cleanmgr");
                 Console.Read();
-                // WaitForExit blocks the UI thread until Disk Cleanup exits.
-                p.WaitForExit();
-                shadow.Visibility = Visibility.Hidden;
+                // The overlay is taken down when Disk Cleanup exits; the UI thread does not wait.
+                p.Exited += (s, a) => shadow.Dispatcher.BeginInvoke((Action)(() => shadow.Visibility = Visibility.Hidden));
+                p.EnableRaisingEvents = true;
             }
             catch
             { }
@@ -1116,40 +1126,44 @@ namespace BraveLor
                 {
 
 
-                    SQLiteConnection cnw = new SQLiteConnection("Data Source=C:\\Windows\\BraveLor\\Database.sqlite;Version=3;New=True;Compress=True;");
-                    ConnectionState cst;
-                    cst = cnw.State;
-                    if (cst == ConnectionState.Open)
+                    using (SQLiteConnection cnw = new SQLiteConnection("Data Source=C:\\Windows\\BraveLor\\Database.sqlite;Version=3;New=True;Compress=True;"))
                     {
-
-                    }
-                    else
-                    {
-                        cnw.Open();
-                    }
-                    using (SQLiteCommand cmd = cnw.CreateCommand())
-                    {
-                        // The first stored number for the country wins. With no row, or on any
-                        // database error, the fixed number is shown instead.
-                        cmd.CommandText = "SELECT phoneNumber FROM phoneDetails where country='USA'";
-                        SQLiteDataReader rdr = cmd.ExecuteReader();
-                        if (rdr.Read())
+                        ConnectionState cst;
+                        cst = cnw.State;
+                        if (cst == ConnectionState.Open)
                         {
-
-                            string cs = (string)rdr["phoneNumber"];
-                            numlbl.Content = cs.ToString();
-
 
                         }
                         else
                         {
+                            cnw.Open();
+                        }
+                        using (SQLiteCommand cmd = cnw.CreateCommand())
+                        {
+                            // The first stored number for the country wins. With no row, or on any
+                            // database error, the fixed number is shown instead.
+                            cmd.CommandText = "SELECT phoneNumber FROM phoneDetails where country='USA'";
+                            using (SQLiteDataReader rdr = cmd.ExecuteReader())
+                            {
+                                if (rdr.Read())
+                                {
 
-                            numlbl.Content = "1-800-555-0100";
+                                    string cs = (string)rdr["phoneNumber"];
+                                    numlbl.Content = cs.ToString();
+
+
+                                }
+                                else
+                                {
+
+                                    numlbl.Content = "1-800-555-0100";
+
+                                }
+                            }
 
                         }
-
+                        cnw.Close();
                     }
-                    cnw.Close();
                 }
                 catch
                 {
@@ -1174,38 +1188,42 @@ namespace BraveLor
                 {
 
 
-                    SQLiteConnection cnw = new SQLiteConnection("Data Source=C:\\Windows\\BraveLor\\Database.sqlite;Version=3;New=True;Compress=True;");
-                    ConnectionState cst;
-                    cst = cnw.State;
-                    if (cst == ConnectionState.Open)
+                    using (SQLiteConnection cnw = new SQLiteConnection("Data Source=C:\\Windows\\BraveLor\\Database.sqlite;Version=3;New=True;Compress=True;"))
                     {
-
-                    }
-                    else
-                    {
-                        cnw.Open();
-                    }
-                    using (SQLiteCommand cmd = cnw.CreateCommand())
-                    {
-                        cmd.CommandText = "SELECT phoneNumber FROM phoneDetails where country='Canada'";
-                        SQLiteDataReader rdr = cmd.ExecuteReader();
-                        if (rdr.Read())
+                        ConnectionState cst;
+                        cst = cnw.State;
+                        if (cst == ConnectionState.Open)
                         {
-
-                            string cs = (string)rdr["phoneNumber"];
-                            numlbl.Content = cs.ToString();
-
 
                         }
                         else
                         {
+                            cnw.Open();
+                        }
+                        using (SQLiteCommand cmd = cnw.CreateCommand())
+                        {
+                            cmd.CommandText = "SELECT phoneNumber FROM phoneDetails where country='Canada'";
+                            using (SQLiteDataReader rdr = cmd.ExecuteReader())
+                            {
+                                if (rdr.Read())
+                                {
 
-                            numlbl.Content = "1-800-555-0100";
+                                    string cs = (string)rdr["phoneNumber"];
+                                    numlbl.Content = cs.ToString();
+
+
+                                }
+                                else
+                                {
+
+                                    numlbl.Content = "1-800-555-0100";
+
+                                }
+                            }
 
                         }
-
+                        cnw.Close();
                     }
-                    cnw.Close();
                 }
                 catch
                 {
@@ -1230,39 +1248,43 @@ namespace BraveLor
             {
 
 
-                SQLiteConnection cnw = new SQLiteConnection("Data Source=C:\\Windows\\BraveLor\\Database.sqlite;Version=3;New=True;Compress=True;");
-                ConnectionState cst;
-                cst = cnw.State;
-                if (cst == ConnectionState.Open)
+                using (SQLiteConnection cnw = new SQLiteConnection("Data Source=C:\\Windows\\BraveLor\\Database.sqlite;Version=3;New=True;Compress=True;"))
                 {
-
-                }
-                else
-                {
-                    cnw.Open();
-                }
-                using (SQLiteCommand cmd = cnw.CreateCommand())
-                {
-                    // The AUS fallback number differs from the USA and Canada one.
-                    cmd.CommandText = "SELECT phoneNumber FROM phoneDetails where country='AUS'";
-                    SQLiteDataReader rdr = cmd.ExecuteReader();
-                    if (rdr.Read())
+                    ConnectionState cst;
+                    cst = cnw.State;
+                    if (cst == ConnectionState.Open)
                     {
-
-                        string cs = (string)rdr["phoneNumber"];
-                        numlbl.Content = cs.ToString();
-
 
                     }
                     else
                     {
+                        cnw.Open();
+                    }
+                    using (SQLiteCommand cmd = cnw.CreateCommand())
+                    {
+                        // The AUS fallback number differs from the USA and Canada one.
+                        cmd.CommandText = "SELECT phoneNumber FROM phoneDetails where country='AUS'";
+                        using (SQLiteDataReader rdr = cmd.ExecuteReader())
+                        {
+                            if (rdr.Read())
+                            {
 
-                        numlbl.Content = "1-800-000-0000";
+                                string cs = (string)rdr["phoneNumber"];
+                                numlbl.Content = cs.ToString();
+
+
+                            }
+                            else
+                            {
+
+                                numlbl.Content = "1-800-000-0000";
+
+                            }
+                        }
 
                     }
-
+                    cnw.Close();
                 }
-                cnw.Close();
             }
             catch
             {
@@ -1427,8 +1449,9 @@ namespace BraveLor
                 ImageBrush imgs1ss1 = new ImageBrush(new BitmapImage(new Uri("pack://application:,,,/Images/icon-24.png")));
                 Dashboardhome.Background = imgs1ss1;
                 active_menu = 2;
-                // The scan button routes to Optimize, so Dashboard is reset by hand and Optimize
-                // becomes the active item, with index 2 to match.
+                // The scan button routes to Optimize, so Dashboard and the item that was active are
+                // reset by hand and Optimize becomes the active item, with index 2 to match.
+                ResetPanelBackground(activePanel);
                 activePanel = Dashbord;
                 SetActivePanelBackground(activePanel);
             }
