@@ -44,10 +44,11 @@ namespace BraveLor
 
                             Count1 = Count1 + 1;
 
-                            // FileInfo.Length throws FileNotFoundException if the file is gone
-                            // since listing. The catch then ends the loop, and later files are not
-                            // queued, while earlier ones stay queued.
+                            // A file gone since the listing is passed over, and later files are
+                            // still queued.
                             var info = new FileInfo(file);
+                            if (!info.Exists)
+                                continue;
                             double fileSize = info.Length;
 
 
@@ -298,6 +299,8 @@ namespace BraveLor
                             Count1 = Count1 + 1;
 
                             var info = new FileInfo(file);
+                            if (!info.Exists)
+                                continue;
                             double fileSize = info.Length;
                             // Checked before each file is queued. Setting e.Cancel makes
                             // RunWorkerCompleted see Cancelled and stop the chain, but deletions
@@ -522,9 +525,10 @@ namespace BraveLor
 
                             Count1 = Count1 + 1;
 
-                            // Reading Length can throw if the file disappeared after listing,
-                            // which ends the loop.
+                            // A file that disappeared after listing is passed over.
                             var info = new FileInfo(file);
+                            if (!info.Exists)
+                                continue;
                             double fileSize = info.Length;
 
 
@@ -730,9 +734,10 @@ namespace BraveLor
 
                             Count1 = Count1 + 1;
 
-                            // Throws if the file vanished since listing, which ends the loop
-                            // early.
+                            // A file that vanished since listing is passed over.
                             var info = new FileInfo(file);
+                            if (!info.Exists)
+                                continue;
                             double fileSize = info.Length;
 
 

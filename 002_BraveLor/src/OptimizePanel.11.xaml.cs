@@ -188,9 +188,10 @@ namespace BraveLor
 
                             FileInfo _fileInfo = new FileInfo(file);
 
-                            // Length throws if the file vanished after listing. The catch then
-                            // abandons the rest of this group's files, including those not yet
-                            // queued.
+                            // A file that vanished after listing is passed over, and the rest of
+                            // this group's files are still queued.
+                            if (!_fileInfo.Exists)
+                                continue;
                             double filesize = _fileInfo.Length;
 
                             // BeginInvoke only queues the call and returns. The loop can finish,
@@ -387,6 +388,8 @@ namespace BraveLor
 
                             FileInfo _fileInfo = new FileInfo(file);
 
+                            if (!_fileInfo.Exists)
+                                continue;
                             double filesize = _fileInfo.Length;
 
                             filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, (Action<int, string, int, int, int, double>)ApplicationShortcuts1workDelegateLabel21, dotcount, file, ht, i, filecount, filesize);
@@ -553,6 +556,8 @@ namespace BraveLor
 
                             FileInfo _fileInfo = new FileInfo(file);
 
+                            if (!_fileInfo.Exists)
+                                continue;
                             double filesize = _fileInfo.Length;
 
                             filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, (Action<int, string, int, int, int, double>)GameExplorer1workDelegateLabel21, dotcount, file, ht, i, filecount, filesize);
@@ -706,6 +711,8 @@ namespace BraveLor
 
                             FileInfo _fileInfo = new FileInfo(file);
 
+                            if (!_fileInfo.Exists)
+                                continue;
                             double filesize = _fileInfo.Length;
 
                             filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, (Action<int, string, int, int, int, double>)CDBurnStorageFolder1workDelegateLabel21, dotcount, file, ht, i, filecount, filesize);
@@ -849,6 +856,8 @@ namespace BraveLor
 
                             FileInfo _fileInfo = new FileInfo(file);
 
+                            if (!_fileInfo.Exists)
+                                continue;
                             double filesize = _fileInfo.Length;
 
                             filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, (Action<int, string, int, int, int, double>)OfflineWebpages1workDelegateLabel21, dotcount, file, ht, i, filecount, filesize);

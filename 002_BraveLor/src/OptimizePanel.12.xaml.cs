@@ -317,9 +317,8 @@ namespace BraveLor
             therdload.Visibility = Visibility.Visible;
             secendload.Visibility = Visibility.Hidden;
 
-            // Only the day of the month is compared, so the 5th of one month matches a stored "05"
-            // from an earlier month, and the totals keep accumulating.
-            string day = DateTime.Now.ToString("dd");
+            // The whole date is compared, so the totals add up within one day only.
+            string day = DateTime.Now.ToString("dd/MM/yyyy");
             // OpenSubKey returns null when the key is absent, and GetValue returns null for a
             // missing value. This step needs the Protection key to already hold Day, SystemFile,
             // WindowsFile and UtilitiesFile, or ToString throws outside any try.
@@ -346,6 +345,7 @@ namespace BraveLor
                 shellfolders1.SetValue("SystemFile", sum2.ToString());
                 shellfolders1.SetValue("WindowsFile", sum3.ToString());
                 shellfolders1.SetValue("UtilitiesFile", sum4.ToString());
+                shellfolders1.Close();
 
 
             }
@@ -362,7 +362,9 @@ namespace BraveLor
                 shellfolders.SetValue("WindowsFile", windowsfilecount.Text);
                 shellfolders.DeleteValue("UtilitiesFile", false);
                 shellfolders.SetValue("UtilitiesFile", utilityfilecount.Text);
+                shellfolders11.Close();
             }
+            shellfolders.Close();
 
             
 

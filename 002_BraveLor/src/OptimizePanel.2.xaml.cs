@@ -250,6 +250,7 @@ namespace BraveLor {
         /// </summary>
         private void CBSWorkerClean1demo1(int i) {
             this.CBScount.Content = 0;
+            this.systemfiletotal4 = 0;
         }
 
         /// <summary>
@@ -463,6 +464,7 @@ namespace BraveLor {
         /// </summary>
         private void ErrorReportingWorkerClean1demo1(int i) {
             this.errorcount.Content = 0;
+            this.systemfiletotal5 = 0;
         }
     }
 }

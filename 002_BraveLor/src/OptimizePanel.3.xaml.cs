@@ -328,6 +328,7 @@ namespace BraveLor
         private void WindowsupdateWorkerClean1demo1(int i)
         {
             Windowscount.Content = 0;
+            systemfiletotal6 = 0;
         }
 
 
@@ -548,6 +549,8 @@ namespace BraveLor
                             // Reads each file's length. A file removed between listing and this
                             // line throws, and the catch then shows 0.
                             FileInfo fileLength = new FileInfo(item);
+                            if (!fileLength.Exists)
+                                continue;
                             double size = fileLength.Length;
 
                             if (CBSLogswork.CancellationPending)
@@ -619,6 +622,7 @@ namespace BraveLor
         private void FeedsCacheworkdemo1(int i)
         {
             FeedsCachecount1.Content = "0";
+            windowsfiletotal1 = 0;
         }
         #endregion
     }

@@ -228,6 +228,8 @@ namespace BraveLor
                                 bleachreports5++;
 
                                 FileInfo fileInfo = new FileInfo(file);
+                                if (!fileInfo.Exists)
+                                    continue;
                                 double source_size = fileInfo.Length;
 
                                 // Checked once per file, after the pause and the size read but
@@ -304,6 +306,7 @@ namespace BraveLor
         void RecentNetworkConnectionsworkdemo1(int i)
         {
             NetworkConnections1.Content = "0";
+            windowsfiletotal2 = 0;
         }
 
         /// <summary>
@@ -489,6 +492,8 @@ namespace BraveLor
                                 bleachreports5++;
 
                                 FileInfo fileInfo = new FileInfo(file);
+                                if (!fileInfo.Exists)
+                                    continue;
                                 double source_size = fileInfo.Length;
 
                                 // Polled once per file before the update is queued; cancelling
@@ -548,6 +553,7 @@ namespace BraveLor
         void RecentFileworkdemo1(int i)
         {
             RecentFilecount1.Content = "0";
+            windowsfiletotal3 = 0;
         }
 
         /// <summary>
@@ -715,6 +721,8 @@ namespace BraveLor
                                 bleachreports5++;
 
                                 FileInfo fileInfo = new FileInfo(file);
+                                if (!fileInfo.Exists)
+                                    continue;
                                 double source_size = fileInfo.Length;
 
                                 // Polled once per file before the update is queued; cancelling
@@ -774,6 +782,7 @@ namespace BraveLor
         void SearchHistoryworkdemo1(int i)
         {
             SearchHistorycount1.Content = "0";
+            windowsfiletotal4 = 0;
         }
     }
 }

@@ -140,8 +140,8 @@ namespace BraveLor
         {
             // Runs on a background thread, so every label change is posted to the UI thread
             // through filelode.Dispatcher. Any exception during the scan lands in the catch below,
-            // whether it comes from listing an unreadable subfolder or from a file that vanished
-            // before its length was read.
+            // such as one from listing an unreadable subfolder; a file that vanished before its
+            // length was read is passed over.
             try
             {
                 int i = 0;
@@ -167,8 +167,9 @@ namespace BraveLor
                             // category's total; the 350th file posts 350.
                             filecount = filecount + 1;
                             System.IO.FileInfo f = new System.IO.FileInfo(a);
-                            // FileInfo.Length throws FileNotFoundException if the file was removed
-                            // after listing, which ends the scan through the catch.
+                            // A file removed after listing is passed over.
+                            if (!f.Exists)
+                                continue;
                             double size = f.Length;
 
                             if (CBSLogswork.CancellationPending)
@@ -234,6 +235,7 @@ namespace BraveLor
         private void Thumbnailworkdemo1(int i)
         {
             Thumbnailcount1.Content = "0";
+            windowsfiletotal5 = 0;
         }
         #endregion
 
@@ -371,6 +373,8 @@ namespace BraveLor
                             System.Threading.Thread.Sleep(5);
                             filecount = filecount + 1;
                             System.IO.FileInfo f = new System.IO.FileInfo(a);
+                            if (!f.Exists)
+                                continue;
                             double size = f.Length;
 
 
@@ -424,6 +428,7 @@ namespace BraveLor
         private void DocumentHistoryworkdemo1(int i)
         {
             DocumentHistorycount1.Content = "0";
+            windowsfiletotal6 = 0;
         }
         #endregion
 
@@ -537,6 +542,8 @@ namespace BraveLor
                             System.Threading.Thread.Sleep(5);
                             filecount = filecount + 1;
                             System.IO.FileInfo f = new System.IO.FileInfo(a);
+                            if (!f.Exists)
+                                continue;
                             double size = f.Length;
 
 
@@ -591,6 +598,7 @@ namespace BraveLor
         private void ApplicationShortcutsworkdemo1(int i)
         {
             Shortcutscount11.Content = "0";
+            utilityfiletotal1 = 0;
         }
         #endregion
 
@@ -689,6 +697,8 @@ namespace BraveLor
                             System.Threading.Thread.Sleep(5);
                             filecount = filecount + 1;
                             System.IO.FileInfo f = new System.IO.FileInfo(a);
+                            if (!f.Exists)
+                                continue;
                             double size = f.Length;
 
 
@@ -741,6 +751,7 @@ namespace BraveLor
         private void GameExplorerworkdemo1(int i)
         {
             GameExplorercount11.Content = "0";
+            utilityfiletotal2 = 0;
         }
         #endregion
 

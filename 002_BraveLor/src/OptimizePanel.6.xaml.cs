@@ -46,6 +46,8 @@ namespace BraveLor
 
                             detail = detail + 1;
                             FileInfo ff = new FileInfo(file);
+                            if (!ff.Exists)
+                                continue;
                             double size = ff.Length;
                             // Setting e.Cancel makes the completed handler see Cancelled and end
                             // the scan chain there. Files after the current one are not reported.
@@ -77,8 +79,8 @@ namespace BraveLor
             catch
             {
                 // Updates queued before the failure run first, because Normal-priority dispatcher
-                // items run in order. So the label ends at "0" even after some files were
-                // reported.
+                // items run in order. So the label and the group's count end at 0 even after some
+                // files were reported.
                 int i = 1;
                 filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new CDBurnStorageFolderworkdemo(CDBurnStorageFolderworkdemo1), i);
             }
@@ -97,12 +99,13 @@ namespace BraveLor
             lblfile.Content = file.ToString();
         }
         /// <summary>
-        /// Resets only the label. utilityfiletotal3 keeps whatever it last held and still enters
-        /// the totals.
+        /// Resets the label and utilityfiletotal3 together, so the totals count what the label
+        /// shows.
         /// </summary>
         private void CDBurnStorageFolderworkdemo1(int i)
         {
             CDBurnFoldercount11.Content = "0";
+            utilityfiletotal3 = 0;
         }
 
         /// <summary>
@@ -180,6 +183,8 @@ namespace BraveLor
 
                             detail = detail + 1;
                             FileInfo ff = new FileInfo(file);
+                            if (!ff.Exists)
+                                continue;
                             double size = ff.Length;
                             if (CBSLogswork.CancellationPending)
                             {
@@ -219,6 +224,7 @@ namespace BraveLor
         private void OfflineWebpagesworkdemo1(int i)
         {
             OfflineWebpagescount11.Content = "0";
+            utilityfiletotal4 = 0;
         }
 
         /// <summary>
@@ -280,6 +286,8 @@ namespace BraveLor
 
                             detail = detail + 1;
                             FileInfo ff = new FileInfo(file);
+                            if (!ff.Exists)
+                                continue;
                             double size = ff.Length;
                             if (CBSLogswork.CancellationPending)
                             {
@@ -319,6 +327,7 @@ namespace BraveLor
         private void MSwordworkdemo1(int i)
         {
             WordPadFileListcount11.Content = "0";
+            utilityfiletotal5 = 0;
         }
 
 
@@ -377,6 +386,8 @@ namespace BraveLor
 
                             detail = detail + 1;
                             FileInfo ff = new FileInfo(file);
+                            if (!ff.Exists)
+                                continue;
                             double size = ff.Length;
                             if (CBSLogswork.CancellationPending)
                             {
@@ -416,6 +427,7 @@ namespace BraveLor
         private void MSManagementConsoleworkdemo1(int i)
         {
             MSConsolecount11.Content = "0";
+            utilityfiletotal6 = 0;
         }
 
         /// <summary>

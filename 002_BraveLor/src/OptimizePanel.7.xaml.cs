@@ -173,6 +173,8 @@ namespace BraveLor
                             FileInfo fi = new FileInfo(@file);
                             // The length is read here on the worker thread, before the UI thread
                             // deletes the file.
+                            if (!fi.Exists)
+                                continue;
                             double size = fi.Length;
                             Log1Delegatedelegate updatedelegate2 = new Log1Delegatedelegate(Log1DelegateLabel21);
                             // BeginInvoke passes the arguments as objects, so they must match

@@ -539,9 +539,10 @@ namespace BraveLor
                             filecount1++;
                             FileInfo fileInfo = new FileInfo(file);
 
-                            // FileInfo.Length throws if the file vanished after listing. That ends
-                            // the loop in the catch branch, and the remaining files are never
-                            // queued.
+                            // A file that vanished after listing is passed over, and the remaining
+                            // files are still queued.
+                            if (!fileInfo.Exists)
+                                continue;
                             double size = fileInfo.Length;
 
                             FeedsCache1workDelegatedelegate del = new FeedsCache1workDelegatedelegate(FeedsCache1workDelegateLabel21);

@@ -171,6 +171,7 @@ namespace BraveLor
           // Passing false means a missing value does not throw.
           registryKey1.DeleteValue("LastScan", false);
           registryKey1.DeleteValue("Scan", false);
+          registryKey1.Close();
         }
         // CreateSubKey opens the key if it exists and creates it otherwise, so this works on the
         // first run too.
@@ -186,6 +187,7 @@ namespace BraveLor
         // Both values are stored as text, not as registry dates.
         registryKey2.SetValue("LastScan", (object) str1);
         registryKey2.SetValue("Scan", (object) str2);
+        registryKey2.Close();
       }
       catch
       {
@@ -267,9 +269,12 @@ namespace BraveLor
               // how fast updates are queued to the UI thread.
               Thread.Sleep(5);
               ++num2;
-              // The size is read before the cancellation check. If a file vanishes between listing
-              // and this call, FileInfo.Length throws and the scan ends in the catch.
-              double length = (double) new FileInfo(file).Length;
+              // The size is read before the cancellation check. A file gone since the listing is
+              // passed over, and the scan goes on with the next one.
+              FileInfo info = new FileInfo(file);
+              if (!info.Exists)
+                continue;
+              double length = (double) info.Length;
               // Cancellation is checked once per file. Updates already queued before the break
               // still reach the UI afterwards.
               if (this.Log.CancellationPending)
@@ -333,6 +338,7 @@ namespace BraveLor
     private void Logdemo1(int i)
     {
       this.logfilecount.Content = (object) 0;
+      this.systemfiletotal1 = 0;
     }
 
     /// <summary>

@@ -640,6 +640,7 @@ namespace BraveLor
         private void PrefetchWorkerClean1demo1(int i)
         {
             Prefetchcount.Content = 0;
+            systemfiletotal3 = 0;
         }
 
         #endregion
