@@ -75,7 +75,8 @@ namespace BraveLor
                 if (!File.Exists(data_path))
                 {
                     String folderPath = System.IO.Path.GetDirectoryName(data_path);
-                    if (!Directory.Exists(folderPath))
+                    // A bare file name has no folder part, and its file goes in the current folder.
+                    if (folderPath != String.Empty && !Directory.Exists(folderPath))
                     {
                         Directory.CreateDirectory(folderPath);
                     }
