@@ -124,8 +124,8 @@ namespace SolneBex
 
         private void BtnCancel_Click_1(object sender, RoutedEventArgs e)
         {
+            // This ends Dispatcher.Run in SolneBex.Run, which then calls Engine.Quit once.
             SolneBex.BootstrapperDispatcher.InvokeShutdown();
-            Bootstrapper.Engine.Quit(0);
         }
 
         private void BtnBack_Click_1(object sender, RoutedEventArgs e)
@@ -150,7 +150,15 @@ namespace SolneBex
             // shown.
             this.Dispatcher.Invoke(DispatcherPriority.Normal, new Action(delegate ()
             {
-                if (isInstall)
+                // Status is an HRESULT: a negative value means the package failed, so the progress
+                // screen stays with the failure and Finish closes the window.
+                if (e.Status < 0)
+                {
+                    process.Content = isInstall ? "Installation failed" : "Uninstallation failed";
+                    BtnCancel.Visibility = Visibility.Collapsed;
+                    BtnFinish.Visibility = Visibility.Visible;
+                }
+                else if (isInstall)
                 {
                     process.Content = "Installed";
                     BtnCancel.Visibility = Visibility.Collapsed;

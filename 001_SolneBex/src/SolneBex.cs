@@ -8,12 +8,16 @@ namespace SolneBex
     {
         public static Dispatcher BootstrapperDispatcher { get; private set; }
 
+        // The status of the last Apply, an HRESULT; 0 until one completes.
+        private int applyStatus;
+
         protected override void Run()
         {
 
             this.Engine.Log(LogLevel.Verbose, "Launching Custom UI");
             BootstrapperDispatcher = Dispatcher.CurrentDispatcher;
             MainWindow window = new MainWindow(this);     
+            this.ApplyComplete += (sender, e) => applyStatus = e.Status;
             // Detect runs asynchronously. Its events reach handlers already subscribed in the
             // MainWindow constructor.
             window.Bootstrapper.Engine.Detect();            
@@ -22,9 +26,9 @@ namespace SolneBex
             window.Show();
 
             // This blocks until some code calls InvokeShutdown. Quit then ends the bundle with
-            // exit code 0.
+            // the status of the last Apply, so a failed one is not reported as success.
             Dispatcher.Run();
-            this.Engine.Quit(0);
+            this.Engine.Quit(applyStatus);
          
         }
     }
