@@ -335,7 +335,7 @@ namespace BraveLor
                         try
                         {
                             System.IO.Directory.Delete(directorystring, true);
-                            File.Delete(Savepath.Text + "\\" + rnumber + ".zip");
+                            File.Delete(archiveFileInfo.FullName);
                         }
                         catch
                         {
