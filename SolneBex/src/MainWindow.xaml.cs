@@ -13,10 +13,10 @@ namespace SolneBex
     public partial class MainWindow : Window
     {
         /// <summary>
-        /// isInstall picks the texts and finish panel for the running action; isLunch mirrors the
+        /// isInstall picks the texts and finish panel for the running action; isLaunch mirrors the
         /// "open folder" checkbox.
         /// </summary>
-        private bool isInstall, isLunch;
+        private bool isInstall, isLaunch;
 
         public MainWindow(BootstrapperApplication bootstrapper)
         {
@@ -96,7 +96,7 @@ namespace SolneBex
             isInstall = true;
             BtnInstall.Visibility = Visibility.Collapsed;
             BtnCancel.Visibility = Visibility.Visible;
-            process.Content = ("Waiting to Install...");
+            process.Content = "Waiting to Install...";
             Bootstrapper.Engine.Plan(LaunchAction.Install);
 
 
@@ -114,7 +114,7 @@ namespace SolneBex
                 BtnUninstall.Visibility = Visibility.Collapsed;
                 BtnCancel.Visibility = Visibility.Visible;
                 BtnNotUninstall.Visibility = Visibility.Collapsed;
-                process.Content = ("Waiting to Uninstall...");
+                process.Content = "Waiting to Uninstall...";
                 Bootstrapper.Engine.Plan(LaunchAction.Uninstall);
             }
             catch
@@ -226,7 +226,6 @@ namespace SolneBex
                         BtnUninstall.Visibility = Visibility.Visible;
                         BtnNotUninstall.Visibility = Visibility.Visible;
                         Uninstallpopup.Visibility = Visibility.Visible;
-                        BtnUninstall.Visibility = Visibility.Visible;
                     }
                 }
             }
@@ -238,7 +237,7 @@ namespace SolneBex
             // Status is an HRESULT, so a negative value means planning failed. In that case Apply
             // is never called and the screen stays on the waiting text.
             if (e.Status >= 0)
-                Bootstrapper.Engine.Apply(System.IntPtr.Zero);
+                Bootstrapper.Engine.Apply(IntPtr.Zero);
         }
 
         private void OnExecuteProgress(object sender, ExecuteProgressEventArgs e)
@@ -258,7 +257,7 @@ namespace SolneBex
             {
                 // Process.Start opens a folder path in Explorer. If it fails, the window still
                 // closes, and its Closed handler shuts down the dispatcher.
-                if (isLunch)
+                if (isLaunch)
                 {
                     Process.Start(txtpath.Text);
                 }
@@ -272,7 +271,7 @@ namespace SolneBex
 
         private void checkLunch_Checked_1(object sender, RoutedEventArgs e)
         {
-            isLunch = true;
+            isLaunch = true;
         }
 
 
@@ -280,7 +279,7 @@ namespace SolneBex
 
         private void checkLunch_Unchecked_1(object sender, RoutedEventArgs e)
         {
-            isLunch = false;
+            isLaunch = false;
         }
 
         private void checkDesktopicon_Checked_1(object sender, RoutedEventArgs e)
@@ -304,7 +303,7 @@ namespace SolneBex
             {
                 // This opens a fixed address instead of e.Uri, so it must match the NavigateUri in
                 // the XAML.
-                System.Diagnostics.Process.Start("https://vendor.example/privacy-policy.html");
+                Process.Start("https://vendor.example/privacy-policy.html");
             }
             catch
             {
@@ -315,7 +314,7 @@ namespace SolneBex
         {
             try
             {
-                System.Diagnostics.Process.Start("https://vendor.example/eula.html");
+                Process.Start("https://vendor.example/eula.html");
             }
             catch
             {
