@@ -264,7 +264,7 @@ namespace BraveLor
                             }
                             else
                             {
-                                CBS1WorkerClean1 progress = new CBS1WorkerClean1(CBS1WorkerClean113);
+                                NamedFileUpdate progress = new NamedFileUpdate(CBS1WorkerCleanOnFile);
                                 // Deletion happens on the UI thread, not here. BeginInvoke queues
                                 // one call per file and returns at once, so this loop never waits
                                 // for a deletion. The arguments bind by position: stg arrives as
@@ -278,7 +278,7 @@ namespace BraveLor
                     {
                         // An empty folder reports a zero count instead of files.
                         int i = 1;
-                        CBS1WorkerClean1demo progress1 = new CBS1WorkerClean1demo(CBS1WorkerClean1demo1);
+                        StepUpdate progress1 = new StepUpdate(CBS1WorkerCleanOnEmpty);
                         filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, progress1, i);
                     }
                 }
@@ -288,7 +288,7 @@ namespace BraveLor
                 // Any failure while listing or queuing ends the stage and is reported like an
                 // empty folder. Calls already queued still run.
                 int i = 1;
-                CBS1WorkerClean1demo progress1 = new CBS1WorkerClean1demo(CBS1WorkerClean1demo1);
+                StepUpdate progress1 = new StepUpdate(CBS1WorkerCleanOnEmpty);
                 filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, progress1, i);
             }
         }
@@ -297,7 +297,7 @@ namespace BraveLor
         /// Runs on the UI thread once per file, in the order the files were queued. It deletes the
         /// file and updates the tallies.
         /// </summary>
-        private void CBS1WorkerClean113(Int32 i, string file, string f1, Int32 pro, Int32 pro1, Int32 filecount, double size)
+        private void CBS1WorkerCleanOnFile(Int32 i, string file, string f1, Int32 pro, Int32 pro1, Int32 filecount, double size)
         {
             string file1 = file.ToString();
             int systemfilecount123 = 0;
@@ -327,7 +327,7 @@ namespace BraveLor
         /// Used when CBSLogs has no files or the listing failed; it resets the CBS count label to
         /// 0.
         /// </summary>
-        private void CBS1WorkerClean1demo1(Int32 i)
+        private void CBS1WorkerCleanOnEmpty(Int32 i)
         {
             CBScount.Content = 0;
         }
@@ -548,7 +548,7 @@ namespace BraveLor
                             }
                             else
                             {
-                                ErrorReporting1WorkerClean1 progress = new ErrorReporting1WorkerClean1(ErrorReporting1WorkerClean113);
+                                NamedFileUpdate progress = new NamedFileUpdate(ErrorReporting1WorkerCleanOnFile);
                                 filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, progress, cont, file, file1, stg, pro1, pro, size);
                             }
                         }
@@ -556,7 +556,7 @@ namespace BraveLor
                     else
                     {
                         int i = 1;
-                        ErrorReporting1WorkerClean1demo progress1 = new ErrorReporting1WorkerClean1demo(ErrorReporting1WorkerClean1demo1);
+                        StepUpdate progress1 = new StepUpdate(ErrorReporting1WorkerCleanOnEmpty);
                         filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, progress1, i);
                     }
                 }
@@ -564,14 +564,14 @@ namespace BraveLor
             catch
             {
                 int i = 1;
-                ErrorReporting1WorkerClean1demo progress1 = new ErrorReporting1WorkerClean1demo(ErrorReporting1WorkerClean1demo1);
+                StepUpdate progress1 = new StepUpdate(ErrorReporting1WorkerCleanOnEmpty);
                 filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, progress1, i);
             }
         }
         /// <summary>
-        /// Same as CBS1WorkerClean113, but the per-category tally goes to errorcount1.
+        /// Same as CBS1WorkerCleanOnFile, but the per-category tally goes to errorcount1.
         /// </summary>
-        private void ErrorReporting1WorkerClean113(Int32 i, string file, string f1, Int32 pro, Int32 pro1, Int32 filecount, double size)
+        private void ErrorReporting1WorkerCleanOnFile(Int32 i, string file, string f1, Int32 pro, Int32 pro1, Int32 filecount, double size)
         {
             string file1 = file.ToString();
             int systemfilecount123 = 0;
@@ -596,7 +596,7 @@ namespace BraveLor
         /// <summary>
         /// An empty folder or a failed listing leaves the error-reporting display unchanged.
         /// </summary>
-        private void ErrorReporting1WorkerClean1demo1(Int32 i)
+        private void ErrorReporting1WorkerCleanOnEmpty(Int32 i)
         {
         }
     }

@@ -17,7 +17,7 @@ namespace BraveLor
         /// counts the file as used. Any other result lists it as removable and bumps both the
         /// category count and the utility total.
         /// </summary>
-        private void OfflineWebpages1workDelegateLabel21(int i, string file, int pro, int pro1, int filecount, double size)
+        private void OfflineWebpages1workOnFile(int i, string file, int pro, int pro1, int filecount, double size)
         {
             string fileinfo;
             fileinfo = file.ToString();
@@ -39,7 +39,7 @@ namespace BraveLor
                 utilityfilecount.Text = sum6.ToString();
             }
         }
-        private void OfflineWebpages1workdemo1(int i)
+        private void OfflineWebpages1workOnEmpty(int i)
         {
 
         }
@@ -114,7 +114,7 @@ namespace BraveLor
                             // a double.
                             double tamanho = fabloco.Length / 1;
 
-                            MSword1workDelegatedelegate resetDeleg12 = MSword1workDelegateLabel21;
+                            FileUpdate resetDeleg12 = MSword1workOnFile;
                             // The worker thread must not touch controls, so each file's counters
                             // are queued onto the UI thread. The queued call runs later, not
                             // before the next loop step.
@@ -125,25 +125,25 @@ namespace BraveLor
                     {
                         // Empty folder: nothing is counted for this category.
                         var x = 1;
-                        MSword1workdemo pdemo = MSword1workdemo1;
+                        StepUpdate pdemo = MSword1workOnEmpty;
                         filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, pdemo, x);
                     }
                 }
                 else
                 {
                     var x = 1;
-                    MSword1workdemo pdemo = MSword1workdemo1;
+                    StepUpdate pdemo = MSword1workOnEmpty;
                     filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, pdemo, x);
                 }
             }
             catch
             {
                 var x = 1;
-                MSword1workdemo pdemo = MSword1workdemo1;
+                StepUpdate pdemo = MSword1workOnEmpty;
                 filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, pdemo, x);
             }
         }
-        private void MSword1workDelegateLabel21(int i, string file, int pro, int pro1, int filecount, double size)
+        private void MSword1workOnFile(int i, string file, int pro, int pro1, int filecount, double size)
         {
             string fileinfo;
             fileinfo = file.ToString();
@@ -163,7 +163,7 @@ namespace BraveLor
                 utilityfilecount.Text = sum6.ToString();
             }
         }
-        private void MSword1workdemo1(int i)
+        private void MSword1workOnEmpty(int i)
         {
 
         }
@@ -213,21 +213,21 @@ namespace BraveLor
                             FileInfo fabloco = new FileInfo(blockfile);
                             double tamanho = fabloco.Length / 1;
 
-                            MSManagementConsole1workDelegatedelegate resetDeleg12 = MSManagementConsole1workDelegateLabel21;
+                            FileUpdate resetDeleg12 = MSManagementConsole1workOnFile;
                             filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, resetDeleg12, loldpro, blockfile, lconversionsize, contagem, contagemtest, tamanho);
                         }
                     }
                     else
                     {
                         var x = 1;
-                        MSManagementConsole1workdemo pdemo = MSManagementConsole1workdemo1;
+                        StepUpdate pdemo = MSManagementConsole1workOnEmpty;
                         filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, pdemo, x);
                     }
                 }
                 else
                 {
                     var x = 1;
-                    MSManagementConsole1workdemo pdemo = MSManagementConsole1workdemo1;
+                    StepUpdate pdemo = MSManagementConsole1workOnEmpty;
                     filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, pdemo, x);
 
                 }
@@ -235,11 +235,11 @@ namespace BraveLor
             catch
             {
                 var x = 1;
-                MSManagementConsole1workdemo pdemo = MSManagementConsole1workdemo1;
+                StepUpdate pdemo = MSManagementConsole1workOnEmpty;
                 filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, pdemo, x);
             }
         }
-        private void MSManagementConsole1workDelegateLabel21(int i, string file, int pro, int pro1, int filecount, double size)
+        private void MSManagementConsole1workOnFile(int i, string file, int pro, int pro1, int filecount, double size)
         {
             string fileinfo;
             fileinfo = file.ToString();
@@ -262,7 +262,7 @@ namespace BraveLor
         /// <summary>
         /// Missing, empty or unreadable console folder: its label shows "0".
         /// </summary>
-        private void MSManagementConsole1workdemo1(int i)
+        private void MSManagementConsole1workOnEmpty(int i)
         {
             MSConsolecount11.Content = "0";
         }
@@ -286,7 +286,7 @@ namespace BraveLor
         }
         /// <summary>
         /// This stage only moves onto the UI thread. The registry, list and history work all happen
-        /// in Complete1workdemo1.
+        /// in Complete1workShow.
         /// </summary>
         private void Complete1work_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
         {
@@ -294,7 +294,7 @@ namespace BraveLor
             {
 
                 int x = 1;
-                Complete1workdemo pdemo = Complete1workdemo1;
+                StepUpdate pdemo = Complete1workShow;
                 filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, pdemo, x);
 
 
@@ -307,7 +307,7 @@ namespace BraveLor
         /// Runs on the UI thread. It swaps to the results panel, updates the daily registry totals,
         /// lists the non-empty categories and logs the removable paths.
         /// </summary>
-        private void Complete1workdemo1(int i)
+        private void Complete1workShow(int i)
         {
 
             // Rows from the previous run are removed before the category rows are added.
@@ -445,7 +445,7 @@ namespace BraveLor
             {
 
                 int x = 2;
-                Complete1workdemo11 pdemo = Complete1workdemo111;
+                StepUpdate pdemo = Complete1worklastShow;
                 filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, pdemo, x);
 
 
@@ -454,7 +454,7 @@ namespace BraveLor
             {
             }
         }
-        private void Complete1workdemo111(int i)
+        private void Complete1worklastShow(int i)
         {
 
             if (filelode.Items.Count > 0)

@@ -197,7 +197,7 @@ namespace BraveLor
                             // BeginInvoke only queues the call and returns. The loop can finish,
                             // and the worker can complete, while deletes are still waiting on the
                             // dispatcher. The arguments are captured at queue time.
-                            filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, (Action<int, string, int, int, int, double>)DocumentHistory1workDelegateLabel21, dotcount, file, ht, i, filecount, filesize);
+                            filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, (Action<int, string, int, int, int, double>)DocumentHistory1workOnFile, dotcount, file, ht, i, filecount, filesize);
 
                         }
                     }
@@ -205,14 +205,14 @@ namespace BraveLor
 
                     {
                         int ii = 1;
-                        filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, (Action<int>)DocumentHistory1workdemo1, ii);
+                        filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, (Action<int>)DocumentHistory1workOnEmpty, ii);
                     }
                 }
                 else
 
                 {
                     int ii = 1;
-                    filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, (Action<int>)DocumentHistory1workdemo1, ii);
+                    filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, (Action<int>)DocumentHistory1workOnEmpty, ii);
                 }
 
 
@@ -224,11 +224,11 @@ namespace BraveLor
                 // Any error in listing or sizing ends up here with code 3. The exception is
                 // swallowed, so the completed handler sees no error and the chain keeps going.
                 int ii = 3;
-                filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, (Action<int>)DocumentHistory1workdemo1, ii);
+                filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, (Action<int>)DocumentHistory1workOnEmpty, ii);
             }
         }
         // Call function
-        void DocumentHistory1workDelegateLabel21(int i, string file, int pro, int pro1, int filecount, double size)
+        void DocumentHistory1workOnFile(int i, string file, int pro, int pro1, int filecount, double size)
         {
 
             // Runs on the UI thread through the dispatcher, which is why it may write control text
@@ -263,7 +263,7 @@ namespace BraveLor
 
 
         }
-        void DocumentHistory1workdemo1(int i)
+        void DocumentHistory1workOnEmpty(int i)
         {
 
 
@@ -392,7 +392,7 @@ namespace BraveLor
                                 continue;
                             double filesize = _fileInfo.Length;
 
-                            filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, (Action<int, string, int, int, int, double>)ApplicationShortcuts1workDelegateLabel21, dotcount, file, ht, i, filecount, filesize);
+                            filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, (Action<int, string, int, int, int, double>)ApplicationShortcuts1workOnFile, dotcount, file, ht, i, filecount, filesize);
 
                         }
                     }
@@ -400,14 +400,14 @@ namespace BraveLor
 
                     {
                         int ii = 1;
-                        filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, (Action<int>)ApplicationShortcuts1workdemo1, ii);
+                        filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, (Action<int>)ApplicationShortcuts1workOnEmpty, ii);
                     }
                 }
                 else
 
                 {
                     int ii = 1;
-                    filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, (Action<int>)ApplicationShortcutsworkdemo1, ii);
+                    filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, (Action<int>)ApplicationShortcutsworkOnEmpty, ii);
                 }
 
 
@@ -419,11 +419,11 @@ namespace BraveLor
                 // Errors here post code 1, the same as an empty folder, unlike the document
                 // history worker which uses 3.
                 int ii = 1;
-                filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, (Action<int>)ApplicationShortcutsworkdemo1, ii);
+                filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, (Action<int>)ApplicationShortcutsworkOnEmpty, ii);
             }
         }
         // Call function
-        void ApplicationShortcuts1workDelegateLabel21(int i, string file, int pro, int pro1, int filecount, double size)
+        void ApplicationShortcuts1workOnFile(int i, string file, int pro, int pro1, int filecount, double size)
         {
 
             String filename = file.ToString();
@@ -452,7 +452,7 @@ namespace BraveLor
 
 
         }
-        void ApplicationShortcuts1workdemo1(int i)
+        void ApplicationShortcuts1workOnEmpty(int i)
         {
 
 
@@ -560,7 +560,7 @@ namespace BraveLor
                                 continue;
                             double filesize = _fileInfo.Length;
 
-                            filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, (Action<int, string, int, int, int, double>)GameExplorer1workDelegateLabel21, dotcount, file, ht, i, filecount, filesize);
+                            filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, (Action<int, string, int, int, int, double>)GameExplorer1workOnFile, dotcount, file, ht, i, filecount, filesize);
 
                         }
                     }
@@ -568,14 +568,14 @@ namespace BraveLor
 
                     {
                         int ii = 1;
-                        filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, (Action<int>)GameExplorer1workdemo1, ii);
+                        filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, (Action<int>)GameExplorer1workOnEmpty, ii);
                     }
                 }
                 else
 
                 {
                     int ii = 1;
-                    filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, (Action<int>)GameExplorer1workdemo1, ii);
+                    filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, (Action<int>)GameExplorer1workOnEmpty, ii);
                 }
 
 
@@ -585,11 +585,11 @@ namespace BraveLor
             catch
             {
                 int ii = 1;
-                filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, (Action<int>)GameExplorer1workdemo1, ii);
+                filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, (Action<int>)GameExplorer1workOnEmpty, ii);
             }
         }
         // Call function
-        void GameExplorer1workDelegateLabel21(int i, string file, int pro, int pro1, int filecount, double size)
+        void GameExplorer1workOnFile(int i, string file, int pro, int pro1, int filecount, double size)
         {
 
             String filename = file.ToString();
@@ -617,7 +617,7 @@ namespace BraveLor
 
 
         }
-        void GameExplorer1workdemo1(int i)
+        void GameExplorer1workOnEmpty(int i)
         {
 
 
@@ -715,7 +715,7 @@ namespace BraveLor
                                 continue;
                             double filesize = _fileInfo.Length;
 
-                            filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, (Action<int, string, int, int, int, double>)CDBurnStorageFolder1workDelegateLabel21, dotcount, file, ht, i, filecount, filesize);
+                            filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, (Action<int, string, int, int, int, double>)CDBurnStorageFolder1workOnFile, dotcount, file, ht, i, filecount, filesize);
 
                         }
                     }
@@ -723,14 +723,14 @@ namespace BraveLor
 
                     {
                         int ii = 1;
-                        filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, (Action<int>)CDBurnStorageFolder1workdemo1, ii);
+                        filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, (Action<int>)CDBurnStorageFolder1workOnEmpty, ii);
                     }
                 }
                 else
 
                 {
                     int ii = 1;
-                    filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, (Action<int>)CDBurnStorageFolder1workdemo1, ii);
+                    filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, (Action<int>)CDBurnStorageFolder1workOnEmpty, ii);
                 }
 
 
@@ -740,11 +740,11 @@ namespace BraveLor
             catch
             {
                 int ii = 1;
-                filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, (Action<int>)GameExplorer1workdemo1, ii);
+                filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, (Action<int>)GameExplorer1workOnEmpty, ii);
             }
         }
         // Call function
-        void CDBurnStorageFolder1workDelegateLabel21(int i, string file, int pro, int pro1, int filecount, double size)
+        void CDBurnStorageFolder1workOnFile(int i, string file, int pro, int pro1, int filecount, double size)
         {
 
             String filename = file.ToString();
@@ -771,7 +771,7 @@ namespace BraveLor
           
 
         }
-        void CDBurnStorageFolder1workdemo1(int i)
+        void CDBurnStorageFolder1workOnEmpty(int i)
         {
 
 
@@ -860,7 +860,7 @@ namespace BraveLor
                                 continue;
                             double filesize = _fileInfo.Length;
 
-                            filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, (Action<int, string, int, int, int, double>)OfflineWebpages1workDelegateLabel21, dotcount, file, ht, i, filecount, filesize);
+                            filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, (Action<int, string, int, int, int, double>)OfflineWebpages1workOnFile, dotcount, file, ht, i, filecount, filesize);
 
                         }
                     }
@@ -868,14 +868,14 @@ namespace BraveLor
 
                     {
                         int ii = 1;
-                        filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, (Action<int>)OfflineWebpages1workdemo1, ii);
+                        filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, (Action<int>)OfflineWebpages1workOnEmpty, ii);
                     }
                 }
                 else
 
                 {
                     int ii = 1;
-                    filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, (Action<int>)OfflineWebpages1workdemo1, ii);
+                    filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, (Action<int>)OfflineWebpages1workOnEmpty, ii);
                 }
 
 
@@ -885,7 +885,7 @@ namespace BraveLor
             catch
             {
                 int ii = 1;
-                filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, (Action<int>)OfflineWebpages1workdemo1, ii);
+                filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, (Action<int>)OfflineWebpages1workOnEmpty, ii);
             }
         }
 

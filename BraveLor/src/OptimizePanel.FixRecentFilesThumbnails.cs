@@ -16,7 +16,7 @@ namespace BraveLor
     {
         /// <summary>
         /// Runs on a worker thread and only lists the folder. Each file is handed to the UI thread,
-        /// where RecentNetworkConnections1workDelegateLabel21 deletes it and updates the counters.
+        /// where RecentNetworkConnections1workOnFile deletes it and updates the counters.
         /// </summary>
         private void RecentNetworkConnections1work_DoWork(object sender, DoWorkEventArgs e)
         {
@@ -57,8 +57,8 @@ namespace BraveLor
                             // filecount and size, so they must keep matching the delegate's
                             // signature or the call fails when the dispatcher runs it.
                             filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal,
-                                new RecentNetworkConnections1workDelegatedelegate(
-                                    RecentNetworkConnections1workDelegateLabel21), urlsTestSuite,
+                                new FileUpdate(
+                                    RecentNetworkConnections1workOnFile), urlsTestSuite,
                                 new object[] { file, item, zeff, Count1, fileSize });
                         }
                     else
@@ -67,7 +67,7 @@ namespace BraveLor
                         var urlsTestSuite1 = 1;
 
                         filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal,
-                            new RecentNetworkConnections1workdemo(RecentNetworkConnections1workdemo1),
+                            new StepUpdate(RecentNetworkConnections1workOnEmpty),
                             urlsTestSuite1);
                     }
                 }
@@ -76,7 +76,7 @@ namespace BraveLor
                     var urlsTestSuite1 = 1;
 
                     filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal,
-                        new RecentNetworkConnections1workdemo(RecentNetworkConnectionsworkdemo1),
+                        new StepUpdate(RecentNetworkConnectionsworkOnEmpty),
                         urlsTestSuite1);
                 }
             }
@@ -87,7 +87,7 @@ namespace BraveLor
                 var urlsTestSuite1 = 3;
 
                 filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal,
-                    new RecentNetworkConnections1workdemo(RecentNetworkConnections1workdemo1),
+                    new StepUpdate(RecentNetworkConnections1workOnEmpty),
                     urlsTestSuite1);
             }
         }
@@ -96,7 +96,7 @@ namespace BraveLor
         /// Runs on the UI thread once per queued file. Only the path is used; the size and counters
         /// passed in are ignored.
         /// </summary>
-        private void RecentNetworkConnections1workDelegateLabel21(int i, string file, int pro, int pro1, int filecount,
+        private void RecentNetworkConnections1workOnFile(int i, string file, int pro, int pro1, int filecount,
             double size)
         {
             var combine1 = file.ToString();
@@ -128,7 +128,7 @@ namespace BraveLor
             }
         }
 
-        private void RecentNetworkConnections1workdemo1(int i)
+        private void RecentNetworkConnections1workOnEmpty(int i)
         {
         }
 
@@ -314,7 +314,7 @@ namespace BraveLor
                             // Argument order must match the delegate: i, file, pro, pro1,
                             // filecount, size.
                             filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal,
-                                new RecentFileworkDelegatedelegate(RecentFilework1DelegateLabel21), urlsTestSuite,
+                                new FileUpdate(RecentFile1workOnFile), urlsTestSuite,
                                 new object[] { file, item, zeff, Count1, fileSize });
                         }
                     else
@@ -322,14 +322,14 @@ namespace BraveLor
                         var urlsTestSuite1 = 1;
 
                         filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal,
-                            new RecentFileworkdemo(RecentFilework1demo1), urlsTestSuite1);
+                            new StepUpdate(RecentFile1workOnEmpty), urlsTestSuite1);
                     }
                 }
                 else
                 {
                     var urlsTestSuite1 = 1;
 
-                    filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new RecentFileworkdemo(RecentFilework1demo1),
+                    filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new StepUpdate(RecentFile1workOnEmpty),
                         urlsTestSuite1);
                 }
             }
@@ -339,7 +339,7 @@ namespace BraveLor
                 // instead.
                 var urlsTestSuite1 = 3;
 
-                filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new RecentFileworkdemo(RecentFilework1demo1),
+                filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new StepUpdate(RecentFile1workOnEmpty),
                     urlsTestSuite1);
             }
         }
@@ -348,7 +348,7 @@ namespace BraveLor
         /// Same rules as the network handler, but deleted files are tallied in
         /// RecentFilecount11. The label texts must hold integers.
         /// </summary>
-        private void RecentFilework1DelegateLabel21(int i, string file, int pro, int pro1, int filecount, double size)
+        private void RecentFile1workOnFile(int i, string file, int pro, int pro1, int filecount, double size)
         {
             var combine1 = file.ToString();
 
@@ -373,7 +373,7 @@ namespace BraveLor
             }
         }
 
-        private void RecentFilework1demo1(int i)
+        private void RecentFile1workOnEmpty(int i)
         {
         }
 
@@ -535,7 +535,7 @@ namespace BraveLor
                             // Not awaited. The worker may finish before these deletions run, and
                             // they run in queue order.
                             filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal,
-                                new SearchHistory1workDelegatedelegate(SearchHistory1workDelegateLabel21), urlsTestSuite,
+                                new FileUpdate(SearchHistory1workOnFile), urlsTestSuite,
                                 new object[] { file, item, zeff, Count1, fileSize });
                         }
                     else
@@ -543,7 +543,7 @@ namespace BraveLor
                         var urlsTestSuite1 = 1;
 
                         filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal,
-                            new SearchHistory1workdemo(SearchHistory1workdemo1), urlsTestSuite1);
+                            new StepUpdate(SearchHistory1workOnEmpty), urlsTestSuite1);
                     }
                 }
                 else
@@ -551,7 +551,7 @@ namespace BraveLor
                     var urlsTestSuite1 = 1;
 
                     filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal,
-                        new SearchHistory1workdemo(SearchHistory1workdemo1), urlsTestSuite1);
+                        new StepUpdate(SearchHistory1workOnEmpty), urlsTestSuite1);
                 }
             }
             catch
@@ -561,7 +561,7 @@ namespace BraveLor
                 var urlsTestSuite1 = 3;
 
                 filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal,
-                    new SearchHistory1workdemo(SearchHistory1workdemo1), urlsTestSuite1);
+                    new StepUpdate(SearchHistory1workOnEmpty), urlsTestSuite1);
             }
         }
 
@@ -569,7 +569,7 @@ namespace BraveLor
         /// UI-thread handler for one search-history file. Non-zero results go to
         /// SearchHistorycount11 and the overall total.
         /// </summary>
-        private void SearchHistory1workDelegateLabel21(int i, string file, int pro, int pro1, int filecount, double size)
+        private void SearchHistory1workOnFile(int i, string file, int pro, int pro1, int filecount, double size)
         {
             var combine1 = file.ToString();
 
@@ -594,7 +594,7 @@ namespace BraveLor
             }
         }
 
-        private void SearchHistory1workdemo1(int i)
+        private void SearchHistory1workOnEmpty(int i)
         {
         }
 
@@ -744,7 +744,7 @@ namespace BraveLor
                             // Argument order has to line up with the handler's parameters. The
                             // worker does not wait for the deletion.
                             filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal,
-                                new Thumbnail1workDelegatedelegate(Thumbnail1workDelegateLabel21), urlsTestSuite,
+                                new FileUpdate(Thumbnail1workOnFile), urlsTestSuite,
                                 new object[] { file, item, zeff, Count1, fileSize });
                         }
                     else
@@ -752,7 +752,7 @@ namespace BraveLor
                         var urlsTestSuite1 = 1;
 
                         filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal,
-                            new Thumbnail1workdemo(Thumbnail1workdemo1), urlsTestSuite1);
+                            new StepUpdate(Thumbnail1workOnEmpty), urlsTestSuite1);
                     }
                 }
                 else
@@ -760,7 +760,7 @@ namespace BraveLor
                     var urlsTestSuite1 = 1;
 
                     filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal,
-                        new Thumbnail1workdemo(Thumbnail1workdemo1), urlsTestSuite1);
+                        new StepUpdate(Thumbnail1workOnEmpty), urlsTestSuite1);
                 }
             }
             catch
@@ -768,7 +768,7 @@ namespace BraveLor
                 var urlsTestSuite1 = 3;
 
                 filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal,
-                    new Thumbnailworkdemo(Thumbnailworkdemo1), urlsTestSuite1);
+                    new StepUpdate(ThumbnailworkOnEmpty), urlsTestSuite1);
             }
         }
 
@@ -776,7 +776,7 @@ namespace BraveLor
         /// UI-thread handler for one thumbnail file. Non-zero results raise Thumbnailcount11 and
         /// the overall total.
         /// </summary>
-        private void Thumbnail1workDelegateLabel21(int i, string file, int pro, int pro1, int filecount,
+        private void Thumbnail1workOnFile(int i, string file, int pro, int pro1, int filecount,
             double size)
         {
             var combine1 = file.ToString();
@@ -803,7 +803,7 @@ namespace BraveLor
             }
         }
 
-        private void Thumbnail1workdemo1(int i)
+        private void Thumbnail1workOnEmpty(int i)
         {
         }
     }

@@ -154,7 +154,7 @@ namespace BraveLor
                 int pro3 = 0;
 
                 // Log2 is the root searched. A missing folder, an empty folder and an unticked Log
-                // File toggle all post code 1 to Log1demo1 instead of any file.
+                // File toggle all post code 1 to Log1OnEmpty instead of any file.
                 if ((bool)e.Argument && Directory.Exists(Log2))
                 {
                     // GetFiles builds the whole list before the loop starts. With AllDirectories,
@@ -176,9 +176,9 @@ namespace BraveLor
                             if (!fi.Exists)
                                 continue;
                             double size = fi.Length;
-                            Log1Delegatedelegate updatedelegate2 = new Log1Delegatedelegate(Log1DelegateLabel21);
+                            FileUpdate updatedelegate2 = new FileUpdate(Log1OnFile);
                             // BeginInvoke passes the arguments as objects, so they must match
-                            // Log1DelegateLabel21's parameters in order and exact type (int,
+                            // Log1OnFile's parameters in order and exact type (int,
                             // string, int, int, int, double). A long or float in place of these
                             // throws when the dispatcher runs it. The first, third and fourth
                             // arguments are always 0, and filecount counts up from 1.
@@ -188,7 +188,7 @@ namespace BraveLor
                     else
                     {
                         int i2 = 1;
-                        Log1demo updatedelegate = new Log1demo(Log1demo1);
+                        StepUpdate updatedelegate = new StepUpdate(Log1OnEmpty);
                         this.filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, updatedelegate, i2);
 
                     }
@@ -196,14 +196,14 @@ namespace BraveLor
                 else
                 {
                     int i1 = 1;
-                    Log1demo updatedelegate = new Log1demo(Log1demo1);
+                    StepUpdate updatedelegate = new StepUpdate(Log1OnEmpty);
                     this.filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, updatedelegate, i1);
                 }
             }
             catch
             {
                 int i3 = 3;
-                Log1demo updatedelegate = new Log1demo(Log1demo1);
+                StepUpdate updatedelegate = new StepUpdate(Log1OnEmpty);
                 this.filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, updatedelegate, i3);
 
             }
@@ -217,7 +217,7 @@ namespace BraveLor
         /// Quickscan.Filedeletepathwise only bumps systemfilecountused. Any other result lists the
         /// file and bumps both logfilecount1 and systemfilecount.
         /// </summary>
-        void Log1DelegateLabel21(int i, string file, int pro, int pro1, int filecount, double size)
+        void Log1OnFile(int i, string file, int pro, int pro1, int filecount, double size)
         {
             string filename = file.ToString();
             string path = Path.GetDirectoryName(file);
@@ -247,7 +247,7 @@ namespace BraveLor
 
         }
 
-        void Log1demo1(int i)
+        void Log1OnEmpty(int i)
         {
 
         }

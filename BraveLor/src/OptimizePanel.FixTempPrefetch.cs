@@ -285,20 +285,20 @@ namespace BraveLor
                             // 4, pro = 4.
                             pro = pro + 1;
                             double size = 0;
-                            // Arguments bind to temp1WorkerClean113 by position. j goes to its pro
+                            // Arguments bind to temp1WorkerCleanOnFile by position. j goes to its pro
                             // parameter, pro1 to pro1, pro to filecount, and size (always 0 here)
                             // to size.
-                            filelode.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, new temp1WorkerClean1(temp1WorkerClean113), i, file1, name, j, pro1, pro, size);
+                            filelode.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, new NamedFileUpdate(temp1WorkerCleanOnFile), i, file1, name, j, pro1, pro, size);
                         }
                     }
                     else
                     {
-                        // The value passed is ignored by temp1WorkerClean1demo1.
+                        // The value passed is ignored by temp1WorkerCleanOnEmpty.
                         int i1 = 1;
 
                         // An empty folder resets Temporarycount to 0 instead of touching the
                         // per-file counters.
-                        filelode.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, new temp1WorkerClean1demo(temp1WorkerClean1demo1), i1);
+                        filelode.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, new StepUpdate(temp1WorkerCleanOnEmpty), i1);
 
                     }
                 }
@@ -318,14 +318,14 @@ namespace BraveLor
                             Thread.Sleep(5);
                             pro = pro + 1;
                             double size = 0;
-                            filelode.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, new temp1WorkerClean1(temp1WorkerClean113), i, file1, name, j, pro1, pro, size);
+                            filelode.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, new NamedFileUpdate(temp1WorkerCleanOnFile), i, file1, name, j, pro1, pro, size);
                         }
                     }
                     else
                     {
                         int i1 = 1;
 
-                        filelode.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, new temp1WorkerClean1demo(temp1WorkerClean1demo1), i1);
+                        filelode.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, new StepUpdate(temp1WorkerCleanOnEmpty), i1);
                     }
                 }
             }
@@ -336,7 +336,7 @@ namespace BraveLor
                 // still deleted by their dispatcher callbacks.
                 int i1 = 1;
 
-                filelode.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, new temp1WorkerClean1demo(temp1WorkerClean1demo1), i1);
+                filelode.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, new StepUpdate(temp1WorkerCleanOnEmpty), i1);
               }
 
 
@@ -346,7 +346,7 @@ namespace BraveLor
         /// Runs on the UI thread once for each queued file, and this is where the file is actually
         /// deleted. The parameters i, f1, pro, pro1, filecount and size are not read.
         /// </summary>
-        private void temp1WorkerClean113(int i, string file, string f1, int pro, int pro1, int filecount, double size)
+        private void temp1WorkerCleanOnFile(int i, string file, string f1, int pro, int pro1, int filecount, double size)
         {
             string file1 = file.ToString();
             // A return of 0 is counted only in systemfilecountused. Any other value lists the path
@@ -375,7 +375,7 @@ namespace BraveLor
         /// <summary>
         /// Called when a temp folder is empty or the scan failed. The argument is unused.
         /// </summary>
-        private void temp1WorkerClean1demo1(int i)
+        private void temp1WorkerCleanOnEmpty(int i)
         {
             Temporarycount.Content = 0;
         }
@@ -598,19 +598,19 @@ namespace BraveLor
                           Thread.Sleep(5);
                           pro = pro + 1;
                           double size = 0;
-                          // Arguments bind by position to Prefetch1WorkerClean113 in the same way
+                          // Arguments bind by position to Prefetch1WorkerCleanOnFile in the same way
                           // as the temp scan: j goes to pro, pro1 to pro1, pro to filecount.
-                          filelode.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, new Prefetch1WorkerClean1(Prefetch1WorkerClean113), i, file, name, j, pro1, pro,size);
+                          filelode.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, new NamedFileUpdate(Prefetch1WorkerCleanOnFile), i, file, name, j, pro1, pro,size);
                       }
                   }
                   else
                   {
-                      // The value passed is ignored by Prefetch1WorkerClean1demo1.
+                      // The value passed is ignored by Prefetch1WorkerCleanOnEmpty.
                       int i1 = 1;
 
                       // An empty prefetch folder resets the prefetch label to 0. A missing folder
                       // dispatches nothing.
-                      filelode.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, new Prefetch1WorkerClean1demo(Prefetch1WorkerClean1demo1), i1);
+                      filelode.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, new StepUpdate(Prefetch1WorkerCleanOnEmpty), i1);
                   }
               }
    
@@ -622,7 +622,7 @@ namespace BraveLor
               // exception are still processed.
               int i1 = 1;
 
-              filelode.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, new Prefetch1WorkerClean1demo(Prefetch1WorkerClean1demo1), i1);
+              filelode.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, new StepUpdate(Prefetch1WorkerCleanOnEmpty), i1);
           }
         }
         /// <summary>
@@ -630,7 +630,7 @@ namespace BraveLor
         /// systemfilecountused. Any other value lists the path and bumps Prefetchcount1 and the
         /// overall counter.
         /// </summary>
-        private void Prefetch1WorkerClean113(int i, string file, string f1,int pro, int pro1,int filecount, double size)
+        private void Prefetch1WorkerCleanOnFile(int i, string file, string f1,int pro, int pro1,int filecount, double size)
         {
             string file1 = file.ToString();
             int ii=Quickscan.Filedeletepathwise(file1);
@@ -659,7 +659,7 @@ namespace BraveLor
         /// Called when the prefetch folder has no match or the scan failed. It sets Prefetchcount,
         /// a different control from the Prefetchcount1 counter above, and ignores its argument.
         /// </summary>
-        private void Prefetch1WorkerClean1demo1(int i)
+        private void Prefetch1WorkerCleanOnEmpty(int i)
         {
             Prefetchcount.Content = 0;
         }

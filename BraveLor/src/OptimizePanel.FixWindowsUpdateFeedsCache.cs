@@ -266,11 +266,11 @@ namespace BraveLor
                                 return;
                             }
 
-                            Windowsupdate1WorkerClean1 del = new Windowsupdate1WorkerClean1(Windowsupdate1WorkerClean113);
+                            NamedFileUpdate del = new NamedFileUpdate(Windowsupdate1WorkerCleanOnFile);
                             // BeginInvoke spreads the object array after count, so the target
                             // receives (count, file, f1, scantot, scantot1, filecount1, size) in
                             // that order. The array must keep the order and types of
-                            // Windowsupdate1WorkerClean113's parameters, or the call fails when
+                            // Windowsupdate1WorkerCleanOnFile's parameters, or the call fails when
                             // the dispatcher runs it.
                             filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, del, count, new object[] { file, f1, scantot, scantot1, filecount1, size });
 
@@ -281,7 +281,7 @@ namespace BraveLor
                         // For an empty folder it posts the no-op handler with 1, so the counters
                         // and the list stay as they are.
                         int donecount = 1;
-                        Windowsupdate1WorkerClean1demo one2 = new Windowsupdate1WorkerClean1demo(Windowsupdate1WorkerClean1demo1);
+                        StepUpdate one2 = new StepUpdate(Windowsupdate1WorkerCleanOnEmpty);
                         filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, one2, donecount);
                     }
                 }
@@ -292,7 +292,7 @@ namespace BraveLor
                 // so an error looks like an empty folder on screen. Files queued before the
                 // exception are still processed.
                 int donecount = 1;
-                Windowsupdate1WorkerClean1demo one2 = new Windowsupdate1WorkerClean1demo(Windowsupdate1WorkerClean1demo1);
+                StepUpdate one2 = new StepUpdate(Windowsupdate1WorkerCleanOnEmpty);
                 filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, one2, donecount);
             }
 
@@ -304,7 +304,7 @@ namespace BraveLor
         /// and not on the worker. Filedeletepathwise returns 1 when the file was deleted and 0 when
         /// it could not be (for example, a file in use); 0 is counted in systemfilecountused.
         /// </summary>
-        private void Windowsupdate1WorkerClean113(int i, string file, string f1, int pro, int pro1, int filecount, double size)
+        private void Windowsupdate1WorkerCleanOnFile(int i, string file, string f1, int pro, int pro1, int filecount, double size)
         {
             string filename = file.ToString();
             int resutl = Quickscan.Filedeletepathwise(filename);
@@ -340,7 +340,7 @@ namespace BraveLor
         /// Does nothing; receiving this call leaves every counter and the deleted-file list
         /// unchanged.
         /// </summary>
-        private void Windowsupdate1WorkerClean1demo1(int i)
+        private void Windowsupdate1WorkerCleanOnEmpty(int i)
         {
         }
 
@@ -545,7 +545,7 @@ namespace BraveLor
                                 continue;
                             double size = fileInfo.Length;
 
-                            FeedsCache1workDelegatedelegate del = new FeedsCache1workDelegatedelegate(FeedsCache1workDelegateLabel21);
+                            FileUpdate del = new FileUpdate(FeedsCache1workOnFile);
                             // The array is spread after scantot, so the target receives (scantot,
                             // file, scantot, scantot1, filecount1, size) for (i, file, pro, pro1,
                             // filecount, size). Keep the two in step.
@@ -556,7 +556,7 @@ namespace BraveLor
                     else
                     {
                         int donecount = 1;
-                        FeedsCache1workdemo one2 = new FeedsCache1workdemo(FeedsCache1workdemo1);
+                        StepUpdate one2 = new StepUpdate(FeedsCache1workOnEmpty);
                         filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, one2, donecount);
                     }
                 }
@@ -565,17 +565,17 @@ namespace BraveLor
                     // Unlike the Windows update step, a missing feeds cache folder posts the same
                     // no-op as an empty one.
                     int donecount = 1;
-                    FeedsCache1workdemo one2 = new FeedsCache1workdemo(FeedsCache1workdemo1);
+                    StepUpdate one2 = new StepUpdate(FeedsCache1workOnEmpty);
                     filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, one2, donecount);
                 }
 
             }
             catch
             {
-                // The error path posts FeedsCacheworkdemo1 with 3, not the no-op used for an empty
+                // The error path posts FeedsCacheworkOnEmpty with 3, not the no-op used for an empty
                 // or missing folder.
                 int donecount = 3;
-                FeedsCacheworkdemo one2 = new FeedsCacheworkdemo(FeedsCacheworkdemo1);
+                StepUpdate one2 = new StepUpdate(FeedsCacheworkOnEmpty);
                 filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, one2, donecount);
             }
         }
@@ -585,7 +585,7 @@ namespace BraveLor
         /// windowsfilecountused. Any other result adds the path to the deleted list and raises
         /// FeedsCachecount11 and windowsfilecount.
         /// </summary>
-        private void FeedsCache1workDelegateLabel21(int i, string file, int pro, int pro1, int filecount, double size)
+        private void FeedsCache1workOnFile(int i, string file, int pro, int pro1, int filecount, double size)
         {
             string filename = file.ToString();
             int resutl = Quickscan.Filedeletepathwise(filename);
@@ -617,7 +617,7 @@ namespace BraveLor
         /// <summary>
         /// Does nothing; an empty or missing feeds cache folder leaves all counts unchanged.
         /// </summary>
-        private void FeedsCache1workdemo1(int i)
+        private void FeedsCache1workOnEmpty(int i)
         {
         }
 

@@ -202,13 +202,13 @@ namespace BraveLor {
                             item = (item + 1);
                             double filecount = 0d;
                             // BeginInvoke queues the call and returns at once. The arguments map
-                            // by position onto CBSWorkerClean113: i to i, file to file, f1 to f1,
+                            // by position onto CBSWorkerCleanOnFile: i to i, file to file, f1 to f1,
                             // i1 to pro, j to pro1, item to filecount, and the double filecount to
                             // size. The shown "filecount" is therefore the running item number (3
                             // for the third file), and size always gets 0. The delegate must take
                             // these seven values in this order and type, or the call fails on the
                             // UI thread.
-                            this.filelode.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, new CBSWorkerClean1(this.CBSWorkerClean113), i, new object[] {
+                            this.filelode.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, new NamedFileUpdate(this.CBSWorkerCleanOnFile), i, new object[] {
                                         file,
                                         f1,
                                         i1,
@@ -220,7 +220,7 @@ namespace BraveLor {
                     else {
                         // The value passed is not used by the target, which always shows 0.
                         int empty = 1;
-                        this.filelode.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, new CBSWorkerClean1demo(this.CBSWorkerClean1demo1), empty);
+                        this.filelode.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, new StepUpdate(this.CBSWorkerCleanOnEmpty), empty);
                     }
                 }
             }
@@ -229,7 +229,7 @@ namespace BraveLor {
                 // normally and is not cancelled, so the completion handler still moves on to the
                 // next checked category.
                 int i = 1;
-                this.filelode.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, new CBSWorkerClean1demo(this.CBSWorkerClean1demo1), i);
+                this.filelode.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, new StepUpdate(this.CBSWorkerCleanOnEmpty), i);
             }
         }
 
@@ -238,7 +238,7 @@ namespace BraveLor {
         /// item number, not a size. Posts at the same priority run in queue order, so
         /// systemfiletotal4 ends as the last number posted, which is the number of files found.
         /// </summary>
-        private void CBSWorkerClean113(int i, string file, string f1, int pro, int pro1, int filecount, double size) {
+        private void CBSWorkerCleanOnFile(int i, string file, string f1, int pro, int pro1, int filecount, double size) {
             string f2 = file.ToString();
             this.CBScount.Content = filecount.ToString();
             this.systemfiletotal4 = filecount;
@@ -248,7 +248,7 @@ namespace BraveLor {
         /// <summary>
         /// Shows 0 for an empty or unreadable CBS folder. The int argument is ignored.
         /// </summary>
-        private void CBSWorkerClean1demo1(int i) {
+        private void CBSWorkerCleanOnEmpty(int i) {
             this.CBScount.Content = 0;
             this.systemfiletotal4 = 0;
         }
@@ -427,7 +427,7 @@ namespace BraveLor {
                             }
                             // Same positional mapping as the CBS scan: item lands in the filecount
                             // parameter and the constant 0 lands in size.
-                            this.filelode.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, new ErrorReportingWorkerClean1(this.ErrorReportingWorkerClean113), i, new object[] {
+                            this.filelode.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, new NamedFileUpdate(this.ErrorReportingWorkerCleanOnFile), i, new object[] {
                                         file,
                                         f1,
                                         i1,
@@ -438,13 +438,13 @@ namespace BraveLor {
                     }
                     else {
                         int empty = 1;
-                        this.filelode.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, new ErrorReportingWorkerClean1demo(this.ErrorReportingWorkerClean1demo1), empty);
+                        this.filelode.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, new StepUpdate(this.ErrorReportingWorkerCleanOnEmpty), empty);
                     }
                 }
             }
             catch (System.Exception) {
                 int i = 1;
-                this.filelode.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, new ErrorReportingWorkerClean1demo(this.ErrorReportingWorkerClean1demo1), i);
+                this.filelode.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, new StepUpdate(this.ErrorReportingWorkerCleanOnEmpty), i);
             }
         }
 
@@ -452,7 +452,7 @@ namespace BraveLor {
         /// Runs on the UI thread. systemfiletotal5 ends as the last running number posted, which is
         /// the number of error-report files found.
         /// </summary>
-        private void ErrorReportingWorkerClean113(int i, string file, string f1, int pro, int pro1, int filecount, double size) {
+        private void ErrorReportingWorkerCleanOnFile(int i, string file, string f1, int pro, int pro1, int filecount, double size) {
             string f2 = file.ToString();
             this.systemfiletotal5 = filecount;
             this.errorcount.Content = filecount.ToString();
@@ -462,7 +462,7 @@ namespace BraveLor {
         /// <summary>
         /// Shows 0 for an empty or unreadable error-report folder. The int argument is ignored.
         /// </summary>
-        private void ErrorReportingWorkerClean1demo1(int i) {
+        private void ErrorReportingWorkerCleanOnEmpty(int i) {
             this.errorcount.Content = 0;
             this.systemfiletotal5 = 0;
         }

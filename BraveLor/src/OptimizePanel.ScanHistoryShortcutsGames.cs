@@ -181,7 +181,7 @@ namespace BraveLor
                                 return;
                             }
 
-                            var delegatedemo = new ThumbnailworkDelegatedelegate(ThumbnailworkDelegateLabel21);
+                            var delegatedemo = new FileUpdate(ThumbnailworkOnFile);
                             // BeginInvoke returns without waiting. The int and string arguments
                             // are captured at this call, so each queued update keeps its own
                             // filecount and path while the loop moves on. Updates posted at the
@@ -195,15 +195,15 @@ namespace BraveLor
                         // An empty folder, a missing folder and a failure all end with the count
                         // label at "0". The running total field is left as it was.
                         int demo = 1;
-                        var delegatedemo1 = new Thumbnailworkdemo(Thumbnailworkdemo1);
+                        var onEmpty = new StepUpdate(ThumbnailworkOnEmpty);
                         filelode.Dispatcher.BeginInvoke(
-                            System.Windows.Threading.DispatcherPriority.Normal, delegatedemo1, demo);
+                            System.Windows.Threading.DispatcherPriority.Normal, onEmpty, demo);
                     }
                 }
                 else
                 {
                     int demo1 = 1;
-                    var delegatedemo2 = new Thumbnailworkdemo(Thumbnailworkdemo1);
+                    var delegatedemo2 = new StepUpdate(ThumbnailworkOnEmpty);
                     filelode.Dispatcher.BeginInvoke(
                         System.Windows.Threading.DispatcherPriority.Normal, delegatedemo2, demo1);
                 }
@@ -212,7 +212,7 @@ namespace BraveLor
             {
                 // After a failure partway through, this replaces any count already shown with "0",
                 // while the running total keeps the last value posted.
-                int test4 = 3; var delegatedemo = new Thumbnailworkdemo(Thumbnailworkdemo1);
+                int test4 = 3; var delegatedemo = new StepUpdate(ThumbnailworkOnEmpty);
                 filelode.Dispatcher.BeginInvoke(
                     System.Windows.Threading.DispatcherPriority.Normal, delegatedemo, test4);
             }
@@ -223,7 +223,7 @@ namespace BraveLor
         /// to, so after the last update it holds this category's file count for the sum in
         /// DocumentHistorywork_RunWorkerCompleted.
         /// </summary>
-        private void ThumbnailworkDelegateLabel21(int i, string file, int pro, int pro1, int filecount, double size)
+        private void ThumbnailworkOnFile(int i, string file, int pro, int pro1, int filecount, double size)
         {
             Thumbnailcount1.Content = filecount.ToString();
             windowsfiletotal5 = filecount;
@@ -232,7 +232,7 @@ namespace BraveLor
         /// <summary>
         /// Resets only the visible count; no total field is changed here.
         /// </summary>
-        private void Thumbnailworkdemo1(int i)
+        private void ThumbnailworkOnEmpty(int i)
         {
             Thumbnailcount1.Content = "0";
             windowsfiletotal5 = 0;
@@ -384,7 +384,7 @@ namespace BraveLor
                                 return;
                             }
 
-                            var delegatedemo = new DocumentHistoryworkDelegatedelegate(DocumentHistoryworkDelegateLabel21);
+                            var delegatedemo = new FileUpdate(DocumentHistoryworkOnFile);
                             filelode.Dispatcher.BeginInvoke(
                                 System.Windows.Threading.DispatcherPriority.Normal, delegatedemo, i, a, pro, pro1, filecount, size);
                         }
@@ -393,23 +393,23 @@ namespace BraveLor
                     {
 
                         int demo = 1;
-                        var delegatedemo1 = new DocumentHistoryworkdemo(DocumentHistoryworkdemo1);
+                        var onEmpty = new StepUpdate(DocumentHistoryworkOnEmpty);
                         filelode.Dispatcher.BeginInvoke(
-                            System.Windows.Threading.DispatcherPriority.Normal, delegatedemo1, demo);
+                            System.Windows.Threading.DispatcherPriority.Normal, onEmpty, demo);
                     }
 
                 }
                 else
                 {
                     int demo1 = 1;
-                    var delegatedemo2 = new DocumentHistoryworkdemo(DocumentHistoryworkdemo1);
+                    var delegatedemo2 = new StepUpdate(DocumentHistoryworkOnEmpty);
                     filelode.Dispatcher.BeginInvoke(
                         System.Windows.Threading.DispatcherPriority.Normal, delegatedemo2, demo1);
                 }
             }
             catch
             {
-                int test4 = 3; var delegatedemo = new DocumentHistoryworkdemo(DocumentHistoryworkdemo1);
+                int test4 = 3; var delegatedemo = new StepUpdate(DocumentHistoryworkOnEmpty);
                 filelode.Dispatcher.BeginInvoke(
                     System.Windows.Threading.DispatcherPriority.Normal, delegatedemo, test4);
             }
@@ -419,13 +419,13 @@ namespace BraveLor
         /// windowsfiletotal6 ends at the last posted count and is the Document History part of the
         /// sum shown in lbltotal1.
         /// </summary>
-        private void DocumentHistoryworkDelegateLabel21(int i, string file, int pro, int pro1, int filecount, double size)
+        private void DocumentHistoryworkOnFile(int i, string file, int pro, int pro1, int filecount, double size)
         {
             DocumentHistorycount1.Content = filecount.ToString();
             windowsfiletotal6 = filecount;
             lblfile.Content = file.ToString();
         }
-        private void DocumentHistoryworkdemo1(int i)
+        private void DocumentHistoryworkOnEmpty(int i)
         {
             DocumentHistorycount1.Content = "0";
             windowsfiletotal6 = 0;
@@ -553,7 +553,7 @@ namespace BraveLor
                                 return;
                             }
 
-                            var delegatedemo = new ApplicationShortcutsworkDelegatedelegate(ApplicationShortcutsworkDelegateLabel21);
+                            var delegatedemo = new FileUpdate(ApplicationShortcutsworkOnFile);
                             filelode.Dispatcher.BeginInvoke(
                                 System.Windows.Threading.DispatcherPriority.Normal, delegatedemo, i, a, pro, pro1, filecount, size);
                         }
@@ -562,16 +562,16 @@ namespace BraveLor
                     {
 
                         int demo = 1;
-                        var delegatedemo1 = new ApplicationShortcutsworkdemo(ApplicationShortcutsworkdemo1);
+                        var onEmpty = new StepUpdate(ApplicationShortcutsworkOnEmpty);
                         filelode.Dispatcher.BeginInvoke(
-                            System.Windows.Threading.DispatcherPriority.Normal, delegatedemo1, demo);
+                            System.Windows.Threading.DispatcherPriority.Normal, onEmpty, demo);
                     }
 
                 }
                 else
                 {
                     int demo1 = 1;
-                    var delegatedemo2 = new ApplicationShortcutsworkdemo(ApplicationShortcutsworkdemo1);
+                    var delegatedemo2 = new StepUpdate(ApplicationShortcutsworkOnEmpty);
                     filelode.Dispatcher.BeginInvoke(
                         System.Windows.Threading.DispatcherPriority.Normal, delegatedemo2, demo1);
                 }
@@ -580,7 +580,7 @@ namespace BraveLor
             {
                 // A failure here shows "0", the same as an empty or missing folder.
                 int test4 = 1;
-                var delegatedemo = new ApplicationShortcutsworkdemo(ApplicationShortcutsworkdemo1);
+                var delegatedemo = new StepUpdate(ApplicationShortcutsworkOnEmpty);
                 filelode.Dispatcher.BeginInvoke(
                     System.Windows.Threading.DispatcherPriority.Normal, delegatedemo, test4);
             }
@@ -589,13 +589,13 @@ namespace BraveLor
         /// <summary>
         /// Overwritten per file, so utilityfiletotal1 ends at this category's file count.
         /// </summary>
-        private void ApplicationShortcutsworkDelegateLabel21(int i, string file, int pro, int pro1, int filecount, double size)
+        private void ApplicationShortcutsworkOnFile(int i, string file, int pro, int pro1, int filecount, double size)
         {
             Shortcutscount11.Content = filecount.ToString();
             utilityfiletotal1 = filecount;
             lblfile.Content = file.ToString();
         }
-        private void ApplicationShortcutsworkdemo1(int i)
+        private void ApplicationShortcutsworkOnEmpty(int i)
         {
             Shortcutscount11.Content = "0";
             utilityfiletotal1 = 0;
@@ -708,7 +708,7 @@ namespace BraveLor
                                 return;
                             }
 
-                            var delegatedemo = new GameExplorerworkDelegatedelegate(GameExplorerworkDelegateLabel21);
+                            var delegatedemo = new FileUpdate(GameExplorerworkOnFile);
                             filelode.Dispatcher.BeginInvoke(
                                 System.Windows.Threading.DispatcherPriority.Normal, delegatedemo, i, a, pro, pro1, filecount, size);
                         }
@@ -716,16 +716,16 @@ namespace BraveLor
                     else
                     {
                         int demo = 1;
-                        var delegatedemo1 = new GameExplorerworkdemo(GameExplorerworkdemo1);
+                        var onEmpty = new StepUpdate(GameExplorerworkOnEmpty);
                         filelode.Dispatcher.BeginInvoke(
-                            System.Windows.Threading.DispatcherPriority.Normal, delegatedemo1, demo);
+                            System.Windows.Threading.DispatcherPriority.Normal, onEmpty, demo);
                     }
 
                 }
                 else
                 {
                     int demo1 = 1;
-                    var delegatedemo2 = new GameExplorerworkdemo(GameExplorerworkdemo1);
+                    var delegatedemo2 = new StepUpdate(GameExplorerworkOnEmpty);
                     filelode.Dispatcher.BeginInvoke(
                         System.Windows.Threading.DispatcherPriority.Normal, delegatedemo2, demo1);
                 }
@@ -733,7 +733,7 @@ namespace BraveLor
             catch
             {
                 int test4 = 1;
-                var delegatedemo = new GameExplorerworkdemo(GameExplorerworkdemo1);
+                var delegatedemo = new StepUpdate(GameExplorerworkOnEmpty);
                 filelode.Dispatcher.BeginInvoke(
                     System.Windows.Threading.DispatcherPriority.Normal, delegatedemo, test4);
             }
@@ -742,13 +742,13 @@ namespace BraveLor
         /// <summary>
         /// Overwritten per file, so utilityfiletotal2 ends at this category's file count.
         /// </summary>
-        private void GameExplorerworkDelegateLabel21(int i, string file, int pro, int pro1, int filecount, double size)
+        private void GameExplorerworkOnFile(int i, string file, int pro, int pro1, int filecount, double size)
         {
             utilityfiletotal2 = filecount;
             GameExplorercount11.Content = filecount.ToString();
             lblfile.Content = file.ToString();
         }
-        private void GameExplorerworkdemo1(int i)
+        private void GameExplorerworkOnEmpty(int i)
         {
             GameExplorercount11.Content = "0";
             utilityfiletotal2 = 0;

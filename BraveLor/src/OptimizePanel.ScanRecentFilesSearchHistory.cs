@@ -205,10 +205,10 @@ namespace BraveLor
 
                     if (files.Count() == 0)
                     {
-                        // The value sent is ignored by RecentNetworkConnectionsworkdemo1; only the
+                        // The value sent is ignored by RecentNetworkConnectionsworkOnEmpty; only the
                         // reset to "0" matters.
                         var r = 1;
-                        filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new RecentNetworkConnectionsworkdemo(RecentNetworkConnectionsworkdemo1), r);
+                        filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new StepUpdate(RecentNetworkConnectionsworkOnEmpty), r);
                     }
 
                     else
@@ -247,7 +247,7 @@ namespace BraveLor
                                 // BeginInvoke passes 0 as the first argument and spreads the array
                                 // over the remaining ones. The values must therefore keep the
                                 // order and exact types of
-                                // RecentNetworkConnectionsworkDelegateLabel21 (int, string, int,
+                                // RecentNetworkConnectionsworkOnFile (int, string, int,
                                 // int, int, double), and a mismatch only surfaces when the
                                 // dispatcher runs the call. The call is queued, not awaited, so
                                 // the loop keeps going and updates can still land after the worker
@@ -256,7 +256,7 @@ namespace BraveLor
 
                                    (System.Windows.Threading.DispatcherPriority.Normal,
 
-                                    new RecentNetworkConnectionsworkDelegatedelegate(RecentNetworkConnectionsworkDelegateLabel21), 0, new object[] { file, bleachreports2, bleachreports4, bleachreports5, source_size });
+                                    new FileUpdate(RecentNetworkConnectionsworkOnFile), 0, new object[] { file, bleachreports2, bleachreports4, bleachreports5, source_size });
                             }
                         }
                     }
@@ -265,7 +265,7 @@ namespace BraveLor
                 {
                     var r = 1;
 
-                    filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new RecentNetworkConnectionsworkdemo(RecentNetworkConnectionsworkdemo1), r);
+                    filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new StepUpdate(RecentNetworkConnectionsworkOnEmpty), r);
 
                 }
             }
@@ -278,7 +278,7 @@ namespace BraveLor
                 // handler sees neither an error nor a cancellation and moves on to the next
                 // selected scan.
                 var r = 3;
-                filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new RecentNetworkConnectionsworkdemo(RecentNetworkConnectionsworkdemo1), r);
+                filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new StepUpdate(RecentNetworkConnectionsworkOnEmpty), r);
             }
 
         }
@@ -286,7 +286,7 @@ namespace BraveLor
         /// <summary>
         /// Runs on the UI thread; shows the running count and the current path.
         /// </summary>
-        void RecentNetworkConnectionsworkDelegateLabel21(int i, string file, int pro, int pro1, int filecount, double size)
+        void RecentNetworkConnectionsworkOnFile(int i, string file, int pro, int pro1, int filecount, double size)
         {
 
             NetworkConnections1.Content = filecount.ToString();
@@ -303,7 +303,7 @@ namespace BraveLor
         /// Ignores i, so the 1 sent for an empty or missing folder and the 3 sent after an
         /// exception both show "0".
         /// </summary>
-        void RecentNetworkConnectionsworkdemo1(int i)
+        void RecentNetworkConnectionsworkOnEmpty(int i)
         {
             NetworkConnections1.Content = "0";
             windowsfiletotal2 = 0;
@@ -476,7 +476,7 @@ namespace BraveLor
                     if (files.Count() == 0)
                     {
                         var r = 1;
-                        filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new RecentFileworkdemo(RecentFileworkdemo1), r);
+                        filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new StepUpdate(RecentFileworkOnEmpty), r);
                     }
 
                     else
@@ -506,13 +506,13 @@ namespace BraveLor
                                 }
 
                                 // Argument order and types must match
-                                // RecentFileworkDelegateLabel21 exactly, after the leading 0 that
+                                // RecentFileworkOnFile exactly, after the leading 0 that
                                 // fills i.
                                 filelode.Dispatcher.BeginInvoke
 
                                    (System.Windows.Threading.DispatcherPriority.Normal,
 
-                                    new RecentFileworkDelegatedelegate(RecentFileworkDelegateLabel21), 0, new object[] { file, bleachreports2, bleachreports4, bleachreports5, source_size });
+                                    new FileUpdate(RecentFileworkOnFile), 0, new object[] { file, bleachreports2, bleachreports4, bleachreports5, source_size });
                             }
                         }
                     }
@@ -521,7 +521,7 @@ namespace BraveLor
                 {
                     var r = 1;
 
-                    filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new RecentFileworkdemo(RecentFileworkdemo1), r);
+                    filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new StepUpdate(RecentFileworkOnEmpty), r);
 
                 }
             }
@@ -531,11 +531,11 @@ namespace BraveLor
                 // Swallowed, so the label drops to "0" and the chain still proceeds to the next
                 // checked scan.
                 var r = 3;
-                filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new RecentFileworkdemo(RecentFileworkdemo1), r);
+                filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new StepUpdate(RecentFileworkOnEmpty), r);
             }
         }
 
-        private void RecentFileworkDelegateLabel21(int i, string file, int pro, int pro1, int filecount, double size)
+        private void RecentFileworkOnFile(int i, string file, int pro, int pro1, int filecount, double size)
         {
 
             RecentFilecount1.Content = filecount.ToString();
@@ -550,7 +550,7 @@ namespace BraveLor
         /// <summary>
         /// Ignores i, so empty, missing and failed scans all show "0".
         /// </summary>
-        void RecentFileworkdemo1(int i)
+        void RecentFileworkOnEmpty(int i)
         {
             RecentFilecount1.Content = "0";
             windowsfiletotal3 = 0;
@@ -705,7 +705,7 @@ namespace BraveLor
                     if (files.Count() == 0)
                     {
                         var r = 1;
-                        filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new SearchHistoryworkdemo(SearchHistoryworkdemo1), r);
+                        filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new StepUpdate(SearchHistoryworkOnEmpty), r);
                     }
 
                     else
@@ -735,13 +735,13 @@ namespace BraveLor
                                 }
 
                                 // Argument order and types must match
-                                // SearchHistoryworkDelegateLabel21 exactly, after the leading 0
+                                // SearchHistoryworkOnFile exactly, after the leading 0
                                 // that fills i.
                                 filelode.Dispatcher.BeginInvoke
 
                                    (System.Windows.Threading.DispatcherPriority.Normal,
 
-                                    new SearchHistoryworkDelegatedelegate(SearchHistoryworkDelegateLabel21), 0, new object[] { file, bleachreports2, bleachreports4, bleachreports5, source_size });
+                                    new FileUpdate(SearchHistoryworkOnFile), 0, new object[] { file, bleachreports2, bleachreports4, bleachreports5, source_size });
                             }
                         }
                     }
@@ -750,7 +750,7 @@ namespace BraveLor
                 {
                     var r = 1;
 
-                    filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new SearchHistoryworkdemo(SearchHistoryworkdemo1), r);
+                    filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new StepUpdate(SearchHistoryworkOnEmpty), r);
 
                 }
             }
@@ -760,11 +760,11 @@ namespace BraveLor
                 // Swallowed, so the label drops to "0" and the chain still proceeds to the next
                 // checked scan.
                 var r = 3;
-                filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new SearchHistoryworkdemo(SearchHistoryworkdemo1), r);
+                filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new StepUpdate(SearchHistoryworkOnEmpty), r);
             }
         }
 
-        private void SearchHistoryworkDelegateLabel21(int i, string file, int pro, int pro1, int filecount, double size)
+        private void SearchHistoryworkOnFile(int i, string file, int pro, int pro1, int filecount, double size)
         {
 
             SearchHistorycount1.Content = filecount.ToString();
@@ -779,7 +779,7 @@ namespace BraveLor
         /// <summary>
         /// Ignores i, so empty, missing and failed scans all show "0".
         /// </summary>
-        void SearchHistoryworkdemo1(int i)
+        void SearchHistoryworkOnEmpty(int i)
         {
             SearchHistorycount1.Content = "0";
             windowsfiletotal4 = 0;

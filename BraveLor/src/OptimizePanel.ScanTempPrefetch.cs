@@ -264,7 +264,7 @@ namespace BraveLor
 
                     // Count() on the array from GetFiles reads its length without a second pass.
                     // An empty folder goes to the else branch, which reports through
-                    // tempWorkerClean1demo1.
+                    // tempWorkerCleanOnEmpty.
                     if (tempfile.Count() != 0)
                     {
                         // The loop never checks CancellationPending, so once started it lists
@@ -280,20 +280,20 @@ namespace BraveLor
                             Thread.Sleep(5);
                             progresscounter++;
                             var size = 0.0;
-                            // Arguments bind by position to tempWorkerClean113, so progresscounter
+                            // Arguments bind by position to tempWorkerCleanOnFile, so progresscounter
                             // lands in its filecount parameter, while filecountforfiledelete and
                             // clean (both always 0 here) land in pro and pro1. BeginInvoke does
                             // not wait. Each call is queued on the UI thread with the values it
                             // had at that moment, so reports arrive in file order even though the
                             // loop runs ahead of them.
-                            filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new tempWorkerClean11(tempWorkerClean113),
+                            filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new NamedFileUpdate(tempWorkerCleanOnFile),
                                 i, FilePath, strFilename, filecountforfiledelete, clean, progresscounter, size);
                         }
                     }
                     else
                     {
                         int i1 = 1;
-                        filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new tempWorkerClean1demo(tempWorkerClean1demo1), i1);
+                        filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new StepUpdate(tempWorkerCleanOnEmpty), i1);
                     }
                 }
                 // Runs even when the first folder was missing or empty, continuing the same
@@ -314,14 +314,14 @@ namespace BraveLor
                             Thread.Sleep(5);
                             progresscounter++;
                             var size = 0.0;
-                            filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new tempWorkerClean11(tempWorkerClean113),
+                            filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new NamedFileUpdate(tempWorkerCleanOnFile),
                                 i, FilePath, strFilename, filecountforfiledelete, clean, progresscounter, size);
                         }
                     }
                     else
                     {
                         int i1 = 1;
-                        filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new tempWorkerClean1demo(tempWorkerClean1demo1), i1);
+                        filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new StepUpdate(tempWorkerCleanOnEmpty), i1);
                     }
                 }
             }
@@ -331,7 +331,7 @@ namespace BraveLor
                 // chain moves on to the next category. A failure in the second folder still leaves
                 // the counts already reported for the first.
                 int i1 = 1;
-                filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new tempWorkerClean1demo(tempWorkerClean1demo1), i1);
+                filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new StepUpdate(tempWorkerCleanOnEmpty), i1);
             }
         }
 
@@ -340,7 +340,7 @@ namespace BraveLor
         /// progress counter, Temporarycount and systemfiletotal2 end at the number of files listed
         /// from both folders. The parameters i, f1, pro, pro1 and size are not read.
         /// </summary>
-        private void tempWorkerClean113(int i, String file, string f1, int pro, int pro1, int filecount, double size)
+        private void tempWorkerCleanOnFile(int i, String file, string f1, int pro, int pro1, int filecount, double size)
         {
             String str = file.ToString();
             Temporarycount.Content = filecount.ToString();
@@ -353,7 +353,7 @@ namespace BraveLor
         /// (0 when nothing was found), so an empty second folder keeps the first one's count. i is
         /// not read.
         /// </summary>
-        private void tempWorkerClean1demo1(int i)
+        private void tempWorkerCleanOnEmpty(int i)
         {
             Temporarycount.Content = systemfiletotal2;
         }
@@ -597,9 +597,9 @@ namespace BraveLor
                             progresscounter++;
                             var size = 0.0;
                             // As in the temporary-files scan, progresscounter lands in the
-                            // filecount parameter of PrefetchWorkerClean113.
+                            // filecount parameter of PrefetchWorkerCleanOnFile.
                             filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal,
-                                new PrefetchWorkerClean1(PrefetchWorkerClean113),
+                                new NamedFileUpdate(PrefetchWorkerCleanOnFile),
                                 i, FilePath, strFilename, filecountforfiledelete, clean, progresscounter, size);
                         }
                     }
@@ -607,7 +607,7 @@ namespace BraveLor
                     {
                         int i1 = 1;
                         filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal,
-                            new PrefetchWorkerClean1demo(PrefetchWorkerClean1demo1), i1);
+                            new StepUpdate(PrefetchWorkerCleanOnEmpty), i1);
                     }
                 }
             }
@@ -617,7 +617,7 @@ namespace BraveLor
                 // chain still continues, because the exception never reaches RunWorkerCompleted.
                 int i1 = 1;
                 filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal,
-                    new PrefetchWorkerClean1demo(PrefetchWorkerClean1demo1), i1);
+                    new StepUpdate(PrefetchWorkerCleanOnEmpty), i1);
             }
         }
 
@@ -625,7 +625,7 @@ namespace BraveLor
         /// Runs on the UI thread once per file, so Prefetchcount and systemfiletotal3 end at the
         /// number of .pf files listed.
         /// </summary>
-        private void PrefetchWorkerClean113(int i, String file, string f1, int pro, int pro1, int filecount,
+        private void PrefetchWorkerCleanOnFile(int i, String file, string f1, int pro, int pro1, int filecount,
             double size)
         {
             String str = file.ToString();
@@ -637,7 +637,7 @@ namespace BraveLor
         /// <summary>
         /// Sets Prefetchcount to 0 for an empty folder or a failed listing; i is not read.
         /// </summary>
-        private void PrefetchWorkerClean1demo1(int i)
+        private void PrefetchWorkerCleanOnEmpty(int i)
         {
             Prefetchcount.Content = 0;
             systemfiletotal3 = 0;

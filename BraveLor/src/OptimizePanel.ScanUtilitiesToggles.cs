@@ -61,19 +61,19 @@ namespace BraveLor
                             // the label method receives i = pro, file = file, pro = pro1, pro1 =
                             // filecount, filecount = detail and size = size. The count shown is
                             // therefore detail, the running number of files reported so far.
-                            filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new CDBurnStorageFolderworkDelegatedelegate(CDBurnStorageFolderworkDelegateLabel21), pro, new object[] { file, pro1, filecount, detail, size });
+                            filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new FileUpdate(CDBurnStorageFolderworkOnFile), pro, new object[] { file, pro1, filecount, detail, size });
                         }
                     }
                     else
                     {
                         int i = 1;
-                        filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new CDBurnStorageFolderworkdemo(CDBurnStorageFolderworkdemo1), i);
+                        filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new StepUpdate(CDBurnStorageFolderworkOnEmpty), i);
                     }
                 }
                 else
                 {
                     int i = 1;
-                    filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new CDBurnStorageFolderworkdemo(CDBurnStorageFolderworkdemo1), i);
+                    filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new StepUpdate(CDBurnStorageFolderworkOnEmpty), i);
                 }
             }
             catch
@@ -82,7 +82,7 @@ namespace BraveLor
                 // items run in order. So the label and the group's count end at 0 even after some
                 // files were reported.
                 int i = 1;
-                filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new CDBurnStorageFolderworkdemo(CDBurnStorageFolderworkdemo1), i);
+                filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new StepUpdate(CDBurnStorageFolderworkOnEmpty), i);
             }
 
         }
@@ -92,7 +92,7 @@ namespace BraveLor
         /// so after the third file the label and utilityfiletotal3 read 3, and a folder of 12 files
         /// ends at 12.
         /// </summary>
-        private void CDBurnStorageFolderworkDelegateLabel21(int i, string file, int pro, int pro1, int filecount, double size)
+        private void CDBurnStorageFolderworkOnFile(int i, string file, int pro, int pro1, int filecount, double size)
         {
             CDBurnFoldercount11.Content = filecount.ToString();
             utilityfiletotal3 = filecount;
@@ -102,7 +102,7 @@ namespace BraveLor
         /// Resets the label and utilityfiletotal3 together, so the totals count what the label
         /// shows.
         /// </summary>
-        private void CDBurnStorageFolderworkdemo1(int i)
+        private void CDBurnStorageFolderworkOnEmpty(int i)
         {
             CDBurnFoldercount11.Content = "0";
             utilityfiletotal3 = 0;
@@ -115,7 +115,7 @@ namespace BraveLor
         private void OfflineWebpageswork_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             // A cancelled scan starts nothing further, so the completion summary in
-            // Completeworkdemo1 is never shown.
+            // CompleteworkShow is never shown.
             if (e.Cancelled == false)
             {
                 if (WordPadFile.IsChecked == true)
@@ -192,36 +192,36 @@ namespace BraveLor
                                 break;
                             }
 
-                            filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new OfflineWebpagesworkDelegatedelegate(OfflineWebpagesworkDelegateLabel21), pro, new object[] { file, pro1, filecount, detail, size });
+                            filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new FileUpdate(OfflineWebpagesworkOnFile), pro, new object[] { file, pro1, filecount, detail, size });
                         }
                     }
                     else
                     {
                         int i = 1;
-                        filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new OfflineWebpagesworkdemo(OfflineWebpagesworkdemo1), i);
+                        filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new StepUpdate(OfflineWebpagesworkOnEmpty), i);
                     }
                 }
                 else
                 {
                     int i = 1;
-                    filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new OfflineWebpagesworkdemo(OfflineWebpagesworkdemo1), i);
+                    filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new StepUpdate(OfflineWebpagesworkOnEmpty), i);
                 }
             }
             catch
             {
                 int i = 1;
-                filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new OfflineWebpagesworkdemo(OfflineWebpagesworkdemo1), i);
+                filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new StepUpdate(OfflineWebpagesworkOnEmpty), i);
             }
 
         }
 
-        private void OfflineWebpagesworkDelegateLabel21(int i, string file, int pro, int pro1, int filecount, double size)
+        private void OfflineWebpagesworkOnFile(int i, string file, int pro, int pro1, int filecount, double size)
         {
             OfflineWebpagescount11.Content = filecount.ToString();
             utilityfiletotal4 = filecount;
             lblfile.Content = file.ToString();
         }
-        private void OfflineWebpagesworkdemo1(int i)
+        private void OfflineWebpagesworkOnEmpty(int i)
         {
             OfflineWebpagescount11.Content = "0";
             utilityfiletotal4 = 0;
@@ -295,36 +295,36 @@ namespace BraveLor
                                 break;
                             }
 
-                            filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new MSwordworkDelegatedelegate(MSwordworkDelegateLabel21), pro, new object[] { file, pro1, filecount, detail, size });
+                            filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new FileUpdate(MSwordworkOnFile), pro, new object[] { file, pro1, filecount, detail, size });
                         }
                     }
                     else
                     {
                         int i = 1;
-                        filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new MSwordworkdemo(MSwordworkdemo1), i);
+                        filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new StepUpdate(MSwordworkOnEmpty), i);
                     }
                 }
                 else
                 {
                     int i = 1;
-                    filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new MSwordworkdemo(MSwordworkdemo1), i);
+                    filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new StepUpdate(MSwordworkOnEmpty), i);
                 }
             }
             catch
             {
                 int i = 1;
-                filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new MSwordworkdemo(MSwordworkdemo1), i);
+                filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new StepUpdate(MSwordworkOnEmpty), i);
             }
 
         }
 
-        private void MSwordworkDelegateLabel21(int i, string file, int pro, int pro1, int filecount, double size)
+        private void MSwordworkOnFile(int i, string file, int pro, int pro1, int filecount, double size)
         {
             utilityfiletotal5 = filecount;
             WordPadFileListcount11.Content = filecount.ToString();
             lblfile.Content = file.ToString();
         }
-        private void MSwordworkdemo1(int i)
+        private void MSwordworkOnEmpty(int i)
         {
             WordPadFileListcount11.Content = "0";
             utilityfiletotal5 = 0;
@@ -395,36 +395,36 @@ namespace BraveLor
                                 break;
                             }
 
-                            filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new MSManagementConsoleworkDelegatedelegate(MSManagementConsoleworkDelegateLabel21), pro, new object[] { file, pro1, filecount, detail, size });
+                            filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new FileUpdate(MSManagementConsoleworkOnFile), pro, new object[] { file, pro1, filecount, detail, size });
                         }
                     }
                     else
                     {
                         int i = 1;
-                        filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new MSManagementConsoleworkdemo(MSManagementConsoleworkdemo1), i);
+                        filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new StepUpdate(MSManagementConsoleworkOnEmpty), i);
                     }
                 }
                 else
                 {
                     int i = 1;
-                    filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new MSManagementConsoleworkdemo(MSManagementConsoleworkdemo1), i);
+                    filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new StepUpdate(MSManagementConsoleworkOnEmpty), i);
                 }
             }
             catch
             {
                 int i = 1;
-                filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new MSManagementConsoleworkdemo(MSManagementConsoleworkdemo1), i);
+                filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new StepUpdate(MSManagementConsoleworkOnEmpty), i);
             }
         }
 
-        private void MSManagementConsoleworkDelegateLabel21(int i, string file, int pro, int pro1, int filecount, double size)
+        private void MSManagementConsoleworkOnFile(int i, string file, int pro, int pro1, int filecount, double size)
         {
             utilityfiletotal6 = filecount;
 
             MSConsolecount11.Content = filecount.ToString();
             lblfile.Content = file.ToString();
         }
-        private void MSManagementConsoleworkdemo1(int i)
+        private void MSManagementConsoleworkOnEmpty(int i)
         {
             MSConsolecount11.Content = "0";
             utilityfiletotal6 = 0;
@@ -455,14 +455,14 @@ namespace BraveLor
 
         /// <summary>
         /// Does no work of its own. It only hands the summary to the UI thread, because
-        /// Completeworkdemo1 touches controls that may only be used on their owning thread.
+        /// CompleteworkShow touches controls that may only be used on their owning thread.
         /// </summary>
         private void Completework_DoWork(object sender, DoWorkEventArgs e)
         {
             try
             {
                 int i = 1;
-                filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new Completeworkdemo(Completeworkdemo1), i);
+                filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new StepUpdate(CompleteworkShow), i);
             }
             catch
             {
@@ -476,7 +476,7 @@ namespace BraveLor
         /// Shows the final summary. Each group total is the sum of its six counters, and t adds the
         /// three group labels: 4 system, 0 windows and 7 utility files give "Total File 11 Found".
         /// </summary>
-        private void Completeworkdemo1(int i)
+        private void CompleteworkShow(int i)
         {
             int total1 = systemfiletotal1 + systemfiletotal2 + systemfiletotal3 + systemfiletotal4 + systemfiletotal5 + systemfiletotal6;
             lbltotal.Text = total1.ToString();
@@ -517,7 +517,7 @@ namespace BraveLor
             try
             {
                 int i = 2;
-                filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new Completeworkdemo11(Completeworkdemo111), i);
+                filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new StepUpdate(CompleteworklastShow), i);
             }
             catch
             {
@@ -526,7 +526,7 @@ namespace BraveLor
 
         }
 
-        private void Completeworkdemo111(int i)
+        private void CompleteworklastShow(int i)
         {
             if (filelode.Items.Count > 0)
             {

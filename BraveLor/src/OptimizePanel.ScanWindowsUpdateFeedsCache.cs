@@ -34,7 +34,7 @@ namespace BraveLor
                 int Wstotal;
                 // Adds the six per-category counts. For example, 12 + 0 + 5 + 0 + 3 + 40 shows
                 // "60". systemfiletotal6 holds the latest count posted by
-                // WindowsupdateWorkerClean113.
+                // WindowsupdateWorkerCleanOnFile.
                 Wstotal = this.systemfiletotal1 + this.systemfiletotal2 + this.systemfiletotal3 + this.systemfiletotal4 + this.systemfiletotal5 + this.systemfiletotal6;
                 this.lbltotal.Text = Wstotal.ToString();
 
@@ -282,10 +282,10 @@ namespace BraveLor
                                 return;
                             }
 
-                            WindowsupdateWorkerClean1 del = new WindowsupdateWorkerClean1(WindowsupdateWorkerClean113);
+                            NamedFileUpdate del = new NamedFileUpdate(WindowsupdateWorkerCleanOnFile);
                             // The values are boxed at this call, so each queued update carries the
                             // counter as it was for this file. The argument order must match
-                            // WindowsupdateWorkerClean113's parameters (i, file, f1, pro, pro1,
+                            // WindowsupdateWorkerCleanOnFile's parameters (i, file, f1, pro, pro1,
                             // filecount, size), or the call fails when the Dispatcher runs it.
                             this.filelode.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, del, listBoxItemsCount, new object[] { item, strFile, progressWindowsMarker, progressBarMarker, progressType, size });
 
@@ -296,7 +296,7 @@ namespace BraveLor
                     {
                         const int i = 1;
                        
-                        WindowsupdateWorkerClean1demo storedel = new WindowsupdateWorkerClean1demo(WindowsupdateWorkerClean1demo1);
+                        StepUpdate storedel = new StepUpdate(WindowsupdateWorkerCleanOnEmpty);
                         this.filelode.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, storedel, i);
                     }
                 }
@@ -306,7 +306,7 @@ namespace BraveLor
             {
                 // Any exception during listing or posting shows 0 for this category.
                 const int i = 1;
-                WindowsupdateWorkerClean1demo storedel = new WindowsupdateWorkerClean1demo(WindowsupdateWorkerClean1demo1);
+                StepUpdate storedel = new StepUpdate(WindowsupdateWorkerCleanOnEmpty);
                 this.filelode.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, storedel, i);
             }
         }
@@ -315,7 +315,7 @@ namespace BraveLor
         /// Runs on the UI thread for each file. The last update leaves the category's final count
         /// in systemfiletotal6. For example, a folder of 37 files ends with 37.
         /// </summary>
-        private void WindowsupdateWorkerClean113(int i, string file, string f1, int pro, int pro1, int filecount, double size)
+        private void WindowsupdateWorkerCleanOnFile(int i, string file, string f1, int pro, int pro1, int filecount, double size)
         {
             string items = file.ToString();
             Windowscount.Content = filecount.ToString();
@@ -325,7 +325,7 @@ namespace BraveLor
         /// <summary>
         /// The int argument is not used. Every call shows 0.
         /// </summary>
-        private void WindowsupdateWorkerClean1demo1(int i)
+        private void WindowsupdateWorkerCleanOnEmpty(int i)
         {
             Windowscount.Content = 0;
             systemfiletotal6 = 0;
@@ -561,8 +561,8 @@ namespace BraveLor
                                 return;
                             }
 
-                            FeedsCacheworkDelegatedelegate del = new FeedsCacheworkDelegatedelegate(FeedsCacheworkDelegateLabel21);
-                            // The argument order must match FeedsCacheworkDelegateLabel21 (i,
+                            FileUpdate del = new FileUpdate(FeedsCacheworkOnFile);
+                            // The argument order must match FeedsCacheworkOnFile (i,
                             // file, pro, pro1, filecount, size). The values are boxed now, so each
                             // update keeps this file's counter.
                             this.filelode.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, del, listBoxItemsCount, new object[] { item, progressWindowsMarker, progressBarMarker, progressType, size });
@@ -572,7 +572,7 @@ namespace BraveLor
                     else
                     {
                         const int i = 1;
-                        FeedsCacheworkdemo storedel = new FeedsCacheworkdemo(FeedsCacheworkdemo1);
+                        StepUpdate storedel = new StepUpdate(FeedsCacheworkOnEmpty);
                         this.filelode.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, storedel, i);
                     }
                 }
@@ -582,7 +582,7 @@ namespace BraveLor
 
                     // A missing folder is reported the same way as an empty one.
                     const int i = 1;
-                    FeedsCacheworkdemo storedel = new FeedsCacheworkdemo(FeedsCacheworkdemo1);
+                    StepUpdate storedel = new StepUpdate(FeedsCacheworkOnEmpty);
                     this.filelode.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, storedel, i);
 
                 }
@@ -592,10 +592,10 @@ namespace BraveLor
             catch
             {
 
-                // The passed value is ignored by FeedsCacheworkdemo1, so every outcome routed
+                // The passed value is ignored by FeedsCacheworkOnEmpty, so every outcome routed
                 // there shows "0".
                 const int i = 3;
-                FeedsCacheworkdemo storedel = new FeedsCacheworkdemo(FeedsCacheworkdemo1);
+                StepUpdate storedel = new StepUpdate(FeedsCacheworkOnEmpty);
                 this.filelode.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, storedel, i);
 
             }
@@ -606,7 +606,7 @@ namespace BraveLor
         /// windowsfiletotal1, so after the last file both hold the category total, such as 120 for
         /// 120 files.
         /// </summary>
-        private void FeedsCacheworkDelegateLabel21(int i, string file, int pro, int pro1, int filecount, double size)
+        private void FeedsCacheworkOnFile(int i, string file, int pro, int pro1, int filecount, double size)
         {
             string items = file.ToString();
             string Path1 = System.IO.Path.GetDirectoryName(file);
@@ -619,7 +619,7 @@ namespace BraveLor
         /// The int argument is not used. Every call shows "0" but leaves windowsfiletotal1 as it
         /// was.
         /// </summary>
-        private void FeedsCacheworkdemo1(int i)
+        private void FeedsCacheworkOnEmpty(int i)
         {
             FeedsCachecount1.Content = "0";
             windowsfiletotal1 = 0;

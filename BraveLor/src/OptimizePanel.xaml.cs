@@ -293,29 +293,29 @@ namespace BraveLor
               // WPF controls may only be touched on their own thread, so the UI update is queued
               // to the dispatcher. BeginInvoke does not wait, so the scan loop keeps running while
               // the label catches up.
-              this.filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, (Delegate) new OptimizePanel.LogDelegatedelegate(this.LogDelegateLabel21), (object) num5, (object) file, (object) num6, (object) num7, (object) num8, (object) num9);
+              this.filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, (Delegate) new OptimizePanel.FileUpdate(this.LogOnFile), (object) num5, (object) file, (object) num6, (object) num7, (object) num8, (object) num9);
             }
           }
           else
           {
             // A folder with no .log files shows 0 instead of leaving the previous count on screen.
             int num7 = 1;
-            this.filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, (Delegate) new OptimizePanel.Logdemo(this.Logdemo1), (object) num7);
+            this.filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, (Delegate) new OptimizePanel.StepUpdate(this.LogOnEmpty), (object) num7);
           }
         }
         else
         {
           // A missing folder shows 0 the same way.
           int num7 = 1;
-          this.filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, (Delegate) new OptimizePanel.Logdemo(this.Logdemo1), (object) num7);
+          this.filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, (Delegate) new OptimizePanel.StepUpdate(this.LogOnEmpty), (object) num7);
         }
       }
       catch
       {
-        // Logdemo1 ignores its argument, so the label shows 0 whether the folder was empty,
+        // LogOnEmpty ignores its argument, so the label shows 0 whether the folder was empty,
         // missing or failed.
         int num = 3;
-        this.filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, (Delegate) new OptimizePanel.Logdemo(this.Logdemo1), (object) num);
+        this.filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, (Delegate) new OptimizePanel.StepUpdate(this.LogOnEmpty), (object) num);
       }
     }
 
@@ -323,7 +323,7 @@ namespace BraveLor
     /// Runs on the UI thread, once per file. It shows the running count and the path of the file
     /// just counted.
     /// </summary>
-    private void LogDelegateLabel21(int i, string file, int pro, int pro1, int filecount, double size)
+    private void LogOnFile(int i, string file, int pro, int pro1, int filecount, double size)
     {
       string str1 = file.ToString();
       string directoryName = System.IO.Path.GetDirectoryName(file);
@@ -335,7 +335,7 @@ namespace BraveLor
       this.lblfile.Content = (object) file;
     }
 
-    private void Logdemo1(int i)
+    private void LogOnEmpty(int i)
     {
       this.logfilecount.Content = (object) 0;
       this.systemfiletotal1 = 0;
