@@ -36,7 +36,7 @@ namespace BraveLor
         }
 
         //webstite_block
-        public static DataTable insertwebsite(string name,string st)
+        public static DataTable insertwebsite(string name,string status)
         {
             try
             {
@@ -45,7 +45,7 @@ namespace BraveLor
                 // index 1, so their order must match the DataSet1 column order.
                 dr = wb.NewRow();
                 dr[1] = name;
-                dr[2] = st;
+                dr[2] = status;
                 wb.Rows.Add(dr);
                 // Returns the shared table itself, not a copy. Null means a value was rejected.
                 return wb;
@@ -84,34 +84,34 @@ namespace BraveLor
             }
             catch
             {
-                return result = 0;
+                return 0;
             }
 
 
         }
 
         //gwt_database
-        public static DataTable getwebsite(string type)
+        public static DataTable getwebsite(string status)
         {
             // With no match, the result is an empty table with no columns. Null comes back only on
             // an exception.
-            DataTable vendor = new DataTable();
+            DataTable table = new DataTable();
             try
             {
                 // Select compares strings case-insensitively unless the table's CaseSensitive is
                 // set, so "Blocked" and "blocked" match alike.
-                DataRow[] drName = wb.Select("Status='" + filtervalue(type) + "'");
+                DataRow[] drName = wb.Select("Status='" + filtervalue(status) + "'");
                 if (drName != null)
                 {
                     if (drName.Length > 0)
                     {
-                        vendor.Columns.Add("Websitename", typeof(string));
+                        table.Columns.Add("Websitename", typeof(string));
 
                         foreach (DataRow dr in drName)
                         {
                             // Only the name is copied; the status is already implied by the
                             // filter.
-                            vendor.Rows.Add(new object[] { dr[1] });
+                            table.Rows.Add(new object[] { dr[1] });
 
                         }
                     }
@@ -119,7 +119,7 @@ namespace BraveLor
 
 
                 }
-                return vendor;
+                return table;
             }
             catch
             {
@@ -176,24 +176,24 @@ namespace BraveLor
 
         }
         //get_task
-        public static DataTable gettaskmg(string type)
+        public static DataTable gettaskmg(string status)
         {
-            DataTable vendor = new DataTable();
+            DataTable table = new DataTable();
             try
             {
-                DataRow[] drName = taskmg.Select("Status='" + filtervalue(type) + "'");
+                DataRow[] drName = taskmg.Select("Status='" + filtervalue(status) + "'");
                 if (drName != null)
                 {
                     if (drName.Length > 0)
                     {
-                        vendor.Columns.Add("Name", typeof(string));
-                        vendor.Columns.Add("Number", typeof(string));
+                        table.Columns.Add("Name", typeof(string));
+                        table.Columns.Add("Number", typeof(string));
 
 
                         foreach (DataRow dr in drName)
                         {
                             // Status at index 3 is left out of the result.
-                            vendor.Rows.Add(new object[] {dr[1],dr[2] });
+                            table.Rows.Add(new object[] {dr[1],dr[2] });
 
                         }
                     }
@@ -201,7 +201,7 @@ namespace BraveLor
 
 
                 }
-                return vendor;
+                return table;
             }
             catch
             {
@@ -229,12 +229,12 @@ namespace BraveLor
                 return null;
             }
         }
-        public static int deleteback(string name)
+        public static int deleteback(string filepath)
         {
             int result = 0;
             try
             {
-                DataRow[] drEdit = back.Select("Filepath='" + filtervalue(name) + "'");
+                DataRow[] drEdit = back.Select("Filepath='" + filtervalue(filepath) + "'");
 
                 if (drEdit != null)
                 {
@@ -257,23 +257,23 @@ namespace BraveLor
 
         }
         //get_back
-        public static DataTable getback(string type)
+        public static DataTable getback(string status)
         {
-            DataTable vendor = new DataTable();
+            DataTable table = new DataTable();
             try
             {
-                DataRow[] drName = back.Select("Status='" + filtervalue(type) + "'");
+                DataRow[] drName = back.Select("Status='" + filtervalue(status) + "'");
                 if (drName != null)
                 {
                     if (drName.Length > 0)
                     {
-                        vendor.Columns.Add("Filepath", typeof(string));
+                        table.Columns.Add("Filepath", typeof(string));
                         
 
 
                         foreach (DataRow dr in drName)
                         {
-                            vendor.Rows.Add(new object[] { dr[1] });
+                            table.Rows.Add(new object[] { dr[1] });
 
                         }
                     }
@@ -281,7 +281,7 @@ namespace BraveLor
 
 
                 }
-                return vendor;
+                return table;
             }
             catch
             {
@@ -332,19 +332,19 @@ namespace BraveLor
 
         }
         //get_folderlock
-        public static DataTable getfolderlock(string type)
+        public static DataTable getfolderlock(string status)
         {
-            DataTable vendor = new DataTable();
+            DataTable table = new DataTable();
 
-                DataRow[] drName = folderlock.Select("Status='" + filtervalue(type) + "'");
+                DataRow[] drName = folderlock.Select("Status='" + filtervalue(status) + "'");
                 if (drName != null)
                 {
                     if (drName.Length > 0)
                     {
-                        vendor.Columns.Add("Name", typeof(string));
-                        vendor.Columns.Add("Path", typeof(string));
+                        table.Columns.Add("Name", typeof(string));
+                        table.Columns.Add("Path", typeof(string));
                      
-                        vendor.Columns.Add("Iconpath", typeof(string));
+                        table.Columns.Add("Iconpath", typeof(string));
 
 
 
@@ -352,7 +352,7 @@ namespace BraveLor
                         {
                             // Status at index 3 is skipped, so the result columns are Name, Path
                             // and Iconpath.
-                            vendor.Rows.Add(new object[] { dr[1], dr[2], dr[4], });
+                            table.Rows.Add(new object[] { dr[1], dr[2], dr[4], });
 
                         }
                     }
@@ -360,17 +360,17 @@ namespace BraveLor
 
 
                 }
-                return vendor;
+                return table;
             
         }
 
-        public static int deleteallfolderlock(string type)
+        public static int deleteallfolderlock(string status)
         {
             int result = 0;
 
             // Removes every folder lock row with the given status and returns 1 if any were
             // removed, 0 if none matched.
-            DataRow[] drName = folderlock.Select("Status='" + filtervalue(type) + "'");
+            DataRow[] drName = folderlock.Select("Status='" + filtervalue(status) + "'");
             if (drName != null)
             {
                 if (drName.Length > 0)
@@ -435,18 +435,18 @@ namespace BraveLor
 
         }
         //get_locklist
-        public static DataTable getlocklist(string type)
+        public static DataTable getlocklist(string status)
         {
-            DataTable vendor = new DataTable();
+            DataTable table = new DataTable();
 
-            DataRow[] drName = folderlocklist.Select("Status='" + filtervalue(type) + "'");
+            DataRow[] drName = folderlocklist.Select("Status='" + filtervalue(status) + "'");
             if (drName != null)
             {
                 if (drName.Length > 0)
                 {
-                    vendor.Columns.Add("Slno", typeof(string));
-                    vendor.Columns.Add("Name", typeof(string));
-                    vendor.Columns.Add("Path", typeof(string));
+                    table.Columns.Add("Slno", typeof(string));
+                    table.Columns.Add("Name", typeof(string));
+                    table.Columns.Add("Path", typeof(string));
 
 
 
@@ -455,7 +455,7 @@ namespace BraveLor
                     {
                         // The serial number moves to the first result column, ahead of name and
                         // path.
-                        vendor.Rows.Add(new object[] { dr[4],dr[1], dr[2] });
+                        table.Rows.Add(new object[] { dr[4],dr[1], dr[2] });
 
                     }
                 }
@@ -463,7 +463,7 @@ namespace BraveLor
 
 
             }
-            return vendor;
+            return table;
 
         }
 
