@@ -38,9 +38,8 @@ namespace BraveLor
                 fs.Close();
                 return true;
             }
-            catch(Exception e)
+            catch
             {
-                string w = e.Message;
                 return false;
             }
         }
@@ -58,9 +57,8 @@ namespace BraveLor
                 fs.Close();
                 return true;
             }
-            catch(Exception e)
+            catch
             {
-                string dd = e.Message;
                 return false;
             }
         }
@@ -94,7 +92,6 @@ namespace BraveLor
 
         public string Select(string name)
         {
-            int count = 0;
             CreateConfigFile();
             string val = "";
             try
@@ -104,8 +101,8 @@ namespace BraveLor
 
              
                 string str = "";
-                bool sw = true;
-                while (sw)
+                bool reading = true;
+                while (reading)
                 {
 
                     str = sr.ReadLine();
@@ -116,7 +113,7 @@ namespace BraveLor
                     {
                         sr.Close();
                         fs.Close();
-                        sw = false;
+                        reading = false;
                         break;
                     }
 
@@ -125,11 +122,10 @@ namespace BraveLor
                     if (str == t)
                     {
                       
-                        val = t.ToString();
+                        val = t;
                       
 
                     }
-                    count++;
                 }
 
                 sr.Close();
@@ -146,7 +142,6 @@ namespace BraveLor
         }
         public bool DeleteEntrie(string name)
         {
-            int count = 0;
             CreateConfigFile();  // Chech if the file exists...
             try
             {
@@ -163,7 +158,6 @@ namespace BraveLor
                     {
                         all = all + str + "\r\n";
                     }
-                    count++;
                 }
                 sr.Close();
                 fs.Close();
