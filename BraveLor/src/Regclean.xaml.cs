@@ -22,8 +22,7 @@ namespace BraveLor
         public Regclean()
         {
             InitializeComponent();
-            DateTime now = DateTime.Now;
-            string str = now.ToString("dd-MM-yyyy-HH-mm-ss");
+            string str = DateTime.Now.ToString("dd-MM-yyyy-HH-mm-ss");
             conDB = new DBCON();
             conDB.Path = "C:\\Windows\\BraveLor\\Logfile\\" + str + ".text";
             scanwork1.DoWork += new DoWorkEventHandler(scanwork1_DoWork);
