@@ -277,23 +277,15 @@ namespace BraveLor
                 return value.ToString("0.00");
             }
         }
-        void UpdateMyDelegateLabel(int i, string file, int pro)
+        void ChromeScanOnFile(int i, string file, int pro)
         {
             var filename = Path.GetFileName(file);
 
-            double chars = filename.Length;
-
-            double topic1 = Convert.ToDouble(chars);
-
-            double topic2 = Convert.ToDouble(Chrometotmb.Text);
-
-            double total = topic1 + topic2;
+            double total = filename.Length + Convert.ToDouble(Chrometotmb.Text);
 
             Chrometotmb.Text = total.ToString();
 
-            double double1 = Convert.ToDouble(total);
-
-            Chromefilemb.Text = ToFileSize(double1).ToString();
+            Chromefilemb.Text = ToFileSize(total);
 
             Chromefilemb.Foreground = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#FFFFFF"));
 
@@ -419,7 +411,7 @@ namespace BraveLor
                                 e.Cancel = true;
                                 return;
                             }
-                            UpdateMyDelegatedelegate up = new UpdateMyDelegatedelegate(UpdateMyDelegateLabel);
+                            UpdateMyDelegatedelegate up = new UpdateMyDelegatedelegate(ChromeScanOnFile);
                             listbox1.Dispatcher.BeginInvoke(DispatcherPriority.Normal, up, (object)i, new object[] { file1, (object)a });
                             }
                         }
@@ -453,7 +445,7 @@ namespace BraveLor
                                 e.Cancel = true;
                                 return;
                             }
-                            UpdateMyDelegatedelegate up = new UpdateMyDelegatedelegate(UpdateMyDelegateLabel);
+                            UpdateMyDelegatedelegate up = new UpdateMyDelegatedelegate(ChromeScanOnFile);
                             listbox1.Dispatcher.BeginInvoke(DispatcherPriority.Normal, up, aa, file1, bb);
 
 
@@ -485,7 +477,7 @@ namespace BraveLor
                                     e.Cancel = true;
                                     return;
                                 }
-                                UpdateMyDelegatedelegate up = new UpdateMyDelegatedelegate(UpdateMyDelegateLabel);
+                                UpdateMyDelegatedelegate up = new UpdateMyDelegatedelegate(ChromeScanOnFile);
                                 listbox1.Dispatcher.BeginInvoke(DispatcherPriority.Normal, up, ii, file1, bbb);
 
                             }
@@ -514,7 +506,7 @@ namespace BraveLor
                                 e.Cancel = true;
                                 return;
                             }
-                            UpdateMyDelegatedelegate up = new UpdateMyDelegatedelegate(UpdateMyDelegateLabel);
+                            UpdateMyDelegatedelegate up = new UpdateMyDelegatedelegate(ChromeScanOnFile);
                             listbox1.Dispatcher.BeginInvoke(DispatcherPriority.Normal, up, ii, file1, bbb);
 
                         }
@@ -543,7 +535,7 @@ namespace BraveLor
                                 e.Cancel = true;
                                 return;
                             }
-                            UpdateMyDelegatedelegate up = new UpdateMyDelegatedelegate(UpdateMyDelegateLabel);
+                            UpdateMyDelegatedelegate up = new UpdateMyDelegatedelegate(ChromeScanOnFile);
                             listbox1.Dispatcher.BeginInvoke(DispatcherPriority.Normal, up, ii, file1, bbb);
 
                         }
@@ -573,7 +565,7 @@ namespace BraveLor
                                 e.Cancel = true;
                                 return;
                             }
-                            UpdateMyDelegatedelegate up = new UpdateMyDelegatedelegate(UpdateMyDelegateLabel);
+                            UpdateMyDelegatedelegate up = new UpdateMyDelegatedelegate(ChromeScanOnFile);
                             listbox1.Dispatcher.BeginInvoke(DispatcherPriority.Normal, up, ii, file1, bbb);
 
                         
@@ -617,7 +609,7 @@ namespace BraveLor
                             return;
                         }
 
-                        UpdateMyDelegatedelegate1 up = new UpdateMyDelegatedelegate1(UpdateMyDelegateLabel1);
+                        UpdateMyDelegatedelegate1 up = new UpdateMyDelegatedelegate1(InternetExScanOnFile);
                         listbox1.Dispatcher.BeginInvoke(DispatcherPriority.Normal, up, (object)i, new object[] { f, (object)a });
                     }
 
@@ -680,7 +672,7 @@ namespace BraveLor
             
 
         } 
-        void UpdateMyDelegateLabel1(int i, string file, int pro1)
+        void InternetExScanOnFile(int i, string file, int pro)
         {
             if (goog || goog1 || goog2 || goog3 || goog4)
             {
@@ -688,19 +680,11 @@ namespace BraveLor
             }
             var filename = Path.GetFileName(file);
 
-            double chars = filename.Length;
-
-            double topic1 = Convert.ToDouble(chars);
-
-            double topic2 = Convert.ToDouble(InternetExtotmb.Text);
-
-            double total = topic1 + topic2;
+            double total = filename.Length + Convert.ToDouble(InternetExtotmb.Text);
 
             InternetExtotmb.Text = total.ToString();
 
-            double double1 = Convert.ToDouble(total);
-
-            InternetExfilemb.Text = ToFileSize(double1).ToString();
+            InternetExfilemb.Text = ToFileSize(total);
 
             InternetExfilemb.Foreground = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#FFFFFF"));
 
@@ -712,7 +696,7 @@ namespace BraveLor
 
             scanfile.Content = file;
 
-            prgInternetExScan.Value = pro1;
+            prgInternetExScan.Value = pro;
 
             Test item = new Test();
             item.Test1 = file;
@@ -798,7 +782,7 @@ namespace BraveLor
                             return;
                         }
 
-                        UpdateMyDelegatedelegate3 up = new UpdateMyDelegatedelegate3(UpdateMyDelegateLabel3);
+                        UpdateMyDelegatedelegate3 up = new UpdateMyDelegatedelegate3(FirefoxScanOnFile);
                         listbox1.Dispatcher.BeginInvoke(DispatcherPriority.Normal, up, (object)i, new object[] { file1, (object)a });
 
                     }
@@ -836,7 +820,7 @@ namespace BraveLor
                     return;
                 }
 
-                UpdateMyDelegatedelegate3 up = new UpdateMyDelegatedelegate3(UpdateMyDelegateLabel3);
+                UpdateMyDelegatedelegate3 up = new UpdateMyDelegatedelegate3(FirefoxScanOnFile);
                 listbox1.Dispatcher.BeginInvoke(DispatcherPriority.Normal, up, (object)i, new object[] { file1, (object)a });
 
 
@@ -844,7 +828,7 @@ namespace BraveLor
         }
             }
         }
-        void UpdateMyDelegateLabel3(int i, string file, int pro3)
+        void FirefoxScanOnFile(int i, string file, int pro)
         {
             if (Internet1 || Internet2 || Internet3 || Internet4 || Internet5)
             {
@@ -852,19 +836,11 @@ namespace BraveLor
             }
             var filename = Path.GetFileName(file);
 
-            double chars = filename.Length;
-
-            double topic1 = Convert.ToDouble(chars);
-
-            double topic2 = Convert.ToDouble(Firefoxtotmb.Text);
-
-            double total = topic1 + topic2;
+            double total = filename.Length + Convert.ToDouble(Firefoxtotmb.Text);
 
             Firefoxtotmb.Text = total.ToString();
 
-            double double1 = Convert.ToDouble(total);
-
-            Firefoxfilemb.Text = ToFileSize(double1).ToString();
+            Firefoxfilemb.Text = ToFileSize(total);
 
             Firefoxfilemb.Foreground = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#FFFFFF"));
 
@@ -876,7 +852,7 @@ namespace BraveLor
 
             scanfile.Content = file;
 
-            prgFirefoxScan.Value = pro3;
+            prgFirefoxScan.Value = pro;
 
             Test item = new Test();
             item.Test1 = file;
@@ -920,7 +896,7 @@ namespace BraveLor
                             return;
                         }
 
-                        UpdateMyDelegatedelegate2 up = new UpdateMyDelegatedelegate2(UpdateMyDelegateLabel2);
+                        UpdateMyDelegatedelegate2 up = new UpdateMyDelegatedelegate2(OperaScanOnFile);
                         scanfile.Dispatcher.BeginInvoke(DispatcherPriority.Normal, up, (object)i, new object[] { file, (object)a });
                     }
                 }
@@ -960,7 +936,7 @@ namespace BraveLor
                                 return;
                             }
 
-                            UpdateMyDelegatedelegate2 up = new UpdateMyDelegatedelegate2(UpdateMyDelegateLabel2);
+                            UpdateMyDelegatedelegate2 up = new UpdateMyDelegatedelegate2(OperaScanOnFile);
                             scanfile.Dispatcher.BeginInvoke(DispatcherPriority.Normal, up, (object)i, new object[] { file1, (object)a });
                         }
                     }
@@ -999,7 +975,7 @@ namespace BraveLor
                                 return;
                             }
 
-                            UpdateMyDelegatedelegate2 up = new UpdateMyDelegatedelegate2(UpdateMyDelegateLabel2);
+                            UpdateMyDelegatedelegate2 up = new UpdateMyDelegatedelegate2(OperaScanOnFile);
                             scanfile.Dispatcher.BeginInvoke(DispatcherPriority.Normal, up, (object)i, new object[] { file1, (object)a });
                         }
                     }
@@ -1038,7 +1014,7 @@ namespace BraveLor
                                 return;
                             }
 
-                            UpdateMyDelegatedelegate2 up = new UpdateMyDelegatedelegate2(UpdateMyDelegateLabel2);
+                            UpdateMyDelegatedelegate2 up = new UpdateMyDelegatedelegate2(OperaScanOnFile);
                             scanfile.Dispatcher.BeginInvoke(DispatcherPriority.Normal, up, (object)i, new object[] { file1, (object)a });
                         }
                     }
@@ -1077,7 +1053,7 @@ namespace BraveLor
                                     return;
                                 }
 
-                                UpdateMyDelegatedelegate2 up = new UpdateMyDelegatedelegate2(UpdateMyDelegateLabel2);
+                                UpdateMyDelegatedelegate2 up = new UpdateMyDelegatedelegate2(OperaScanOnFile);
                                 scanfile.Dispatcher.BeginInvoke(DispatcherPriority.Normal, up, (object)i, new object[] { file1, (object)a });
                         }
                     }
@@ -1104,24 +1080,16 @@ namespace BraveLor
 
         }
 
-        void UpdateMyDelegateLabel2(int i, string file, int pro2)
+        void OperaScanOnFile(int i, string file, int pro)
         {
             
             var filename = Path.GetFileName(file);
 
-            double chars = filename.Length;
-
-            double topic1 = Convert.ToDouble(chars);
-
-            double topic2 = Convert.ToDouble(Operatotmb.Text);
-
-            double total = topic1 + topic2;
+            double total = filename.Length + Convert.ToDouble(Operatotmb.Text);
 
             Operatotmb.Text = total.ToString();
 
-            double double1 = Convert.ToDouble(total);
-
-            Operafilemb.Text = ToFileSize(double1).ToString();
+            Operafilemb.Text = ToFileSize(total);
 
             Operafilemb.Foreground = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#F3DB15"));
 
@@ -1133,7 +1101,7 @@ namespace BraveLor
 
             scanfile.Content = file;
 
-            prgOperaScan.Value = pro2;
+            prgOperaScan.Value = pro;
 
             Test item = new Test();
             item.Test1 = file;
@@ -1524,7 +1492,7 @@ namespace BraveLor
                                     e.Cancel = true;
                                     return;
                                 }
-                                googleClean1 up = new googleClean1(googleClean21);
+                                googleClean1 up = new googleClean1(ChromeCleanOnFile);
                                 listbox1.Dispatcher.BeginInvoke(DispatcherPriority.Normal, up, (object)i, new object[] { file1, (object)a });
                             }
                         }
@@ -1558,7 +1526,7 @@ namespace BraveLor
                                 e.Cancel = true;
                                 return;
                             }
-                            googleClean1 up = new googleClean1(googleClean21);
+                            googleClean1 up = new googleClean1(ChromeCleanOnFile);
                             listbox1.Dispatcher.BeginInvoke(DispatcherPriority.Normal, up, (object)i, new object[] {file1, (object)b });
                         }
                     }
@@ -1584,7 +1552,7 @@ namespace BraveLor
                                 e.Cancel = true;
                                 return;
                             }
-                            googleClean1 up = new googleClean1(googleClean21);
+                            googleClean1 up = new googleClean1(ChromeCleanOnFile);
                             listbox1.Dispatcher.BeginInvoke(DispatcherPriority.Normal, up, (object)i, new object[] {file1, (object) bbb });
 
                         }
@@ -1611,7 +1579,7 @@ namespace BraveLor
                                 e.Cancel = true;
                                 return;
                             }
-                            googleClean1 up = new googleClean1(googleClean21);
+                            googleClean1 up = new googleClean1(ChromeCleanOnFile);
                             listbox1.Dispatcher.BeginInvoke(DispatcherPriority.Normal, up, (object)i, new object[] { file1, (object)bbb });
 
                         }
@@ -1638,7 +1606,7 @@ namespace BraveLor
                                 e.Cancel = true;
                                 return;
                             }
-                            googleClean1 up = new googleClean1(googleClean21);
+                            googleClean1 up = new googleClean1(ChromeCleanOnFile);
                             listbox1.Dispatcher.BeginInvoke(DispatcherPriority.Normal, up, (object)i, new object[] { file1, (object)bbb });
 
                         }
@@ -1666,7 +1634,7 @@ namespace BraveLor
                             e.Cancel = true;
                             return;
                         }
-                        googleClean1 up = new googleClean1(googleClean21);
+                        googleClean1 up = new googleClean1(ChromeCleanOnFile);
                         listbox1.Dispatcher.BeginInvoke(DispatcherPriority.Normal, up, (object)i, new object[] { file1, (object)bbb });
 
 
@@ -1674,18 +1642,12 @@ namespace BraveLor
                 }
             }
         }
-        private void googleClean21(int i, string file, int pro)
+        private void ChromeCleanOnFile(int i, string file, int pro)
         {
             string foldername = Path.GetDirectoryName(file);
             var filename = Path.GetFileName(file);
 
-            double chars = filename.Length;
-
-            int topic1 = Convert.ToInt32(chars);
-
-            int topic2 = Int32.Parse(Chrometotmb1.Text);
-
-            int total = topic1 + topic2;
+            int total = filename.Length + Int32.Parse(Chrometotmb1.Text);
 
             Chrometotmb1.Text = total.ToString();
 
@@ -1701,8 +1663,7 @@ namespace BraveLor
             else
             {
                 iy.Content = "Space Released";
-                double double1 = Convert.ToDouble(Chrometotmb1.Text);
-                Chromefilemb.Text = ToFileSize(double1).ToString();
+                Chromefilemb.Text = ToFileSize(Convert.ToDouble(Chrometotmb1.Text));
                 Chromefilemb.Foreground = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#FFFFFF"));
                 item.Content = "Fixed File";
                 int j = Int32.Parse(Chromefilecount.Text) + 1;
@@ -1799,7 +1760,7 @@ namespace BraveLor
                             return;
                         }
 
-                        InternetexplWorkerClean1 up = new InternetexplWorkerClean1(InternetexplWorkerClean21);
+                        InternetexplWorkerClean1 up = new InternetexplWorkerClean1(InternetExCleanOnFile);
                         listbox1.Dispatcher.BeginInvoke(DispatcherPriority.Normal, up, (object)i, new object[] { f, (object)b });
                     }
 
@@ -1807,7 +1768,7 @@ namespace BraveLor
             }
 
         }
-        private void InternetexplWorkerClean21(int i, string file, int pro)
+        private void InternetExCleanOnFile(int i, string file, int pro)
         {
             if (Google)
             {
@@ -1820,13 +1781,7 @@ namespace BraveLor
             string foldername = Path.GetDirectoryName(file);
             var filename = Path.GetFileName(file);
 
-            double chars = filename.Length;
-
-            int topic1 = Convert.ToInt32(chars);
-
-            int topic2 = Int32.Parse(InternetExtotmb12.Text);
-
-            int total = topic1 + topic2;
+            int total = filename.Length + Int32.Parse(InternetExtotmb12.Text);
 
             InternetExtotmb12.Text = total.ToString();
 
@@ -1841,8 +1796,7 @@ namespace BraveLor
             else
             {
                 InternetExiy.Content = "Space Released";
-                double double1 = Convert.ToDouble(InternetExtotmb12.Text);
-                InternetExfilemb.Text = ToFileSize(double1).ToString();
+                InternetExfilemb.Text = ToFileSize(Convert.ToDouble(InternetExtotmb12.Text));
                 InternetExfilemb.Foreground = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#FFFFFF"));
                 item1.Content = "Fixed File";
                 int j = Int32.Parse(InternetExfilecount.Text) + 1;
@@ -1927,7 +1881,7 @@ namespace BraveLor
                             return;
                         }
 
-                        MozillaWorkerClean1 up = new MozillaWorkerClean1(MozillaWorkerClean21);
+                        MozillaWorkerClean1 up = new MozillaWorkerClean1(FirefoxCleanOnFile);
                         listbox1.Dispatcher.BeginInvoke(DispatcherPriority.Normal, up, (object)i, new object[] { file1, (object)b });
 
                     }
@@ -1965,7 +1919,7 @@ namespace BraveLor
                             return;
                         }
 
-                        MozillaWorkerClean1 up = new MozillaWorkerClean1(MozillaWorkerClean21);
+                        MozillaWorkerClean1 up = new MozillaWorkerClean1(FirefoxCleanOnFile);
                         listbox1.Dispatcher.BeginInvoke(DispatcherPriority.Normal, up, (object)i, new object[] { file1, (object)b });
 
 
@@ -1973,7 +1927,7 @@ namespace BraveLor
                 }
             }
         }
-        private void MozillaWorkerClean21(int i, string file, int pro)
+        private void FirefoxCleanOnFile(int i, string file, int pro)
         {
             if (Internet)
             {
@@ -1987,13 +1941,7 @@ namespace BraveLor
             string foldername = Path.GetDirectoryName(file);
             var filename = Path.GetFileName(file);
 
-            double chars = filename.Length;
-
-            int topic1 = Convert.ToInt32(chars);
-
-            int topic2 = Int32.Parse(Firefoxtotmb12.Text);
-
-            int total = topic1 + topic2;
+            int total = filename.Length + Int32.Parse(Firefoxtotmb12.Text);
 
             Firefoxtotmb12.Text = total.ToString();
 
@@ -2008,8 +1956,7 @@ namespace BraveLor
             else
             {
                 Firefoxiy.Content = "Space Released";
-                double double1 = Convert.ToDouble(Firefoxtotmb12.Text);
-                Firefoxfilemb.Text = ToFileSize(double1).ToString();
+                Firefoxfilemb.Text = ToFileSize(Convert.ToDouble(Firefoxtotmb12.Text));
                 Firefoxfilemb.Foreground = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#FFFFFF"));
                 item1Firefox.Content = "Fixed File";
                 int j = Int32.Parse(Firefoxfilecount.Text) + 1;
@@ -2085,7 +2032,7 @@ namespace BraveLor
                             return;
                         }
 
-                        OperaWorkerClean1 up = new OperaWorkerClean1(OperaWorkerClean21);
+                        OperaWorkerClean1 up = new OperaWorkerClean1(OperaCleanOnFile);
                         scanfile.Dispatcher.BeginInvoke(DispatcherPriority.Normal, up, (object)i, new object[] { file, (object)b });
                     }
                 }
@@ -2125,7 +2072,7 @@ namespace BraveLor
                                 return;
                             }
 
-                            OperaWorkerClean1 up = new OperaWorkerClean1(OperaWorkerClean21);
+                            OperaWorkerClean1 up = new OperaWorkerClean1(OperaCleanOnFile);
                             scanfile.Dispatcher.BeginInvoke(DispatcherPriority.Normal, up, (object)i, new object[] { file1, (object)b });
                         }
                     }
@@ -2164,7 +2111,7 @@ namespace BraveLor
                                 return;
                             }
 
-                            OperaWorkerClean1 up = new OperaWorkerClean1(OperaWorkerClean21);
+                            OperaWorkerClean1 up = new OperaWorkerClean1(OperaCleanOnFile);
                             scanfile.Dispatcher.BeginInvoke(DispatcherPriority.Normal, up, (object)i, new object[] { file1, (object)b });
                         }
                     }
@@ -2203,7 +2150,7 @@ namespace BraveLor
                                 return;
                             }
 
-                            OperaWorkerClean1 up = new OperaWorkerClean1(OperaWorkerClean21);
+                            OperaWorkerClean1 up = new OperaWorkerClean1(OperaCleanOnFile);
                             scanfile.Dispatcher.BeginInvoke(DispatcherPriority.Normal, up, (object)i, new object[] { file1, (object)b });
                         }
                     }
@@ -2242,14 +2189,14 @@ namespace BraveLor
                                 return;
                             }
 
-                            OperaWorkerClean1 up = new OperaWorkerClean1(OperaWorkerClean21);
+                            OperaWorkerClean1 up = new OperaWorkerClean1(OperaCleanOnFile);
                             scanfile.Dispatcher.BeginInvoke(DispatcherPriority.Normal, up, (object)i, new object[] { file1, (object)b });
                         }
                     }
                 }
             }
         }
-        private void OperaWorkerClean21(int i, string file, int pro)
+        private void OperaCleanOnFile(int i, string file, int pro)
         {
             if (Firefox)
             {
@@ -2263,13 +2210,7 @@ namespace BraveLor
             string foldername = Path.GetDirectoryName(file);
             var filename = Path.GetFileName(file);
 
-            double chars = filename.Length;
-
-            int topic1 = Convert.ToInt32(chars);
-
-            int topic2 = Int32.Parse(Operatotmb12.Text);
-
-            int total = topic1 + topic2;
+            int total = filename.Length + Int32.Parse(Operatotmb12.Text);
 
             Operatotmb12.Text = total.ToString();
 
@@ -2284,8 +2225,7 @@ namespace BraveLor
             else
             {
                 Operaiy.Content = "Space Released";
-                double double1 = Convert.ToDouble(Operatotmb12.Text);
-                Operafilemb.Text = ToFileSize(double1).ToString();
+                Operafilemb.Text = ToFileSize(Convert.ToDouble(Operatotmb12.Text));
                 Operafilemb.Foreground = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#FFFFFF"));
                 item1Opera.Content = "Fixed File";
                 int j = Int32.Parse(Operafilecount.Text) + 1;
