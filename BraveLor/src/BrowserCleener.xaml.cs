@@ -43,7 +43,7 @@ namespace BraveLor
         private BackgroundWorker InternetexplWorkerClean = new BackgroundWorker();
         private BackgroundWorker OperaWorkerClean = new BackgroundWorker();
         private BackgroundWorker MozillaWorkerClean = new BackgroundWorker();
-        private BackgroundWorker browser1 = new BackgroundWorker();
+        private BackgroundWorker lastclean = new BackgroundWorker();
 
         public static string GooglePath = Environment.GetEnvironmentVariable("USERPROFILE") + ("\\AppData\\Local\\Google\\Chrome\\User Data\\Default\\Cache");
         public static string GooglePathExt = Environment.GetEnvironmentVariable("USERPROFILE") + ("\\AppData\\Local\\Google\\Chrome\\User Data\\Default\\Extensions");
@@ -58,8 +58,6 @@ namespace BraveLor
         string[] theFiles = Directory.GetFiles(Environment.GetFolderPath(Environment.SpecialFolder.History), "*", SearchOption.AllDirectories);
         IEnumerable<string> filesListforBrowserCache;
         
-        StringBuilder builder = new StringBuilder();
-
         bool goog = true;
         bool goog1 = false;
         bool goog2 = false;
@@ -101,8 +99,8 @@ namespace BraveLor
 
         public void show()
         {
-            int browsers = getbrowser("Google Chrome");
-            if (browsers == 1)
+            int chromeInstalled = getbrowser("Google Chrome");
+            if (chromeInstalled == 1)
             {
                 chkbox.IsChecked = true;
                 Google = true;
@@ -118,8 +116,8 @@ namespace BraveLor
                 chkbox3.IsEnabled = false;
                 chkbox4.IsEnabled = false;
             }
-            int browser = getbrowser("Internet Explorer");
-            if (browser == 1)
+            int explorerInstalled = getbrowser("Internet Explorer");
+            if (explorerInstalled == 1)
             {
                 chkbox5.IsChecked = true;
                 Internet = true;
@@ -135,8 +133,8 @@ namespace BraveLor
                 chkbox8.IsEnabled = false;
                 chkbox9.IsEnabled = false;
             }
-            int browser2 = getbrowser("Mozilla Firefox");
-            if (browser2 == 1)
+            int firefoxInstalled = getbrowser("Mozilla Firefox");
+            if (firefoxInstalled == 1)
             {
                 Firefox = true;
                 chkbox10.IsChecked = true;
@@ -151,8 +149,8 @@ namespace BraveLor
                 chkbox12.IsEnabled = false;
                 chkbox13.IsEnabled = false;
                 chkbox14.IsEnabled = false;
-            } int browser1 = getbrowser1("Opera Stable");
-            if (browser1 == 1)
+            } int operaInstalled = getbrowser1("Opera Stable");
+            if (operaInstalled == 1)
             {
                 chkbox15.IsChecked = true;
                 Opera = true;
@@ -170,7 +168,7 @@ namespace BraveLor
             }
         }
 
-        public static int getbrowser(string ProcessName)
+        public static int getbrowser(string browserName)
         {
             int installed = 0;
             using (RegistryKey localKey = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry32))
@@ -193,9 +191,8 @@ namespace BraveLor
                                         if (string.IsNullOrEmpty(path))
                                             continue;
 
-                                        path = path.Trim('"');
                                         var appname = (string)clients.OpenSubKey(browser).GetValue(null);
-                                        if (appname == ProcessName)
+                                        if (appname == browserName)
                                         {
                                             installed = 1;
                                         }
@@ -209,7 +206,7 @@ namespace BraveLor
             return installed;
         }
 
-        public static int getbrowser1(string ProcessName)
+        public static int getbrowser1(string browserName)
         {
             int installed = 0;
             using (RegistryKey localKey = RegistryKey.OpenBaseKey(RegistryHive.CurrentUser, RegistryView.Registry32))
@@ -232,9 +229,8 @@ namespace BraveLor
                                         if (string.IsNullOrEmpty(path))
                                             continue;
 
-                                        path = path.Trim('"');
                                         var appname = (string)clients.OpenSubKey(browser).GetValue(null);
-                                        if (appname == ProcessName)
+                                        if (appname == browserName)
                                         {
                                             installed = 1;
                                         }
@@ -1116,13 +1112,9 @@ namespace BraveLor
                 key.SetValue("Scantimeb", "off");
                 wornfile.Content = "Total File: " + listbox1.Items.Count;
                 wornfile.Foreground = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#FFFFFF"));
-                double chars = Convert.ToDouble(Chrometotmb.Text) + Convert.ToDouble(InternetExtotmb.Text) + Convert.ToDouble(Firefoxtotmb.Text) + Convert.ToDouble(Operatotmb.Text);
+                double totalSize = Convert.ToDouble(Chrometotmb.Text) + Convert.ToDouble(InternetExtotmb.Text) + Convert.ToDouble(Firefoxtotmb.Text) + Convert.ToDouble(Operatotmb.Text);
 
-                double double1 = Convert.ToDouble(chars);
-
-                string total = wornfile.Content + " Size: " + ToFileSize(double1).ToString();
-
-                wornfile.Content = total;
+                wornfile.Content = wornfile.Content + " Size: " + ToFileSize(totalSize);
 
                 wornfile.Foreground = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#FFFFFF"));
             }
@@ -1134,10 +1126,10 @@ namespace BraveLor
         {
             int ii = 1;
 
-            lastscan13 up = new lastscan13(lastscan12);
+            lastscan13 up = new lastscan13(ShowScanDone);
             scanfile.Dispatcher.BeginInvoke(DispatcherPriority.Normal, up, (object)ii);
         }
-        private void lastscan12(int i)
+        private void ShowScanDone(int i)
         {
             if (Google)
             {
@@ -1990,10 +1982,10 @@ namespace BraveLor
 
                 tr.Margin = new Thickness(80, 13, 12, 400);
             }
-            browser1.DoWork += browser1_DoWork;
-            browser1.RunWorkerCompleted += browser1_RunWorkerCompleted;
-            browser1.WorkerSupportsCancellation = true;
-            browser1.RunWorkerAsync();
+            lastclean.DoWork += lastclean_DoWork;
+            lastclean.RunWorkerCompleted += lastclean_RunWorkerCompleted;
+            lastclean.WorkerSupportsCancellation = true;
+            lastclean.RunWorkerAsync();
         }
         private void OperaWorkerClean_DoWork(object sender, DoWorkEventArgs e)
         {
@@ -2236,21 +2228,21 @@ namespace BraveLor
             prgOperaScan.Value = pro;
             prgOperaScan.BarColor = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#25EC11"));
         }
-        private void browser1_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+        private void lastclean_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             RegistryKey key11 = Registry.CurrentUser.CreateSubKey(@"SOFTWARE\BraveLor\Protection");
             key11.DeleteValue("Scantimecleanb", false);
             key11.SetValue("Scantimecleanb", "off");
                      
         }
-        private void browser1_DoWork(object sender, DoWorkEventArgs e)
+        private void lastclean_DoWork(object sender, DoWorkEventArgs e)
         {
             int ii = 1;
 
-            browser13 up = new browser13(browser12);
+            browser13 up = new browser13(ShowCleanDone);
             scanfile.Dispatcher.BeginInvoke(DispatcherPriority.Normal, up, (object)ii);
         }
-        private void browser12(int i)
+        private void ShowCleanDone(int i)
         {
             if (Google)
             {
