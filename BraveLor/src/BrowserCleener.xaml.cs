@@ -1647,9 +1647,9 @@ namespace BraveLor
 
             if (status == 0)
             {
-                string str1 = Regex.Replace(Chromefileleft.Text, "[^0-9]+", string.Empty);
-                int total1 = Int32.Parse(str1) + 1;
-                Chromefileleft.Text = "File in use: " + total1.ToString();
+                string digits = Regex.Replace(Chromefileleft.Text, "[^0-9]+", string.Empty);
+                int inUse = Int32.Parse(digits) + 1;
+                Chromefileleft.Text = "File in use: " + inUse;
                 Chromefileleft.Foreground = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#FFFFFF"));
             }
             else
@@ -1780,9 +1780,9 @@ namespace BraveLor
             int status = Quickscan.Filedelete(filename, foldername);
             if (status == 0)
             {
-                string str1 = Regex.Replace(InternetExfileleft.Text, "[^0-9]+", string.Empty);
-                int total1 = Int32.Parse(str1) + 1;
-                InternetExfileleft.Text = "File in use: " + total1.ToString();
+                string digits = Regex.Replace(InternetExfileleft.Text, "[^0-9]+", string.Empty);
+                int inUse = Int32.Parse(digits) + 1;
+                InternetExfileleft.Text = "File in use: " + inUse;
                 InternetExfileleft.Foreground = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#FFFFFF"));
             }
             else
@@ -1940,9 +1940,9 @@ namespace BraveLor
             int status = Quickscan.Filedelete(filename, foldername);
             if (status == 0)
             {
-                string str1 = Regex.Replace(Firefoxfileleft.Text, "[^0-9]+", string.Empty);
-                int total1 = Int32.Parse(str1) + 1;
-                Firefoxfileleft.Text = "File in use: " + total1.ToString();
+                string digits = Regex.Replace(Firefoxfileleft.Text, "[^0-9]+", string.Empty);
+                int inUse = Int32.Parse(digits) + 1;
+                Firefoxfileleft.Text = "File in use: " + inUse;
                 Firefoxfileleft.Foreground = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#FFFFFF"));
             }
             else
@@ -2209,9 +2209,9 @@ namespace BraveLor
             int status = Quickscan.Filedelete(filename, foldername);
             if (status == 0)
             {
-                string str1 = Regex.Replace(Operafileleft.Text, "[^0-9]+", string.Empty);
-                int total1 = Int32.Parse(str1) + 1;
-                Operafileleft.Text = "File in use: " + total1.ToString();
+                string digits = Regex.Replace(Operafileleft.Text, "[^0-9]+", string.Empty);
+                int inUse = Int32.Parse(digits) + 1;
+                Operafileleft.Text = "File in use: " + inUse;
                 Operafileleft.Foreground = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#FFFFFF"));
             }
             else
