@@ -19,7 +19,7 @@ namespace BraveLor
         /// <summary>
         /// Carries one notification row from the worker thread to the UI thread.
         /// </summary>
-        private delegate void UpdateMyDelegatedelegate212(string titel1, string message1, string url1, int count, int countall);
+        private delegate void NotificationUpdate(string title, string message, string url, int rowNumber, int countall);
         private BackgroundWorker Notificationwoprk1 = new BackgroundWorker();
         private int checkvisible = 0;
         // The Slno of each row the list shows; only these are marked Read.
@@ -155,18 +155,18 @@ namespace BraveLor
                                 // after DoWork returns.
                                 checkvisible = 1;
                                 count = 1;
-                                string titel2 = (string)sdr["Title"];
-                                        string message2 = (string)sdr["Message"];
+                                string title = (string)sdr["Title"];
+                                        string message = (string)sdr["Message"];
                                             string url = (string)sdr["Url"];
                                 shown.Add((string)sdr["Slno"]);
                            
                                     slno1 += 1;
 
 
-                                UpdateMyDelegatedelegate212 update212 = new UpdateMyDelegatedelegate212(UpdateMyDelegateLabel212);
+                                NotificationUpdate addNotification = new NotificationUpdate(AddNotification);
                                 // ListBox items may be touched only on the UI thread, so each row is
                                 // queued to the dispatcher. slno1 numbers the rows from 1.
-                                backwork.Dispatcher.BeginInvoke(DispatcherPriority.Normal, update212, titel2, message2, url, slno1, count);
+                                backwork.Dispatcher.BeginInvoke(DispatcherPriority.Normal, addNotification, title, message, url, slno1, count);
                             }
                         }
                         con1.Close();
@@ -178,13 +178,13 @@ namespace BraveLor
             }
         }
 
-        private void UpdateMyDelegateLabel212(string titel1, string message1, string url1, int count, int countall)
+        private void AddNotification(string title, string message, string url, int rowNumber, int countall)
         {
-            TodoItem panel1 = new TodoItem()
+            TodoItem item = new TodoItem()
             {
-                Title = titel1,
-                Message = message1,
-                Link = url1
+                Title = title,
+                Message = message,
+                Link = url
                 
 
             };
@@ -195,7 +195,7 @@ namespace BraveLor
                 listbox1.Visibility = System.Windows.Visibility.Hidden;
                 txtresult.Visibility = System.Windows.Visibility.Visible;
             }
-            listbox1.Items.Add(panel1);
+            listbox1.Items.Add(item);
         }
         public void notificationclose()
         {

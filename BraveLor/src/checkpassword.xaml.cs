@@ -19,10 +19,10 @@ namespace BraveLor
 
         private void Button_Click_1(object sender, RoutedEventArgs e)
         {
-            string code;
-            using (RegistryKey rsp = Registry.CurrentUser.CreateSubKey(@"SOFTWARE\BraveLor\Protection"))
-                code = rsp.GetValue("Password").ToString();
-            if (Matches(textBox1.Password, code))
+            string stored;
+            using (RegistryKey rk = Registry.CurrentUser.CreateSubKey(@"SOFTWARE\BraveLor\Protection"))
+                stored = rk.GetValue("Password").ToString();
+            if (Matches(textBox1.Password, stored))
             {
                 status = true;
                 Close();
