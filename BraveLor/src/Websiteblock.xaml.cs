@@ -82,13 +82,11 @@ namespace BraveLor
 
                 if (File.Exists(path))
                 {
-                    IEnumerable<string> abc = File.ReadLines(path).Where(line => line.Contains("www."));
+                    IEnumerable<string> entries = File.ReadLines(path).Where(line => line.Contains("www."));
 
-                    foreach (var ab in abc)
+                    foreach (var entry in entries)
                     {
-                        String test = ab.ToString();
-                        string website = test;
-                        string web = website.Substring(14);
+                        string web = entry.Substring(14);
 
                         Test t = new Test() { Test1 = web, Test2 = web };
                         listbox1.Items.Add(t);
@@ -207,8 +205,8 @@ namespace BraveLor
 
                     // Open the file to read from.
 
-                    IEnumerable<string> abc = File.ReadLines(path).Where(line => line.Contains(txturl.Text));
-                    foreach (var ab in abc)
+                    IEnumerable<string> matches = File.ReadLines(path).Where(line => line.Contains(txturl.Text));
+                    foreach (var match in matches)
                     {
                         i = i + 1;
                     }
@@ -281,13 +279,11 @@ namespace BraveLor
 
                 string path = Environment.GetFolderPath(Environment.SpecialFolder.System) + @"\drivers\etc" + s;
 
-                IEnumerable<string> abc = File.ReadLines(path).Where(line => line.Contains("www."));
+                IEnumerable<string> entries = File.ReadLines(path).Where(line => line.Contains("www."));
 
-                foreach (var ab in abc)
+                foreach (var entry in entries)
                 {
-                    String test = ab.ToString();
-                    string website = test;
-                    string web = website.Substring(14);
+                    string web = entry.Substring(14);
 
                     Test t = new Test() { Test1 = web, Test2 = web };
                     listbox1.Items.Add(t);
@@ -355,10 +351,10 @@ namespace BraveLor
 
                         if (getweb.Rows.Count > 0)
                         {
-                            foreach (DataRow accountRow in getweb.Rows)
+                            foreach (DataRow row in getweb.Rows)
                             {
-                                string Company = accountRow["Websitename"].ToString();
-                                unblock(Company);
+                                string site = row["Websitename"].ToString();
+                                unblock(site);
 
                             }
                             string error = "Website is Unblock";
@@ -401,10 +397,10 @@ namespace BraveLor
 
                         if (getweb.Rows.Count > 0)
                         {
-                            foreach (DataRow accountRow in getweb.Rows)
+                            foreach (DataRow row in getweb.Rows)
                             {
-                                string Company = accountRow["Websitename"].ToString();
-                                unblock(Company);
+                                string site = row["Websitename"].ToString();
+                                unblock(site);
 
                             }
                             string error = "Website is Unblock";
@@ -427,7 +423,7 @@ namespace BraveLor
 
 
         #region unblock
-        public void unblock(string siteun)
+        public void unblock(string site)
         {
             try
             {
@@ -446,22 +442,22 @@ namespace BraveLor
 
                 // Open the file to read from.
 
-                IEnumerable<string> abc = File.ReadLines(path).Where(line => line.Contains(siteun));
-                foreach (var ab in abc)
+                IEnumerable<string> matches = File.ReadLines(path).Where(line => line.Contains(site));
+                foreach (var match in matches)
                 {
                     i = i + 1;
                 }
 
                 if (i == 0)
                 {
-                    string error = siteun + "  Is Not In Reject List";
+                    string error = site + "  Is Not In Reject List";
                     bool Isclosed = this.ModalDialog.ShowHandlerDialog(error);
                     show();
                 }
                 else
                 {
 
-                    siteurl = "\n 127.0.0.1    " + siteun;
+                    siteurl = "\n 127.0.0.1    " + site;
 
                     StreamReader streamReader = new StreamReader("C:\\Windows\\System32\\drivers\\etc\\hosts");
                     string text = streamReader.ReadToEnd().Replace(siteurl, "");
