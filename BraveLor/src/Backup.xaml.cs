@@ -57,14 +57,13 @@ namespace BraveLor
                 openFileDialog1.Multiselect = true;
                 if (openFileDialog1.ShowDialog() == true)
                 {
-                    foreach (string fpath in openFileDialog1.FileNames)
+                    foreach (string path in openFileDialog1.FileNames)
                     {
                         String Condition = "A";
-                        string path = fpath.ToString();
                         Test listtest = new Test() { Test1 = path };
                         // The path is stored in the database before it is shown, so the list
                         // mirrors the recorded rows.
-                        DataTable dtable = Mainclass.insertback(path, Condition);
+                        Mainclass.insertback(path, Condition);
                         listbox1.Items.Add(listtest);
                         count();
                     }
@@ -85,7 +84,7 @@ namespace BraveLor
                 if (selectedtest != null)
                 {
                     string Path = selectedtest.Test1.ToString();
-                    int deletefromlist = Mainclass.deleteback(Path);
+                    Mainclass.deleteback(Path);
                     listbox1.Items.RemoveAt(listbox1.Items.IndexOf(selectedtest));
                     count();
                 }
@@ -204,12 +203,12 @@ namespace BraveLor
             if (listbox1.Items.Count < 1)
             {
                 String message = "Empty List";
-                bool? progressReport = ModalDialog.ShowHandlerDialog(message);
+                ModalDialog.ShowHandlerDialog(message);
             }
             else if (Savepath.Text == String.Empty)
             {
                 String message = "Save is Path Empty";
-                bool? progressReport = ModalDialog.ShowHandlerDialog(message);
+                ModalDialog.ShowHandlerDialog(message);
             }
             else
             {
@@ -240,7 +239,7 @@ namespace BraveLor
                     {
                         System.IO.Directory.CreateDirectory(Savepath.Text + "\\TempZipFile\\");
                     }
-                    String directorystring = Savepath.Text + "\\TempZipFile\\";
+                    String tempFolder = Savepath.Text + "\\TempZipFile\\";
 
                     String Condition = "A";
                     // The archive is built from the rows recorded with condition A, not from the
@@ -252,28 +251,28 @@ namespace BraveLor
                         foreach (DataRow dr in dtablet.Rows)
                         {
                             string Path = dr["Filepath"].ToString();
-                            FileInfo filetomanage = new FileInfo(Path);
+                            FileInfo source = new FileInfo(Path);
                             // Recorded paths that no longer exist, and a path recorded twice, are
                             // skipped without notice.
-                            if (filetomanage.Exists == true && copied.Add(filetomanage.FullName))
+                            if (source.Exists == true && copied.Add(source.FullName))
                             {
                                 try
                                 {
                                     // Files are copied flat by name. A name already taken in the
                                     // temp folder gets a number, e.g. "a (2).txt", so two sources
                                     // that share a file name both reach the archive.
-                                    string target = directorystring + filetomanage.Name;
+                                    string target = tempFolder + source.Name;
                                     for (int n = 2; File.Exists(target); n++)
-                                        target = directorystring + System.IO.Path.GetFileNameWithoutExtension(filetomanage.Name) + " (" + n + ")" + filetomanage.Extension;
-                                    filetomanage.CopyTo(target, true);
+                                        target = tempFolder + System.IO.Path.GetFileNameWithoutExtension(source.Name) + " (" + n + ")" + source.Extension;
+                                    source.CopyTo(target, true);
                                 }
                                 catch
                                 {
                                     // One failed copy removes the whole temp folder and ends the
                                     // backup, so no partial archive is written.
-                                    System.IO.Directory.Delete(directorystring, true);
+                                    System.IO.Directory.Delete(tempFolder, true);
                                     String message = "Could not copy files to temp folder";
-                                    bool? progressReport = ModalDialog.ShowHandlerDialog(message);
+                                    ModalDialog.ShowHandlerDialog(message);
                                     return;
                                 }
                             }
@@ -286,7 +285,7 @@ namespace BraveLor
                         // Every file present in the temp folder is archived, including any left
                         // there before this run. The archive itself is written one level up, so it
                         // is never included.
-                        filenames = System.IO.Directory.GetFiles(directorystring);
+                        filenames = System.IO.Directory.GetFiles(tempFolder);
                         using (ZipOutputStream s = new
       ZipOutputStream(File.Create(Savepath.Text + "\\" + rnumber + ".zip")))
                         {
@@ -320,7 +319,7 @@ namespace BraveLor
                         System.IO.Directory.Delete(Savepath.Text + "\\TempZipFile\\", true);
 
                         string message = "Backup file " + Savepath.Text + " created.";
-                        bool? progressReport = ModalDialog.ShowHandlerDialog(message);
+                        ModalDialog.ShowHandlerDialog(message);
                         // The list and save path are cleared only after success, so a failed run
                         // keeps the user's selection.
                         Mainclass.back.Clear();
@@ -334,14 +333,14 @@ namespace BraveLor
                         // next backup to pick up.
                         try
                         {
-                            System.IO.Directory.Delete(directorystring, true);
+                            System.IO.Directory.Delete(tempFolder, true);
                             File.Delete(archiveFileInfo.FullName);
                         }
                         catch
                         {
                         }
                         String message = "Backup Operation Error";
-                        bool? progressReport = ModalDialog.ShowHandlerDialog(message);
+                        ModalDialog.ShowHandlerDialog(message);
                     }
                 }
             }
