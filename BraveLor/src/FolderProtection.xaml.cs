@@ -17,7 +17,7 @@ namespace BraveLor
     /// </summary>
     public partial class FolderProtection : System.Windows.Controls.UserControl
     {
-        bool ret = false;
+        bool deleted = false;
         System.Windows.Forms.FolderBrowserDialog dlg = new System.Windows.Forms.FolderBrowserDialog();
         public string status;
         public FolderProtection()
@@ -181,7 +181,7 @@ namespace BraveLor
 
                     }
                 }
-            } catch (Exception ex)
+            } catch
             {
 
             }
@@ -271,11 +271,11 @@ namespace BraveLor
                     if (dt.Rows.Count > 0)
                     {
                         // One Random for the whole loop, so folders locked together get different Slno.
-                        Random ram = new Random();
+                        Random random = new Random();
                         foreach (DataRow dr in dt.Rows)
                         {
-                            string path = (string)dr["Path"].ToString();
-                            string name = (string)dr["Name"].ToString();
+                            string path = dr["Path"].ToString();
+                            string name = dr["Name"].ToString();
                             status = ".{2559a1f2-21d7-11d4-bdaf-00c04f60b9f0}";
                             DirectoryInfo directory = new DirectoryInfo(path);
                             string path1 = directory.Parent.FullName + directory.Name;
@@ -283,8 +283,8 @@ namespace BraveLor
                             {
                                 XmlDocument document = new XmlDocument();
 
-                                var trans = document.CreateNode(XmlNodeType.XmlDeclaration, "", "");
-                                document.AppendChild(trans);
+                                var declaration = document.CreateNode(XmlNodeType.XmlDeclaration, "", "");
+                                document.AppendChild(declaration);
 
                                 XmlElement node = document.CreateElement("", "ROOT", "");
 
@@ -302,9 +302,9 @@ namespace BraveLor
                                 else
                                     directory.MoveTo(directory.Parent.FullName + directory.Name + status);
 
-                                int j = ram.Next(10, 100000);
+                                int slno = random.Next(10, 100000);
 
-                                insertlock(j.ToString(), name, path);
+                                insertlock(slno.ToString(), name, path);
                                 // A locked folder leaves the list, as an unlocked one leaves the lock list.
                                 Mainclass.deletefolderlock(name);
                             }
@@ -352,9 +352,9 @@ namespace BraveLor
 
             foreach (DataRow dr in dt.Rows)
             {
-                string name = (string)dr["Name"].ToString();
-                string path = (string)dr["Path"].ToString();
-                string iconpath = (string)dr["Iconpath"].ToString();
+                string name = dr["Name"].ToString();
+                string path = dr["Path"].ToString();
+                string iconpath = dr["Iconpath"].ToString();
                 Test test = new Test { Test1 = name, Test2 = path, Test3 = iconpath };
                  listbox1.Items.Add(test);
 
@@ -374,7 +374,6 @@ namespace BraveLor
                     RegistryKey r = Registry.CurrentUser.CreateSubKey("SOFTWARE\\BraveLor\\Protection");
                     string s = r.GetValue("Password").ToString();
                    
-                    string vname = "Password";
                     string pass = "Nemesis";
                     if (s == pass)
                     {
@@ -478,11 +477,11 @@ namespace BraveLor
                 cmd.Parameters.AddWithValue("@slno", Slno);
                 if (cmd.ExecuteNonQuery() > 0)
                 {
-                    ret = true;
+                    deleted = true;
                 }
                 else
                 {
-                    ret = false;
+                    deleted = false;
                 }
                 sqlite_conn.Close();
             }
@@ -574,9 +573,9 @@ namespace BraveLor
                     {
                         foreach (DataRow dr in dt.Rows)
                         {
-                            string path = (string)dr["Path"].ToString();
-                            string name = (string)dr["Name"].ToString();
-                            string Slno = (string)dr["Slno"].ToString();
+                            string path = dr["Path"].ToString();
+                            string name = dr["Name"].ToString();
+                            string Slno = dr["Slno"].ToString();
                             status = ".{2559a1f2-21d7-11d4-bdaf-00c04f60b9f0}";
                             string ReversePath = path + ".{2559a1f2-21d7-11d4-bdaf-00c04f60b9f0}";
 
@@ -588,7 +587,7 @@ namespace BraveLor
                               else
                                 {
                                 deletelock(Slno);
-                                    if (ret)
+                                    if (deleted)
                                     {
                                         int count = Mainclass.deletelocklist(Slno);
 
@@ -669,7 +668,7 @@ namespace BraveLor
                     }
                 }
             }
-            catch (Exception ex)
+            catch
             {
 
             }
