@@ -183,7 +183,7 @@ namespace BraveLor
                 {
 
                     string error = "Put URL in this format(www.xyz.com)";
-                    bool Isclosed = this.ModalDialog.ShowHandlerDialog(error);
+                    this.ModalDialog.ShowHandlerDialog(error);
                     return;
                 }
                 string s = "\\hosts";
@@ -196,7 +196,7 @@ namespace BraveLor
                 if (txturl.Text == null || txturl.Text == "")
                 {
                     string error = "Website URL Can't be balnk";
-                    bool Isclosed = this.ModalDialog.ShowHandlerDialog(error);
+                    this.ModalDialog.ShowHandlerDialog(error);
                     show();
                 }
                 else
@@ -227,14 +227,14 @@ namespace BraveLor
                         sw.Close();
 
                         string error = txturl.Text + " is Blocked";
-                        bool Isclosed = this.ModalDialog.ShowHandlerDialog(error);
+                        this.ModalDialog.ShowHandlerDialog(error);
                         txturl.Text = "";
                         show();
                     }
                     else
                     {
                         string error = txturl.Text + " Is Already Exist";
-                        bool Isclosed = this.ModalDialog.ShowHandlerDialog(error);
+                        this.ModalDialog.ShowHandlerDialog(error);
                         txturl.Text = "";
                         show();
                     }
@@ -358,13 +358,13 @@ namespace BraveLor
 
                             }
                             string error = "Website is Unblock";
-                            bool Isclosed = this.ModalDialog.ShowHandlerDialog(error);
+                            this.ModalDialog.ShowHandlerDialog(error);
                             show();
                         }
                         else
                         {
                             string error = "Please Select Checkbox";
-                            bool Isclosed = this.ModalDialog.ShowHandlerDialog(error);
+                            this.ModalDialog.ShowHandlerDialog(error);
                             show();
                         }
                     }
@@ -404,13 +404,13 @@ namespace BraveLor
 
                             }
                             string error = "Website is Unblock";
-                            bool Isclosed = this.ModalDialog.ShowHandlerDialog(error);
+                            this.ModalDialog.ShowHandlerDialog(error);
                             show();
                         }
                         else
                         {
                             string error = "Please Select Checkbox";
-                            bool Isclosed = this.ModalDialog.ShowHandlerDialog(error);
+                            this.ModalDialog.ShowHandlerDialog(error);
                             show();
                         }
                     }
@@ -451,7 +451,7 @@ namespace BraveLor
                 if (i == 0)
                 {
                     string error = site + "  Is Not In Reject List";
-                    bool Isclosed = this.ModalDialog.ShowHandlerDialog(error);
+                    this.ModalDialog.ShowHandlerDialog(error);
                     show();
                 }
                 else
@@ -542,9 +542,9 @@ namespace BraveLor
                 listbox1.Items.Clear();
 
                 string error = "Are you sure unblock all website?";
-                bool Isclosed = this.ModalDialog.ShowHandlerDialog(error);
+                bool confirmed = this.ModalDialog.ShowHandlerDialog(error);
 
-                if (Isclosed == true)
+                if (confirmed == true)
                 {
 
                     using (StreamWriter sw = new StreamWriter(@path))
@@ -661,7 +661,7 @@ namespace BraveLor
                 else
                 {
                     string error = ("Please Select Checkbox");
-                    bool Isclosed = this.ModalDialog.ShowHandlerDialog(error);
+                    this.ModalDialog.ShowHandlerDialog(error);
                     show();
                 }
             }
