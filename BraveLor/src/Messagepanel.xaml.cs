@@ -20,7 +20,7 @@ namespace BraveLor
         /// Carries one notification row from the worker thread to the UI thread.
         /// </summary>
         private delegate void NotificationUpdate(string title, string message, string url, int rowNumber, int countall);
-        private BackgroundWorker Notificationwoprk1 = new BackgroundWorker();
+        private BackgroundWorker notificationWorker = new BackgroundWorker();
         private int checkvisible = 0;
         // The Slno of each row the list shows; only these are marked Read.
         private List<string> shown = new List<string>();
@@ -41,10 +41,10 @@ namespace BraveLor
         {
             // Reads unread notifications on a worker thread once the control is loaded, keeping
             // the database query off the UI thread.
-            Notificationwoprk1.DoWork += new DoWorkEventHandler(Notificationwoprk1_DoWork);
-            Notificationwoprk1.RunWorkerCompleted += new RunWorkerCompletedEventHandler(Notificationwoprk1_RunWorkerCompleted);
-            Notificationwoprk1.WorkerSupportsCancellation = true;
-            Notificationwoprk1.RunWorkerAsync();
+            notificationWorker.DoWork += new DoWorkEventHandler(notificationWorker_DoWork);
+            notificationWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(notificationWorker_RunWorkerCompleted);
+            notificationWorker.WorkerSupportsCancellation = true;
+            notificationWorker.RunWorkerAsync();
         }
 
 
@@ -104,7 +104,7 @@ namespace BraveLor
             }
         }
 
-        private void Notificationwoprk1_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+        private void notificationWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             // checkvisible is set by the worker when at least one row was read. Zero shows the
             // empty message instead of the list.
@@ -121,7 +121,7 @@ namespace BraveLor
             }
         }
 
-        private void Notificationwoprk1_DoWork(object sender, DoWorkEventArgs e)
+        private void notificationWorker_DoWork(object sender, DoWorkEventArgs e)
         {
             try
             {
