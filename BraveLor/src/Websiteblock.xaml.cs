@@ -312,9 +312,9 @@ namespace BraveLor
             CheckBox cbx = (CheckBox)sender;
             String content = cbx.Content.ToString();
 
-            String Sites = "Yes";
+            String status = "Yes";
 
-            DataTable insertB = Mainclass.insertwebsite(content, Sites);
+            Mainclass.insertwebsite(content, status);
         }
 
         private void CheckBoxZone_Unchecked_1(object sender, RoutedEventArgs e)
@@ -322,7 +322,7 @@ namespace BraveLor
             CheckBox cbx = (CheckBox)sender;
             String content = cbx.Content.ToString();
 
-            int result1 = Mainclass.deletewebsite(content);
+            Mainclass.deletewebsite(content);
         }
 
         private void btnunblock_MouseLeftButtonDown_1(object sender, MouseButtonEventArgs e)
