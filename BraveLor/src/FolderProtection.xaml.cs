@@ -172,8 +172,7 @@ namespace BraveLor
                             name = name.Substring(0, lastindex);
 
 
-                        string newname = name.ToString();
-                        test = new Test { Test1 = newname, Test2 = dlg.SelectedPath, Test3 = Iconpath };
+                        test = new Test { Test1 = name, Test2 = dlg.SelectedPath, Test3 = Iconpath };
                         listbox1.Items.Add(test);
 
                         string stat = "No";
@@ -658,8 +657,7 @@ namespace BraveLor
                             name = name.Substring(0, lastindex);
 
 
-                        string newname = name.ToString();
-                        test = new Test { Test1 = newname, Test2 = dlg.SelectedPath, Test3 = Iconpath };
+                        test = new Test { Test1 = name, Test2 = dlg.SelectedPath, Test3 = Iconpath };
                         listbox1.Items.Add(test);
 
                         string stat = "No";
