@@ -33,7 +33,7 @@ namespace BraveLor
     /// </summary>
     public partial class MainWindow : Window
     {
-        BackgroundWorker Notificationwoprk1 = new BackgroundWorker();
+        BackgroundWorker notificationWorker = new BackgroundWorker();
 
         private DispatcherTimer timer = new DispatcherTimer();
         private const double topOffset = 20;
@@ -86,15 +86,15 @@ namespace BraveLor
                 {
                     if (!string.IsNullOrEmpty(theprocess.ProcessName))
                     {
-                        string appnam = theprocess.ProcessName.ToString();
+                        string appnam = theprocess.ProcessName;
                         if (appnam == ("BraveLor"))
                         {
                             try
                             {
-                                Process[] myProcess = Process.GetProcessesByName(appnam);
-                                foreach (Process ax in myProcess)
+                                Process[] sameNamed = Process.GetProcessesByName(appnam);
+                                foreach (Process instance in sameNamed)
                                 {
-                                    ax.Kill();
+                                    instance.Kill();
                                 }
                             }
                             catch
@@ -168,10 +168,9 @@ namespace BraveLor
             try
             {
                 lastscaning();
-                var ret1 = Registry.CurrentUser.OpenSubKey("Software");
-                foreach (var subKeyName in ret1.GetSubKeyNames())
+                var softwareKey = Registry.CurrentUser.OpenSubKey("Software");
+                foreach (var subKeyName in softwareKey.GetSubKeyNames())
                 {
-                    var apk = subKeyName.ToString();
 
                 }
 
@@ -196,19 +195,19 @@ namespace BraveLor
         /// "Hide". The animation moves the panel's right margin between -230, its full width and
         /// off screen, and 0.
         /// </summary>
-        private void ShowHideMenu(string Storyboard, Button btnHide, Button btnShow, StackPanel pnl)
+        private void ShowHideMenu(string storyboardKey, Button btnHide, Button btnShow, StackPanel pnl)
         {
             try
             {
-                Storyboard sb = this.Resources[Storyboard] as Storyboard;
+                Storyboard sb = this.Resources[storyboardKey] as Storyboard;
                 sb.Begin(pnl);
 
-                if (Storyboard.Contains("Show"))
+                if (storyboardKey.Contains("Show"))
                 {
                     btnHide.Visibility = Visibility.Visible;
                     btnShow.Visibility = Visibility.Collapsed;
                 }
-                else if (Storyboard.Contains("Hide"))
+                else if (storyboardKey.Contains("Hide"))
                 {
                     btnHide.Visibility = Visibility.Collapsed;
                     btnShow.Visibility = Visibility.Visible;
@@ -230,11 +229,11 @@ namespace BraveLor
                 slideclose();
                
                 defaltgrid.Visibility = Visibility.Hidden;
-                MessagePanel cnclw = new MessagePanel();
+                MessagePanel messagePanel = new MessagePanel();
                 // Each screen replaces whatever is in Mainload, so only one page control is ever
                 // hosted at a time.
                 Mainload.Children.Clear();
-                Mainload.Children.Add(cnclw);
+                Mainload.Children.Add(messagePanel);
                 notification();
             }
             catch
