@@ -278,9 +278,9 @@ namespace BraveLor
                     // This probes for the table. If the SELECT throws, the table is assumed
                     // missing and the catch creates it. If creation then fails because the table
                     // exists after all, the outer catch swallows that.
-                    string debsql = "SELECT * FROM Notification";
-                    SQLiteCommand cmdd = new SQLiteCommand(debsql, cnsqlite);
-                    cmdd.ExecuteNonQuery();
+                    string probeSql = "SELECT * FROM Notification";
+                    SQLiteCommand probeCmd = new SQLiteCommand(probeSql, cnsqlite);
+                    probeCmd.ExecuteNonQuery();
 
 
                     cnsqlite.Close();
@@ -298,9 +298,9 @@ namespace BraveLor
                     {
                         cnsqlite.Open();
                     }
-                    string hostlistcr = "create table  Notification(Slno VARCHAR(255),Title VARCHAR(255),Message VARCHAR(255),Url VARCHAR(255),Status VARCHAR(255))";
-                    SQLiteCommand hostcmd = new SQLiteCommand(hostlistcr, cnsqlite);
-                    hostcmd.ExecuteNonQuery();
+                    string createSql = "create table  Notification(Slno VARCHAR(255),Title VARCHAR(255),Message VARCHAR(255),Url VARCHAR(255),Status VARCHAR(255))";
+                    SQLiteCommand createCmd = new SQLiteCommand(createSql, cnsqlite);
+                    createCmd.ExecuteNonQuery();
                     cnsqlite.Close();
                 }
 
@@ -415,9 +415,9 @@ namespace BraveLor
                             while (rdr.Read())
                             {
 
-                                string ca = (string)rdr["Title"];
-                                string cb = (string)rdr["Message"];
-                                string cc = (string)rdr["Url"];
+                                string title = (string)rdr["Title"];
+                                string body = (string)rdr["Message"];
+                                string url = (string)rdr["Url"];
 
 
                                 // Only an exact "Unread" status adds to the badge count.
@@ -555,17 +555,16 @@ namespace BraveLor
         {
             try
             {
-                string dtecheck = "LastScan";
 
                 RegistryKey rkh = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\BraveLor\Protection", true);
-                if (Microsoft.Win32.Registry.CurrentUser.OpenSubKey("SOFTWARE\\BraveLor\\Protection").GetValue(dtecheck) != null)
+                if (Microsoft.Win32.Registry.CurrentUser.OpenSubKey("SOFTWARE\\BraveLor\\Protection").GetValue("LastScan") != null)
                 {
                     string stringdate = DateTime.Now.ToString("dd/MM/yyyy");
-                    DateTime newdt = DateTime.ParseExact(stringdate, "dd/MM/yyyy", null);
+                    DateTime today = DateTime.ParseExact(stringdate, "dd/MM/yyyy", null);
                     string oldscandt = rkh.GetValue("LastScan").ToString();
                     DateTime oldscan = DateTime.ParseExact(oldscandt, "dd/MM/yyyy", null);
-                    TimeSpan totaldays = newdt - oldscan;
-                    var retrunday1 = totaldays.TotalDays.ToString();
+                    TimeSpan totaldays = today - oldscan;
+                    var daysSinceScan = totaldays.TotalDays.ToString();
 
                     // The same-day check compares strings, since both sides use the same format. A
                     // gap of exactly one day shows "Yesterday"; anything else shows the raw stored
@@ -574,7 +573,7 @@ namespace BraveLor
                     {
                         lbllastscan.Content = " Today";
                     }
-                    else if (retrunday1 == "1")
+                    else if (daysSinceScan == "1")
                     {
                         lbllastscan.Content = "Yesterday";
                     }
@@ -602,9 +601,8 @@ namespace BraveLor
         {
             try
             {
-                string dtecheck = "Slide";
 
-                if (Microsoft.Win32.Registry.CurrentUser.OpenSubKey("SOFTWARE\\BraveLor\\Protection").GetValue(dtecheck) != null)
+                if (Microsoft.Win32.Registry.CurrentUser.OpenSubKey("SOFTWARE\\BraveLor\\Protection").GetValue("Slide") != null)
                 {
                     ShowHideMenu("sbHideLeftMenu", btnLeftMenuHide, btnLeftMenuShow, pnlLeftMenu);
                     RegistryKey rkc = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\BraveLor\Protection", true);
