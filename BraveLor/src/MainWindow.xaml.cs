@@ -1145,8 +1145,8 @@ namespace BraveLor
                                 if (rdr.Read())
                                 {
 
-                                    string cs = (string)rdr["phoneNumber"];
-                                    numlbl.Content = cs.ToString();
+                                    string phoneNumber = (string)rdr["phoneNumber"];
+                                    numlbl.Content = phoneNumber;
 
 
                                 }
@@ -1205,8 +1205,8 @@ namespace BraveLor
                                 if (rdr.Read())
                                 {
 
-                                    string cs = (string)rdr["phoneNumber"];
-                                    numlbl.Content = cs.ToString();
+                                    string phoneNumber = (string)rdr["phoneNumber"];
+                                    numlbl.Content = phoneNumber;
 
 
                                 }
@@ -1266,8 +1266,8 @@ namespace BraveLor
                             if (rdr.Read())
                             {
 
-                                string cs = (string)rdr["phoneNumber"];
-                                numlbl.Content = cs.ToString();
+                                string phoneNumber = (string)rdr["phoneNumber"];
+                                numlbl.Content = phoneNumber;
 
 
                             }
@@ -1394,9 +1394,9 @@ namespace BraveLor
                 defaltgrid.Visibility = Visibility.Hidden;
 
                 lastscaning();
-                SoftawerUninstall alb = new SoftawerUninstall();
+                SoftawerUninstall uninstaller = new SoftawerUninstall();
                 Mainload.Children.Clear();
-                Mainload.Children.Add(alb);
+                Mainload.Children.Add(uninstaller);
             }
             catch
             { }
@@ -1443,8 +1443,8 @@ namespace BraveLor
                 lastscaning();
                 Mainload.Children.Clear();
                 Mainload.Children.Add(ops);
-                ImageBrush imgs1ss1 = new ImageBrush(new BitmapImage(new Uri("pack://application:,,,/Images/icon-24.png")));
-                Dashboardhome.Background = imgs1ss1;
+                ImageBrush plainBrush = new ImageBrush(new BitmapImage(new Uri("pack://application:,,,/Images/icon-24.png")));
+                Dashboardhome.Background = plainBrush;
                 active_menu = 2;
                 // The scan button routes to Optimize, so Dashboard and the item that was active are
                 // reset by hand and Optimize becomes the active item, with index 2 to match.
@@ -1463,9 +1463,9 @@ namespace BraveLor
             defaltgrid.Visibility = Visibility.Hidden;
             lastscaning();
 
-            Regclean htry = new Regclean();
+            Regclean regClean = new Regclean();
             Mainload.Children.Clear();
-            Mainload.Children.Add(htry);
+            Mainload.Children.Add(regClean);
             active_menu = 3;
             ActivatePanel(sender as StackPanel);
         }
@@ -1477,9 +1477,9 @@ namespace BraveLor
                 defaltgrid.Visibility = Visibility.Hidden;
                 lastscaning();
 
-                BrowserCleener regclen = new BrowserCleener();
+                BrowserCleener browserCleaner = new BrowserCleener();
                 Mainload.Children.Clear();
-                Mainload.Children.Add(regclen);
+                Mainload.Children.Add(browserCleaner);
                 active_menu = 4;
                 ActivatePanel(sender as StackPanel);
             }
@@ -1491,8 +1491,8 @@ namespace BraveLor
             {
                 if (panel != null)
                 {
-                    ImageBrush imgss1 = new ImageBrush(new BitmapImage(new Uri("pack://application:,,,/Images/ui-24hover.png")));
-                    panel.Background = imgss1;
+                    ImageBrush activeBrush = new ImageBrush(new BitmapImage(new Uri("pack://application:,,,/Images/ui-24hover.png")));
+                    panel.Background = activeBrush;
                 }
             }
             catch
@@ -1582,9 +1582,9 @@ namespace BraveLor
             {
                 if (active_menu != 1)
                 {
-                    BitmapImage bitmapsa = new BitmapImage(new Uri("pack://application:,,,/Images/ui-24hover.png"));
-                    ImageBrush imggsa = new ImageBrush(bitmapsa);
-                    Dashboardhome.Background = imggsa;
+                    BitmapImage bitmap = new BitmapImage(new Uri("pack://application:,,,/Images/ui-24hover.png"));
+                    ImageBrush brush = new ImageBrush(bitmap);
+                    Dashboardhome.Background = brush;
                 }
             }
             catch
@@ -1597,9 +1597,9 @@ namespace BraveLor
             {
                 if (active_menu != 1)
                 {
-                    BitmapImage bitmapsa = new BitmapImage(new Uri("pack://application:,,,/Images/icon-24.png"));
-                    ImageBrush imggsa = new ImageBrush(bitmapsa);
-                    Dashboardhome.Background = imggsa;
+                    BitmapImage bitmap = new BitmapImage(new Uri("pack://application:,,,/Images/icon-24.png"));
+                    ImageBrush brush = new ImageBrush(bitmap);
+                    Dashboardhome.Background = brush;
                 }
             }
             catch
@@ -1612,9 +1612,9 @@ namespace BraveLor
             {
                 if (active_menu != 2)
                 {
-                    BitmapImage bitmapss = new BitmapImage(new Uri("pack://application:,,,/Images/icon-24.png"));
-                    ImageBrush imggss = new ImageBrush(bitmapss);
-                    Dashbord.Background = imggss;
+                    BitmapImage bitmap = new BitmapImage(new Uri("pack://application:,,,/Images/icon-24.png"));
+                    ImageBrush brush = new ImageBrush(bitmap);
+                    Dashbord.Background = brush;
                 }
             }
             catch
@@ -1627,9 +1627,9 @@ namespace BraveLor
             {
                 if (active_menu != 2)
                 {
-                    BitmapImage bitmap1111s = new BitmapImage(new Uri("pack://application:,,,/Images/ui-24hover.png"));
-                    ImageBrush imggss11 = new ImageBrush(bitmap1111s);
-                    Dashbord.Background = imggss11;
+                    BitmapImage bitmap = new BitmapImage(new Uri("pack://application:,,,/Images/ui-24hover.png"));
+                    ImageBrush brush = new ImageBrush(bitmap);
+                    Dashbord.Background = brush;
                 }
             }
             catch
@@ -1642,9 +1642,9 @@ namespace BraveLor
             {
                 if (active_menu != 3)
                 {
-                    BitmapImage bitmapc = new BitmapImage(new Uri("pack://application:,,,/Images/ui-24hover.png"));
-                    ImageBrush imggc = new ImageBrush(bitmapc);
-                    Dashbord1.Background = imggc;
+                    BitmapImage bitmap = new BitmapImage(new Uri("pack://application:,,,/Images/ui-24hover.png"));
+                    ImageBrush brush = new ImageBrush(bitmap);
+                    Dashbord1.Background = brush;
                 }
             }
             catch
@@ -1657,9 +1657,9 @@ namespace BraveLor
             {
                 if (active_menu != 3)
                 {
-                    BitmapImage bitmapdxs = new BitmapImage(new Uri("pack://application:,,,/Images/icon-24.png"));
-                    ImageBrush imggc = new ImageBrush(bitmapdxs);
-                    Dashbord1.Background = imggc;
+                    BitmapImage bitmap = new BitmapImage(new Uri("pack://application:,,,/Images/icon-24.png"));
+                    ImageBrush brush = new ImageBrush(bitmap);
+                    Dashbord1.Background = brush;
                 }
             }
             catch
@@ -1672,9 +1672,9 @@ namespace BraveLor
             {
                 if (active_menu != 4)
                 {
-                    BitmapImage bitmap2 = new BitmapImage(new Uri("pack://application:,,,/Images/ui-24hover.png"));
-                    ImageBrush imgg2 = new ImageBrush(bitmap2);
-                    Dashbord2.Background = imgg2;
+                    BitmapImage bitmap = new BitmapImage(new Uri("pack://application:,,,/Images/ui-24hover.png"));
+                    ImageBrush brush = new ImageBrush(bitmap);
+                    Dashbord2.Background = brush;
                 }
             }
             catch
@@ -1687,9 +1687,9 @@ namespace BraveLor
             {
                 if (active_menu != 4)
                 {
-                    BitmapImage bitmap2 = new BitmapImage(new Uri("pack://application:,,,/Images/icon-24.png"));
-                    ImageBrush imgg2 = new ImageBrush(bitmap2);
-                    Dashbord2.Background = imgg2;
+                    BitmapImage bitmap = new BitmapImage(new Uri("pack://application:,,,/Images/icon-24.png"));
+                    ImageBrush brush = new ImageBrush(bitmap);
+                    Dashbord2.Background = brush;
                 }
             }
             catch
@@ -1702,9 +1702,9 @@ namespace BraveLor
             {
                 if (active_menu != 5)
                 {
-                    BitmapImage bitmap3 = new BitmapImage(new Uri("pack://application:,,,/Images/ui-24hover.png"));
-                    ImageBrush imgg3 = new ImageBrush(bitmap3);
-                    btnUninstall.Background = imgg3;
+                    BitmapImage bitmap = new BitmapImage(new Uri("pack://application:,,,/Images/ui-24hover.png"));
+                    ImageBrush brush = new ImageBrush(bitmap);
+                    btnUninstall.Background = brush;
 
                 }
             }
@@ -1718,9 +1718,9 @@ namespace BraveLor
             {
                 if (active_menu != 5)
                 {
-                    BitmapImage bitmap3 = new BitmapImage(new Uri("pack://application:,,,/Images/icon-24.png"));
-                    ImageBrush imgg3 = new ImageBrush(bitmap3);
-                    btnUninstall.Background = imgg3;
+                    BitmapImage bitmap = new BitmapImage(new Uri("pack://application:,,,/Images/icon-24.png"));
+                    ImageBrush brush = new ImageBrush(bitmap);
+                    btnUninstall.Background = brush;
                 }
             }
             catch
