@@ -25,13 +25,13 @@ namespace BraveLor
         {
             
             this.InitializeComponent();
-            DispatcherTimer timer2 = new DispatcherTimer();
-            timer2.Interval = TimeSpan.FromSeconds(4);
-            timer2.Tick += timer_Tick2;
-            timer2.Start();
+            DispatcherTimer closeTimer = new DispatcherTimer();
+            closeTimer.Interval = TimeSpan.FromSeconds(4);
+            closeTimer.Tick += closeTimer_Tick;
+            closeTimer.Start();
 
         }
-        void timer_Tick2(object sender, EventArgs e)
+        void closeTimer_Tick(object sender, EventArgs e)
         {
             this.Close();
         }
@@ -43,11 +43,11 @@ namespace BraveLor
             if (MyProperty == "Activated Successful")
             {
                 lblshow.Foreground = new SolidColorBrush(Colors.Green);
-                lblshow.Content = MyProperty.ToString();
+                lblshow.Content = MyProperty;
             }
             else
             {
-                lblshow.Content = MyProperty.ToString();
+                lblshow.Content = MyProperty;
             }
         }
     }
