@@ -91,56 +91,55 @@ namespace BraveLor
         {
             try
             {
-                int loldpro = 0;
-                int lconversionsize = 0;
-                int contagem = 0;
-                int contagemtest = 0;
+                int i = 0;
+                int pro = 0;
+                int pro1 = 0;
+                int filecount = 0;
                 if (Directory.Exists(MSword))
                 {
                     // The GetFiles array is built once when the query is created, so Count() and
                     // the foreach both walk the same snapshot. Any access error in GetFiles lands
                     // in the catch below.
-                    var blocks = (from file in Directory.GetFiles(MSword, "*.*", SearchOption.AllDirectories) select file);
-                    if (blocks.Count() != 0)
+                    var files = (from file in Directory.GetFiles(MSword, "*.*", SearchOption.AllDirectories) select file);
+                    if (files.Count() != 0)
                     {
-                        foreach (string blockfile in blocks)
+                        foreach (string file in files)
                         {
                             // Each file adds at least 5 ms to the scan, so 1,000 files take at
                             // least 5 seconds.
                             Thread.Sleep(5);
-                            contagemtest = contagemtest + 1;
-                            FileInfo fabloco = new FileInfo(blockfile);
-                            // Dividing by 1 leaves the byte length unchanged, and the long becomes
-                            // a double.
-                            double tamanho = fabloco.Length / 1;
+                            filecount = filecount + 1;
+                            FileInfo fileInfo = new FileInfo(file);
+                            // The byte length is a long and becomes a double here.
+                            double size = fileInfo.Length;
 
-                            FileUpdate resetDeleg12 = MSword1workOnFile;
+                            FileUpdate onFile = MSword1workOnFile;
                             // The worker thread must not touch controls, so each file's counters
                             // are queued onto the UI thread. The queued call runs later, not
                             // before the next loop step.
-                            filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, resetDeleg12, loldpro, blockfile, lconversionsize, contagem, contagemtest, tamanho);
+                            filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, onFile, i, file, pro, pro1, filecount, size);
                         }
                     }
                     else
                     {
                         // Empty folder: nothing is counted for this category.
                         var x = 1;
-                        StepUpdate pdemo = MSword1workOnEmpty;
-                        filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, pdemo, x);
+                        StepUpdate onEmpty = MSword1workOnEmpty;
+                        filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, onEmpty, x);
                     }
                 }
                 else
                 {
                     var x = 1;
-                    StepUpdate pdemo = MSword1workOnEmpty;
-                    filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, pdemo, x);
+                    StepUpdate onEmpty = MSword1workOnEmpty;
+                    filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, onEmpty, x);
                 }
             }
             catch
             {
                 var x = 1;
-                StepUpdate pdemo = MSword1workOnEmpty;
-                filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, pdemo, x);
+                StepUpdate onEmpty = MSword1workOnEmpty;
+                filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, onEmpty, x);
             }
         }
         private void MSword1workOnFile(int i, string file, int pro, int pro1, int filecount, double size)
@@ -197,46 +196,46 @@ namespace BraveLor
         {
             try
             {
-                int loldpro = 0;
-                int lconversionsize = 0;
-                int contagem = 0;
-                int contagemtest = 0;
+                int i = 0;
+                int pro = 0;
+                int pro1 = 0;
+                int filecount = 0;
                 if (Directory.Exists(MSManagementConsole))
                 {
-                    var blocks = (from file in Directory.GetFiles(MSManagementConsole, "*.*", SearchOption.AllDirectories) select file);
-                    if (blocks.Count() != 0)
+                    var files = (from file in Directory.GetFiles(MSManagementConsole, "*.*", SearchOption.AllDirectories) select file);
+                    if (files.Count() != 0)
                     {
-                        foreach (string blockfile in blocks)
+                        foreach (string file in files)
                         {
                             Thread.Sleep(5);
-                            contagemtest = contagemtest + 1;
-                            FileInfo fabloco = new FileInfo(blockfile);
-                            double tamanho = fabloco.Length / 1;
+                            filecount = filecount + 1;
+                            FileInfo fileInfo = new FileInfo(file);
+                            double size = fileInfo.Length;
 
-                            FileUpdate resetDeleg12 = MSManagementConsole1workOnFile;
-                            filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, resetDeleg12, loldpro, blockfile, lconversionsize, contagem, contagemtest, tamanho);
+                            FileUpdate onFile = MSManagementConsole1workOnFile;
+                            filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, onFile, i, file, pro, pro1, filecount, size);
                         }
                     }
                     else
                     {
                         var x = 1;
-                        StepUpdate pdemo = MSManagementConsole1workOnEmpty;
-                        filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, pdemo, x);
+                        StepUpdate onEmpty = MSManagementConsole1workOnEmpty;
+                        filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, onEmpty, x);
                     }
                 }
                 else
                 {
                     var x = 1;
-                    StepUpdate pdemo = MSManagementConsole1workOnEmpty;
-                    filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, pdemo, x);
+                    StepUpdate onEmpty = MSManagementConsole1workOnEmpty;
+                    filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, onEmpty, x);
 
                 }
             }
             catch
             {
                 var x = 1;
-                StepUpdate pdemo = MSManagementConsole1workOnEmpty;
-                filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, pdemo, x);
+                StepUpdate onEmpty = MSManagementConsole1workOnEmpty;
+                filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, onEmpty, x);
             }
         }
         private void MSManagementConsole1workOnFile(int i, string file, int pro, int pro1, int filecount, double size)
@@ -294,8 +293,8 @@ namespace BraveLor
             {
 
                 int x = 1;
-                StepUpdate pdemo = Complete1workShow;
-                filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, pdemo, x);
+                StepUpdate show = Complete1workShow;
+                filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, show, x);
 
 
             }
@@ -322,56 +321,56 @@ namespace BraveLor
             // OpenSubKey returns null when the key is absent, and GetValue returns null for a
             // missing value. This step needs the Protection key to already hold Day, SystemFile,
             // WindowsFile and UtilitiesFile, or ToString throws outside any try.
-            RegistryKey shellfolders = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\BraveLor\Protection", true);
-            string RegistryKeyday = shellfolders.GetValue("Day").ToString();
-            string systemfile11 = shellfolders.GetValue("SystemFile").ToString();
-            string windowsfile1 = shellfolders.GetValue("WindowsFile").ToString();
-            string utilitiesfile1 = shellfolders.GetValue("UtilitiesFile").ToString();
-            if (RegistryKeyday == day)
+            RegistryKey protectionKey = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\BraveLor\Protection", true);
+            string storedDay = protectionKey.GetValue("Day").ToString();
+            string storedSystem = protectionKey.GetValue("SystemFile").ToString();
+            string storedWindows = protectionKey.GetValue("WindowsFile").ToString();
+            string storedUtilities = protectionKey.GetValue("UtilitiesFile").ToString();
+            if (storedDay == day)
             {
                 // Same day: the stored total plus this run's count. For example, a stored "12" and
                 // a this-run "5" are saved back as "17".
-                var sum2 = Convert.ToInt32(systemfile11.ToString()) + Convert.ToInt32(systemfilecount.Text);
-                var sum3 = Convert.ToInt32(windowsfile1.ToString()) + Convert.ToInt32(windowsfilecount.Text);
-                var sum4 = Convert.ToInt32(utilitiesfile1.ToString()) + Convert.ToInt32(utilityfilecount.Text);
+                var systemTotal = Convert.ToInt32(storedSystem) + Convert.ToInt32(systemfilecount.Text);
+                var windowsTotal = Convert.ToInt32(storedWindows) + Convert.ToInt32(windowsfilecount.Text);
+                var utilitiesTotal = Convert.ToInt32(storedUtilities) + Convert.ToInt32(utilityfilecount.Text);
                 // The values are removed and then rewritten through a key opened by CreateSubKey.
                 // Totals are always stored as strings, because the read side calls ToString and
                 // Convert.ToInt32 on them.
-                shellfolders.DeleteValue("SystemFile", false);
-                shellfolders.DeleteValue("WindowsFile", false);
-                shellfolders.DeleteValue("UtilitiesFile", false);
+                protectionKey.DeleteValue("SystemFile", false);
+                protectionKey.DeleteValue("WindowsFile", false);
+                protectionKey.DeleteValue("UtilitiesFile", false);
 
-                RegistryKey shellfolders1 = Registry.CurrentUser.CreateSubKey(@"SOFTWARE\BraveLor\Protection");
-                shellfolders1.SetValue("SystemFile", sum2.ToString());
-                shellfolders1.SetValue("WindowsFile", sum3.ToString());
-                shellfolders1.SetValue("UtilitiesFile", sum4.ToString());
-                shellfolders1.Close();
+                RegistryKey createdKey = Registry.CurrentUser.CreateSubKey(@"SOFTWARE\BraveLor\Protection");
+                createdKey.SetValue("SystemFile", systemTotal.ToString());
+                createdKey.SetValue("WindowsFile", windowsTotal.ToString());
+                createdKey.SetValue("UtilitiesFile", utilitiesTotal.ToString());
+                createdKey.Close();
 
 
             }
             else
             {
-                RegistryKey shellfolders11 = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\BraveLor\Protection", true);
+                RegistryKey reopenedKey = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\BraveLor\Protection", true);
                 // New day: each stored total is replaced by this run's count, with no adding.
-                shellfolders.DeleteValue("Day", false);
-                shellfolders.SetValue("Day", day);
+                protectionKey.DeleteValue("Day", false);
+                protectionKey.SetValue("Day", day);
 
-                shellfolders.DeleteValue("SystemFile", false);
-                shellfolders.SetValue("SystemFile", systemfilecount.Text);
-                shellfolders.DeleteValue("WindowsFile", false);
-                shellfolders.SetValue("WindowsFile", windowsfilecount.Text);
-                shellfolders.DeleteValue("UtilitiesFile", false);
-                shellfolders.SetValue("UtilitiesFile", utilityfilecount.Text);
-                shellfolders11.Close();
+                protectionKey.DeleteValue("SystemFile", false);
+                protectionKey.SetValue("SystemFile", systemfilecount.Text);
+                protectionKey.DeleteValue("WindowsFile", false);
+                protectionKey.SetValue("WindowsFile", windowsfilecount.Text);
+                protectionKey.DeleteValue("UtilitiesFile", false);
+                protectionKey.SetValue("UtilitiesFile", utilityfilecount.Text);
+                reopenedKey.Close();
             }
-            shellfolders.Close();
+            protectionKey.Close();
 
             
 
             // A category row appears only when its total is not "0".
             if (systemfilecount.Text != "0")
             {
-                Test ghost17 = new Test
+                Test row = new Test
                 {
 
                     filename = "System File",
@@ -379,11 +378,11 @@ namespace BraveLor
                     usedfile = "Used File " + systemfilecountused.Text
 
                 };
-                filelode.Items.Add(ghost17);
+                filelode.Items.Add(row);
             }
             if (windowsfilecount.Text != "0")
             {
-                Test ghost17 = new Test
+                Test row = new Test
                 {
 
                     filename = "Windows File",
@@ -391,11 +390,11 @@ namespace BraveLor
                     usedfile = "Used File " + windowsfilecountused.Text
 
                 };
-                filelode.Items.Add(ghost17);
+                filelode.Items.Add(row);
             }
             if (utilityfilecount.Text != "0")
             {
-                Test ghost17 = new Test
+                Test row = new Test
                 {
 
                     filename = "Utilities File",
@@ -403,7 +402,7 @@ namespace BraveLor
                     usedfile = "Used File " + utilityfilecountused.Text
 
                 };
-                filelode.Items.Add(ghost17);
+                filelode.Items.Add(row);
             }
             try
             {
@@ -418,7 +417,7 @@ namespace BraveLor
                         Pfilename = Pfilename + item.ToString() + "\r\n";
                     }
                 }
-                conDB.InsertEntrie(deletefile, Pfilename.ToString());
+                conDB.InsertEntrie(deletefile, Pfilename);
                 // The pending list is cleared only after the insert succeeds. If the insert fails,
                 // the paths stay for the next run.
                 tempfilelistbox.Items.Clear();
@@ -445,8 +444,8 @@ namespace BraveLor
             {
 
                 int x = 2;
-                StepUpdate pdemo = Complete1worklastShow;
-                filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, pdemo, x);
+                StepUpdate show = Complete1worklastShow;
+                filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, show, x);
 
 
             }
