@@ -242,7 +242,7 @@ namespace BraveLor
                         {
 
 
-                            string file1 = System.IO.Path.GetFileName(file);
+                            string name = System.IO.Path.GetFileName(file);
 
                             // Position of the file within this stage, starting at 1 for the first
                             // file.
@@ -264,13 +264,13 @@ namespace BraveLor
                             }
                             else
                             {
-                                NamedFileUpdate progress = new NamedFileUpdate(CBS1WorkerCleanOnFile);
+                                NamedFileUpdate onFile = new NamedFileUpdate(CBS1WorkerCleanOnFile);
                                 // Deletion happens on the UI thread, not here. BeginInvoke queues
                                 // one call per file and returns at once, so this loop never waits
                                 // for a deletion. The arguments bind by position: stg arrives as
                                 // pro, pro1 as pro1, and pro as filecount. Keep this order in step
                                 // with the delegate's parameters.
-                                filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, progress, cont, file, file1, stg, pro1, pro, size);
+                                filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, onFile, cont, file, name, stg, pro1, pro, size);
                             }
                         }
                     }
@@ -278,8 +278,8 @@ namespace BraveLor
                     {
                         // An empty folder reports a zero count instead of files.
                         int i = 1;
-                        StepUpdate progress1 = new StepUpdate(CBS1WorkerCleanOnEmpty);
-                        filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, progress1, i);
+                        StepUpdate onEmpty = new StepUpdate(CBS1WorkerCleanOnEmpty);
+                        filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, onEmpty, i);
                     }
                 }
             }
@@ -288,8 +288,8 @@ namespace BraveLor
                 // Any failure while listing or queuing ends the stage and is reported like an
                 // empty folder. Calls already queued still run.
                 int i = 1;
-                StepUpdate progress1 = new StepUpdate(CBS1WorkerCleanOnEmpty);
-                filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, progress1, i);
+                StepUpdate onEmpty = new StepUpdate(CBS1WorkerCleanOnEmpty);
+                filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, onEmpty, i);
             }
         }
 
@@ -530,7 +530,7 @@ namespace BraveLor
                         {
 
 
-                            string file1 = System.IO.Path.GetFileName(file);
+                            string name = System.IO.Path.GetFileName(file);
 
                             cont++;
 
@@ -548,24 +548,24 @@ namespace BraveLor
                             }
                             else
                             {
-                                NamedFileUpdate progress = new NamedFileUpdate(ErrorReporting1WorkerCleanOnFile);
-                                filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, progress, cont, file, file1, stg, pro1, pro, size);
+                                NamedFileUpdate onFile = new NamedFileUpdate(ErrorReporting1WorkerCleanOnFile);
+                                filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, onFile, cont, file, name, stg, pro1, pro, size);
                             }
                         }
                     }
                     else
                     {
                         int i = 1;
-                        StepUpdate progress1 = new StepUpdate(ErrorReporting1WorkerCleanOnEmpty);
-                        filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, progress1, i);
+                        StepUpdate onEmpty = new StepUpdate(ErrorReporting1WorkerCleanOnEmpty);
+                        filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, onEmpty, i);
                     }
                 }
             }
             catch
             {
                 int i = 1;
-                StepUpdate progress1 = new StepUpdate(ErrorReporting1WorkerCleanOnEmpty);
-                filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, progress1, i);
+                StepUpdate onEmpty = new StepUpdate(ErrorReporting1WorkerCleanOnEmpty);
+                filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, onEmpty, i);
             }
         }
         /// <summary>

@@ -161,7 +161,7 @@ namespace BraveLor
             try
             {
 
-                int dotcount = 0, ht = 0, i = 0, filecount=0;
+                int i = 0, pro = 0, pro1 = 0, filecount=0;
                
 
                 // A null or absent folder ends here and posts code 1. The completed handler still
@@ -197,7 +197,7 @@ namespace BraveLor
                             // BeginInvoke only queues the call and returns. The loop can finish,
                             // and the worker can complete, while deletes are still waiting on the
                             // dispatcher. The arguments are captured at queue time.
-                            filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, (Action<int, string, int, int, int, double>)DocumentHistory1workOnFile, dotcount, file, ht, i, filecount, filesize);
+                            filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, (Action<int, string, int, int, int, double>)DocumentHistory1workOnFile, i, file, pro, pro1, filecount, filesize);
 
                         }
                     }
@@ -252,8 +252,8 @@ namespace BraveLor
                 // Every cleaned path is appended to the list box and shown as the current file.
                 tempfilelistbox.Items.Add(filename);
                 txtfile.Text = filename;
-                int zzsd = Convert.ToInt32(DocumentHistorycount11.Text) + 1;
-                DocumentHistorycount11.Text = zzsd.ToString();
+                int count = Convert.ToInt32(DocumentHistorycount11.Text) + 1;
+                DocumentHistorycount11.Text = count.ToString();
 
                 // Document history cleans add to the windows totals. The other groups below add to
                 // the utility totals.
@@ -369,7 +369,7 @@ namespace BraveLor
         {
             try
             {
-                int dotcount = 0, ht = 0, i = 0, filecount = 0;
+                int i = 0, pro = 0, pro1 = 0, filecount = 0;
                
 
                 // A missing folder posts code 1 and lets the chain continue.
@@ -392,7 +392,7 @@ namespace BraveLor
                                 continue;
                             double filesize = _fileInfo.Length;
 
-                            filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, (Action<int, string, int, int, int, double>)ApplicationShortcuts1workOnFile, dotcount, file, ht, i, filecount, filesize);
+                            filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, (Action<int, string, int, int, int, double>)ApplicationShortcuts1workOnFile, i, file, pro, pro1, filecount, filesize);
 
                         }
                     }
@@ -443,8 +443,8 @@ namespace BraveLor
             {
                 tempfilelistbox.Items.Add(filename);
                 txtfile.Text = filename;
-                int zzsd = Convert.ToInt32(Shortcutscount111.Text) + 1;
-                Shortcutscount111.Text = zzsd.ToString();
+                int count = Convert.ToInt32(Shortcutscount111.Text) + 1;
+                Shortcutscount111.Text = count.ToString();
 
                 int j = Convert.ToInt32(utilityfilecount.Text) + 1;
                 utilityfilecount.Text = j.ToString();
@@ -537,7 +537,7 @@ namespace BraveLor
         {
             try
             {
-                int dotcount = 0, ht = 0, i = 0, filecount = 0;
+                int i = 0, pro = 0, pro1 = 0, filecount = 0;
 
               
 
@@ -560,7 +560,7 @@ namespace BraveLor
                                 continue;
                             double filesize = _fileInfo.Length;
 
-                            filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, (Action<int, string, int, int, int, double>)GameExplorer1workOnFile, dotcount, file, ht, i, filecount, filesize);
+                            filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, (Action<int, string, int, int, int, double>)GameExplorer1workOnFile, i, file, pro, pro1, filecount, filesize);
 
                         }
                     }
@@ -607,8 +607,8 @@ namespace BraveLor
             {
                 tempfilelistbox.Items.Add(filename);
 
-                int zzsd = Convert.ToInt32(GameExplorercount111.Text) + 1;
-                GameExplorercount111.Text = zzsd.ToString();
+                int count = Convert.ToInt32(GameExplorercount111.Text) + 1;
+                GameExplorercount111.Text = count.ToString();
 
                 int j = Convert.ToInt32(utilityfilecount.Text) + 1;
                 utilityfilecount.Text = j.ToString();
@@ -691,7 +691,7 @@ namespace BraveLor
         {
             try
             {
-                int dotcount = 0, ht = 0, i = 0, filecount = 0;
+                int i = 0, pro = 0, pro1 = 0, filecount = 0;
                
 
                 if (Directory.Exists(CDBurn))
@@ -715,7 +715,7 @@ namespace BraveLor
                                 continue;
                             double filesize = _fileInfo.Length;
 
-                            filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, (Action<int, string, int, int, int, double>)CDBurnStorageFolder1workOnFile, dotcount, file, ht, i, filecount, filesize);
+                            filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, (Action<int, string, int, int, int, double>)CDBurnStorageFolder1workOnFile, i, file, pro, pro1, filecount, filesize);
 
                         }
                     }
@@ -762,8 +762,8 @@ namespace BraveLor
                 tempfilelistbox.Items.Add(filename);
                  txtfile.Text = filename;
 
-                int zzsd = Convert.ToInt32(CDBurnFoldercount111.Text) + 1;
-                CDBurnFoldercount111.Text = zzsd.ToString();
+                int count = Convert.ToInt32(CDBurnFoldercount111.Text) + 1;
+                CDBurnFoldercount111.Text = count.ToString();
 
                 int j = Convert.ToInt32(utilityfilecount.Text) + 1;
                 utilityfilecount.Text = j.ToString();
@@ -836,7 +836,7 @@ namespace BraveLor
         {
             try
             {
-                int dotcount = 0, ht = 0, i = 0, filecount = 0;
+                int i = 0, pro = 0, pro1 = 0, filecount = 0;
 
                 
 
@@ -860,7 +860,7 @@ namespace BraveLor
                                 continue;
                             double filesize = _fileInfo.Length;
 
-                            filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, (Action<int, string, int, int, int, double>)OfflineWebpages1workOnFile, dotcount, file, ht, i, filecount, filesize);
+                            filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, (Action<int, string, int, int, int, double>)OfflineWebpages1workOnFile, i, file, pro, pro1, filecount, filesize);
 
                         }
                     }

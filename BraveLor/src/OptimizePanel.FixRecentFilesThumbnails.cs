@@ -22,11 +22,11 @@ namespace BraveLor
         {
             try
             {
-                // urlsTestSuite, item and zeff stay 0 for every file. Count1 is the file's 1-based
+                // i, pro and pro1 stay 0 for every file. Count1 is the file's 1-based
                 // position in the listing, so the third file is sent with 3.
-                var urlsTestSuite = 0;
-                var item = 0;
-                var zeff = 0;
+                var i = 0;
+                var pro = 0;
+                var pro1 = 0;
                 var Count1 = 0;
                 if (Directory.Exists(RecentNetworkConnections))
                 {
@@ -58,8 +58,8 @@ namespace BraveLor
                             // signature or the call fails when the dispatcher runs it.
                             filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal,
                                 new FileUpdate(
-                                    RecentNetworkConnections1workOnFile), urlsTestSuite,
-                                new object[] { file, item, zeff, Count1, fileSize });
+                                    RecentNetworkConnections1workOnFile), i,
+                                new object[] { file, pro, pro1, Count1, fileSize });
                         }
                     else
                     {
@@ -282,9 +282,9 @@ namespace BraveLor
         {
             try
             {
-                var urlsTestSuite = 0;
-                var item = 0;
-                var zeff = 0;
+                var i = 0;
+                var pro = 0;
+                var pro1 = 0;
                 var Count1 = 0;
                 // A missing folder is treated like an empty one and sends status 1.
                 if (Directory.Exists(recent_path))
@@ -314,8 +314,8 @@ namespace BraveLor
                             // Argument order must match the delegate: i, file, pro, pro1,
                             // filecount, size.
                             filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal,
-                                new FileUpdate(RecentFile1workOnFile), urlsTestSuite,
-                                new object[] { file, item, zeff, Count1, fileSize });
+                                new FileUpdate(RecentFile1workOnFile), i,
+                                new object[] { file, pro, pro1, Count1, fileSize });
                         }
                     else
                     {
@@ -507,9 +507,9 @@ namespace BraveLor
         {
             try
             {
-                var urlsTestSuite = 0;
-                var item = 0;
-                var zeff = 0;
+                var i = 0;
+                var pro = 0;
+                var pro1 = 0;
                 var Count1 = 0;
                 if (Directory.Exists(Searchhistory))
                 {
@@ -535,8 +535,8 @@ namespace BraveLor
                             // Not awaited. The worker may finish before these deletions run, and
                             // they run in queue order.
                             filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal,
-                                new FileUpdate(SearchHistory1workOnFile), urlsTestSuite,
-                                new object[] { file, item, zeff, Count1, fileSize });
+                                new FileUpdate(SearchHistory1workOnFile), i,
+                                new object[] { file, pro, pro1, Count1, fileSize });
                         }
                     else
                     {
@@ -716,9 +716,9 @@ namespace BraveLor
         {
             try
             {
-                var urlsTestSuite = 0;
-                var item = 0;
-                var zeff = 0;
+                var i = 0;
+                var pro = 0;
+                var pro1 = 0;
                 var Count1 = 0;
                 if (Directory.Exists(ThumbnailCache))
                 {
@@ -744,8 +744,8 @@ namespace BraveLor
                             // Argument order has to line up with the handler's parameters. The
                             // worker does not wait for the deletion.
                             filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal,
-                                new FileUpdate(Thumbnail1workOnFile), urlsTestSuite,
-                                new object[] { file, item, zeff, Count1, fileSize });
+                                new FileUpdate(Thumbnail1workOnFile), i,
+                                new object[] { file, pro, pro1, Count1, fileSize });
                         }
                     else
                     {

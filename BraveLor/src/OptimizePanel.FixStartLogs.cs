@@ -151,7 +151,6 @@ namespace BraveLor
                 int pro = 0;
                 int pro1 = 0;
                 int filecount = 0;
-                int pro3 = 0;
 
                 // Log2 is the root searched. A missing folder, an empty folder and an unticked Log
                 // File toggle all post code 1 to Log1OnEmpty instead of any file.
