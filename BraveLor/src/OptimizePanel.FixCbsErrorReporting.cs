@@ -299,7 +299,7 @@ namespace BraveLor
         /// </summary>
         private void CBS1WorkerCleanOnFile(Int32 i, string file, string f1, Int32 pro, Int32 pro1, Int32 filecount, double size)
         {
-            string file1 = file.ToString();
+            string file1 = file;
             int systemfilecount123 = 0;
 
             int chk = Quickscan.Filedeletepathwise(file1);
@@ -573,7 +573,7 @@ namespace BraveLor
         /// </summary>
         private void ErrorReporting1WorkerCleanOnFile(Int32 i, string file, string f1, Int32 pro, Int32 pro1, Int32 filecount, double size)
         {
-            string file1 = file.ToString();
+            string file1 = file;
             int systemfilecount123 = 0;
 
             int chk = Quickscan.Filedeletepathwise(file1);

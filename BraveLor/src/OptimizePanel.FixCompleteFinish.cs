@@ -20,23 +20,23 @@ namespace BraveLor
         private void OfflineWebpages1workOnFile(int i, string file, int pro, int pro1, int filecount, double size)
         {
             string fileinfo;
-            fileinfo = file.ToString();
+            fileinfo = file;
             int istestused = Quickscan.Filedeletepathwise(fileinfo);
             if (istestused == 0)
             {
                 // Convert.ToInt32 throws FormatException unless the box holds digits. The reset
                 // handler puts "0" back into every box parsed here.
-                int sum9998 = Convert.ToInt32(utilityfilecountused.Text) + 1;
-                utilityfilecountused.Text = sum9998.ToString();
+                int usedCount = Convert.ToInt32(utilityfilecountused.Text) + 1;
+                utilityfilecountused.Text = usedCount.ToString();
             }
             else
             {
                 tempfilelistbox.Items.Add(fileinfo);
                 txtfile.Text = fileinfo;
-                int sum7878 = Convert.ToInt32(OfflineWebpagescount111.Text) + 1;
-                OfflineWebpagescount111.Text = sum7878.ToString();
-                int sum6 = Convert.ToInt32(utilityfilecount.Text) + 1;
-                utilityfilecount.Text = sum6.ToString();
+                int count = Convert.ToInt32(OfflineWebpagescount111.Text) + 1;
+                OfflineWebpagescount111.Text = count.ToString();
+                int totalCount = Convert.ToInt32(utilityfilecount.Text) + 1;
+                utilityfilecount.Text = totalCount.ToString();
             }
         }
         private void OfflineWebpages1workOnEmpty(int i)
@@ -145,21 +145,21 @@ namespace BraveLor
         private void MSword1workOnFile(int i, string file, int pro, int pro1, int filecount, double size)
         {
             string fileinfo;
-            fileinfo = file.ToString();
+            fileinfo = file;
             int istestused = Quickscan.Filedeletepathwise(fileinfo);
             if (istestused == 0)
             {
-                int sum9998 = Convert.ToInt32(utilityfilecountused.Text) + 1;
-                utilityfilecountused.Text = sum9998.ToString();
+                int usedCount = Convert.ToInt32(utilityfilecountused.Text) + 1;
+                utilityfilecountused.Text = usedCount.ToString();
             }
             else
             {
                 tempfilelistbox.Items.Add(fileinfo);
                 txtfile.Text = fileinfo;
-                int sum7878 = Convert.ToInt32(WordPadFileListcount111.Text) + 1;
-                WordPadFileListcount111.Text = sum7878.ToString();
-                int sum6 = Convert.ToInt32(utilityfilecount.Text) + 1;
-                utilityfilecount.Text = sum6.ToString();
+                int count = Convert.ToInt32(WordPadFileListcount111.Text) + 1;
+                WordPadFileListcount111.Text = count.ToString();
+                int totalCount = Convert.ToInt32(utilityfilecount.Text) + 1;
+                utilityfilecount.Text = totalCount.ToString();
             }
         }
         private void MSword1workOnEmpty(int i)
@@ -241,21 +241,21 @@ namespace BraveLor
         private void MSManagementConsole1workOnFile(int i, string file, int pro, int pro1, int filecount, double size)
         {
             string fileinfo;
-            fileinfo = file.ToString();
+            fileinfo = file;
             int istestused = Quickscan.Filedeletepathwise(fileinfo);
             if (istestused == 0)
             {
-                int sum9998 = Convert.ToInt32(utilityfilecountused.Text) + 1;
-                utilityfilecountused.Text = sum9998.ToString();
+                int usedCount = Convert.ToInt32(utilityfilecountused.Text) + 1;
+                utilityfilecountused.Text = usedCount.ToString();
             }
             else
             {
                 tempfilelistbox.Items.Add(fileinfo);
                 txtfile.Text = fileinfo;
-                int sum7878 = Convert.ToInt32(MSConsolecount111.Text) + 1;
-                MSConsolecount111.Text = sum7878.ToString();
-                int sum6 = Convert.ToInt32(utilityfilecount.Text) + 1;
-                utilityfilecount.Text = sum6.ToString();
+                int count = Convert.ToInt32(MSConsolecount111.Text) + 1;
+                MSConsolecount111.Text = count.ToString();
+                int totalCount = Convert.ToInt32(utilityfilecount.Text) + 1;
+                utilityfilecount.Text = totalCount.ToString();
             }
         }
         /// <summary>

@@ -233,7 +233,7 @@ namespace BraveLor
 
             // Runs on the UI thread through the dispatcher, which is why it may write control text
             // directly. Each delete therefore holds the UI thread for its duration.
-            String filename = file.ToString();
+            String filename = file;
 
 
             int a = Quickscan.Filedeletepathwise(filename);
@@ -426,7 +426,7 @@ namespace BraveLor
         void ApplicationShortcuts1workOnFile(int i, string file, int pro, int pro1, int filecount, double size)
         {
 
-            String filename = file.ToString();
+            String filename = file;
           
 
             // The same result rule applies: 0 means in use, anything else means cleaned.
@@ -592,7 +592,7 @@ namespace BraveLor
         void GameExplorer1workOnFile(int i, string file, int pro, int pro1, int filecount, double size)
         {
 
-            String filename = file.ToString();
+            String filename = file;
          
 
             // The delete runs on the UI thread. Its result picks which counters grow.
@@ -747,7 +747,7 @@ namespace BraveLor
         void CDBurnStorageFolder1workOnFile(int i, string file, int pro, int pro1, int filecount, double size)
         {
 
-            String filename = file.ToString();
+            String filename = file;
            
 
             int a = Quickscan.Filedeletepathwise(filename);

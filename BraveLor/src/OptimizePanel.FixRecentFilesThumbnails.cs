@@ -99,7 +99,7 @@ namespace BraveLor
         private void RecentNetworkConnections1workOnFile(int i, string file, int pro, int pro1, int filecount,
             double size)
         {
-            var combine1 = file.ToString();
+            var combine1 = file;
 
             // The delete happens here on the UI thread, so a slow delete holds up the panel while
             // it runs.
@@ -350,7 +350,7 @@ namespace BraveLor
         /// </summary>
         private void RecentFile1workOnFile(int i, string file, int pro, int pro1, int filecount, double size)
         {
-            var combine1 = file.ToString();
+            var combine1 = file;
 
             // Runs on the UI thread, so each delete blocks the panel for its duration.
             var del = Quickscan.Filedeletepathwise(combine1);
@@ -571,7 +571,7 @@ namespace BraveLor
         /// </summary>
         private void SearchHistory1workOnFile(int i, string file, int pro, int pro1, int filecount, double size)
         {
-            var combine1 = file.ToString();
+            var combine1 = file;
 
             var del = Quickscan.Filedeletepathwise(combine1);
 
@@ -779,7 +779,7 @@ namespace BraveLor
         private void Thumbnail1workOnFile(int i, string file, int pro, int pro1, int filecount,
             double size)
         {
-            var combine1 = file.ToString();
+            var combine1 = file;
 
             // Runs on the UI thread, so the panel waits on each delete.
             var del = Quickscan.Filedeletepathwise(combine1);

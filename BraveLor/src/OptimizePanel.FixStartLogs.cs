@@ -218,7 +218,7 @@ namespace BraveLor
         /// </summary>
         void Log1OnFile(int i, string file, int pro, int pro1, int filecount, double size)
         {
-            string filename = file.ToString();
+            string filename = file;
             string path = Path.GetDirectoryName(file);
             string name = Path.GetFileName(file);
            

@@ -348,7 +348,7 @@ namespace BraveLor
         /// </summary>
         private void temp1WorkerCleanOnFile(int i, string file, string f1, int pro, int pro1, int filecount, double size)
         {
-            string file1 = file.ToString();
+            string file1 = file;
             // A return of 0 is counted only in systemfilecountused. Any other value lists the path
             // and bumps both the temporary and overall counters.
             int ii = Quickscan.Filedeletepathwise(file1);
@@ -632,7 +632,7 @@ namespace BraveLor
         /// </summary>
         private void Prefetch1WorkerCleanOnFile(int i, string file, string f1,int pro, int pro1,int filecount, double size)
         {
-            string file1 = file.ToString();
+            string file1 = file;
             int ii=Quickscan.Filedeletepathwise(file1);
             if (ii == 0)
             {

@@ -280,9 +280,9 @@ namespace BraveLor
                     {
                         // For an empty folder it posts the no-op handler with 1, so the counters
                         // and the list stay as they are.
-                        int donecount = 1;
-                        StepUpdate one2 = new StepUpdate(Windowsupdate1WorkerCleanOnEmpty);
-                        filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, one2, donecount);
+                        int status = 1;
+                        StepUpdate onEmpty = new StepUpdate(Windowsupdate1WorkerCleanOnEmpty);
+                        filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, onEmpty, status);
                     }
                 }
             }
@@ -291,9 +291,9 @@ namespace BraveLor
                 // Any exception while listing or queuing ends the loop and posts the same no-op,
                 // so an error looks like an empty folder on screen. Files queued before the
                 // exception are still processed.
-                int donecount = 1;
-                StepUpdate one2 = new StepUpdate(Windowsupdate1WorkerCleanOnEmpty);
-                filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, one2, donecount);
+                int status = 1;
+                StepUpdate onEmpty = new StepUpdate(Windowsupdate1WorkerCleanOnEmpty);
+                filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, onEmpty, status);
             }
 
 
@@ -306,9 +306,9 @@ namespace BraveLor
         /// </summary>
         private void Windowsupdate1WorkerCleanOnFile(int i, string file, string f1, int pro, int pro1, int filecount, double size)
         {
-            string filename = file.ToString();
-            int resutl = Quickscan.Filedeletepathwise(filename);
-            if (resutl == 0)
+            string filename = file;
+            int result = Quickscan.Filedeletepathwise(filename);
+            if (result == 0)
             {
                 // The counter lives only in the text box, so it must always hold a whole number or
                 // Convert.ToInt32 throws on the UI thread. For example, "12" becomes "13".
@@ -325,8 +325,8 @@ namespace BraveLor
 
                 // A deletion moves two counts together: Windowscount1 for this category and
                 // systemfilecount for the wider total shown beside systemfilecountused.
-                int count44 = Convert.ToInt32(Windowscount1.Text) + 1;
-                Windowscount1.Text = count44.ToString();
+                int count = Convert.ToInt32(Windowscount1.Text) + 1;
+                Windowscount1.Text = count.ToString();
 
                 int countsystem = Convert.ToInt32(systemfilecount.Text) + 1;
                 systemfilecount.Text = countsystem.ToString();
@@ -555,18 +555,18 @@ namespace BraveLor
                     }
                     else
                     {
-                        int donecount = 1;
-                        StepUpdate one2 = new StepUpdate(FeedsCache1workOnEmpty);
-                        filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, one2, donecount);
+                        int status = 1;
+                        StepUpdate onEmpty = new StepUpdate(FeedsCache1workOnEmpty);
+                        filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, onEmpty, status);
                     }
                 }
                 else
                 {
                     // Unlike the Windows update step, a missing feeds cache folder posts the same
                     // no-op as an empty one.
-                    int donecount = 1;
-                    StepUpdate one2 = new StepUpdate(FeedsCache1workOnEmpty);
-                    filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, one2, donecount);
+                    int status = 1;
+                    StepUpdate onEmpty = new StepUpdate(FeedsCache1workOnEmpty);
+                    filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, onEmpty, status);
                 }
 
             }
@@ -574,9 +574,9 @@ namespace BraveLor
             {
                 // The error path posts FeedsCacheworkOnEmpty with 3, not the no-op used for an empty
                 // or missing folder.
-                int donecount = 3;
-                StepUpdate one2 = new StepUpdate(FeedsCacheworkOnEmpty);
-                filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, one2, donecount);
+                int status = 3;
+                StepUpdate onEmpty = new StepUpdate(FeedsCacheworkOnEmpty);
+                filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, onEmpty, status);
             }
         }
 
@@ -587,9 +587,9 @@ namespace BraveLor
         /// </summary>
         private void FeedsCache1workOnFile(int i, string file, int pro, int pro1, int filecount, double size)
         {
-            string filename = file.ToString();
-            int resutl = Quickscan.Filedeletepathwise(filename);
-            if (resutl == 0)
+            string filename = file;
+            int result = Quickscan.Filedeletepathwise(filename);
+            if (result == 0)
             {
                 // This count is parsed from text, so the box must always hold a whole number or
                 // the parse throws here.
@@ -604,8 +604,8 @@ namespace BraveLor
                 tempfilelistbox.Items.Add(filename);
                 txtfile.Text = filename;
 
-                int count44 = Convert.ToInt32(FeedsCachecount11.Text) + 1;
-                FeedsCachecount11.Text = count44.ToString();
+                int count = Convert.ToInt32(FeedsCachecount11.Text) + 1;
+                FeedsCachecount11.Text = count.ToString();
 
                 int countsystem = Convert.ToInt32(windowsfilecount.Text) + 1;
                 windowsfilecount.Text = countsystem.ToString();
