@@ -239,7 +239,6 @@ namespace BraveLor {
         /// systemfiletotal4 ends as the last number posted, which is the number of files found.
         /// </summary>
         private void CBSWorkerCleanOnFile(int i, string file, string f1, int pro, int pro1, int filecount, double size) {
-            string f2 = file.ToString();
             this.CBScount.Content = filecount.ToString();
             this.systemfiletotal4 = filecount;
             this.lblfile.Content = file;
@@ -453,7 +452,6 @@ namespace BraveLor {
         /// the number of error-report files found.
         /// </summary>
         private void ErrorReportingWorkerCleanOnFile(int i, string file, string f1, int pro, int pro1, int filecount, double size) {
-            string f2 = file.ToString();
             this.systemfiletotal5 = filecount;
             this.errorcount.Content = filecount.ToString();
             this.lblfile.Content = file;

@@ -181,40 +181,40 @@ namespace BraveLor
                                 return;
                             }
 
-                            var delegatedemo = new FileUpdate(ThumbnailworkOnFile);
+                            var onFile = new FileUpdate(ThumbnailworkOnFile);
                             // BeginInvoke returns without waiting. The int and string arguments
                             // are captured at this call, so each queued update keeps its own
                             // filecount and path while the loop moves on. Updates posted at the
                             // same Normal priority run in the order they were posted.
                             filelode.Dispatcher.BeginInvoke(
-                                System.Windows.Threading.DispatcherPriority.Normal, delegatedemo, i, a, pro, pro1, filecount, size);
+                                System.Windows.Threading.DispatcherPriority.Normal, onFile, i, a, pro, pro1, filecount, size);
                         }
                     }
                     else
                     {
                         // An empty folder, a missing folder and a failure all end with the count
                         // label at "0". The running total field is left as it was.
-                        int demo = 1;
+                        int empty = 1;
                         var onEmpty = new StepUpdate(ThumbnailworkOnEmpty);
                         filelode.Dispatcher.BeginInvoke(
-                            System.Windows.Threading.DispatcherPriority.Normal, onEmpty, demo);
+                            System.Windows.Threading.DispatcherPriority.Normal, onEmpty, empty);
                     }
                 }
                 else
                 {
-                    int demo1 = 1;
-                    var delegatedemo2 = new StepUpdate(ThumbnailworkOnEmpty);
+                    int empty = 1;
+                    var onEmpty = new StepUpdate(ThumbnailworkOnEmpty);
                     filelode.Dispatcher.BeginInvoke(
-                        System.Windows.Threading.DispatcherPriority.Normal, delegatedemo2, demo1);
+                        System.Windows.Threading.DispatcherPriority.Normal, onEmpty, empty);
                 }
             }
             catch
             {
                 // After a failure partway through, this replaces any count already shown with "0",
                 // while the running total keeps the last value posted.
-                int test4 = 3; var delegatedemo = new StepUpdate(ThumbnailworkOnEmpty);
+                int failed = 3; var onEmpty = new StepUpdate(ThumbnailworkOnEmpty);
                 filelode.Dispatcher.BeginInvoke(
-                    System.Windows.Threading.DispatcherPriority.Normal, delegatedemo, test4);
+                    System.Windows.Threading.DispatcherPriority.Normal, onEmpty, failed);
             }
         }
 
@@ -227,7 +227,7 @@ namespace BraveLor
         {
             Thumbnailcount1.Content = filecount.ToString();
             windowsfiletotal5 = filecount;
-            lblfile.Content = file.ToString();
+            lblfile.Content = file;
         }
         /// <summary>
         /// Resets only the visible count; no total field is changed here.
@@ -384,34 +384,34 @@ namespace BraveLor
                                 return;
                             }
 
-                            var delegatedemo = new FileUpdate(DocumentHistoryworkOnFile);
+                            var onFile = new FileUpdate(DocumentHistoryworkOnFile);
                             filelode.Dispatcher.BeginInvoke(
-                                System.Windows.Threading.DispatcherPriority.Normal, delegatedemo, i, a, pro, pro1, filecount, size);
+                                System.Windows.Threading.DispatcherPriority.Normal, onFile, i, a, pro, pro1, filecount, size);
                         }
                     }
                     else
                     {
 
-                        int demo = 1;
+                        int empty = 1;
                         var onEmpty = new StepUpdate(DocumentHistoryworkOnEmpty);
                         filelode.Dispatcher.BeginInvoke(
-                            System.Windows.Threading.DispatcherPriority.Normal, onEmpty, demo);
+                            System.Windows.Threading.DispatcherPriority.Normal, onEmpty, empty);
                     }
 
                 }
                 else
                 {
-                    int demo1 = 1;
-                    var delegatedemo2 = new StepUpdate(DocumentHistoryworkOnEmpty);
+                    int empty = 1;
+                    var onEmpty = new StepUpdate(DocumentHistoryworkOnEmpty);
                     filelode.Dispatcher.BeginInvoke(
-                        System.Windows.Threading.DispatcherPriority.Normal, delegatedemo2, demo1);
+                        System.Windows.Threading.DispatcherPriority.Normal, onEmpty, empty);
                 }
             }
             catch
             {
-                int test4 = 3; var delegatedemo = new StepUpdate(DocumentHistoryworkOnEmpty);
+                int failed = 3; var onEmpty = new StepUpdate(DocumentHistoryworkOnEmpty);
                 filelode.Dispatcher.BeginInvoke(
-                    System.Windows.Threading.DispatcherPriority.Normal, delegatedemo, test4);
+                    System.Windows.Threading.DispatcherPriority.Normal, onEmpty, failed);
             }
         }
 
@@ -423,7 +423,7 @@ namespace BraveLor
         {
             DocumentHistorycount1.Content = filecount.ToString();
             windowsfiletotal6 = filecount;
-            lblfile.Content = file.ToString();
+            lblfile.Content = file;
         }
         private void DocumentHistoryworkOnEmpty(int i)
         {
@@ -553,36 +553,36 @@ namespace BraveLor
                                 return;
                             }
 
-                            var delegatedemo = new FileUpdate(ApplicationShortcutsworkOnFile);
+                            var onFile = new FileUpdate(ApplicationShortcutsworkOnFile);
                             filelode.Dispatcher.BeginInvoke(
-                                System.Windows.Threading.DispatcherPriority.Normal, delegatedemo, i, a, pro, pro1, filecount, size);
+                                System.Windows.Threading.DispatcherPriority.Normal, onFile, i, a, pro, pro1, filecount, size);
                         }
                     }
                     else
                     {
 
-                        int demo = 1;
+                        int empty = 1;
                         var onEmpty = new StepUpdate(ApplicationShortcutsworkOnEmpty);
                         filelode.Dispatcher.BeginInvoke(
-                            System.Windows.Threading.DispatcherPriority.Normal, onEmpty, demo);
+                            System.Windows.Threading.DispatcherPriority.Normal, onEmpty, empty);
                     }
 
                 }
                 else
                 {
-                    int demo1 = 1;
-                    var delegatedemo2 = new StepUpdate(ApplicationShortcutsworkOnEmpty);
+                    int empty = 1;
+                    var onEmpty = new StepUpdate(ApplicationShortcutsworkOnEmpty);
                     filelode.Dispatcher.BeginInvoke(
-                        System.Windows.Threading.DispatcherPriority.Normal, delegatedemo2, demo1);
+                        System.Windows.Threading.DispatcherPriority.Normal, onEmpty, empty);
                 }
             }
             catch
             {
                 // A failure here shows "0", the same as an empty or missing folder.
-                int test4 = 1;
-                var delegatedemo = new StepUpdate(ApplicationShortcutsworkOnEmpty);
+                int failed = 1;
+                var onEmpty = new StepUpdate(ApplicationShortcutsworkOnEmpty);
                 filelode.Dispatcher.BeginInvoke(
-                    System.Windows.Threading.DispatcherPriority.Normal, delegatedemo, test4);
+                    System.Windows.Threading.DispatcherPriority.Normal, onEmpty, failed);
             }
         }
 
@@ -593,7 +593,7 @@ namespace BraveLor
         {
             Shortcutscount11.Content = filecount.ToString();
             utilityfiletotal1 = filecount;
-            lblfile.Content = file.ToString();
+            lblfile.Content = file;
         }
         private void ApplicationShortcutsworkOnEmpty(int i)
         {
@@ -708,34 +708,34 @@ namespace BraveLor
                                 return;
                             }
 
-                            var delegatedemo = new FileUpdate(GameExplorerworkOnFile);
+                            var onFile = new FileUpdate(GameExplorerworkOnFile);
                             filelode.Dispatcher.BeginInvoke(
-                                System.Windows.Threading.DispatcherPriority.Normal, delegatedemo, i, a, pro, pro1, filecount, size);
+                                System.Windows.Threading.DispatcherPriority.Normal, onFile, i, a, pro, pro1, filecount, size);
                         }
                     }
                     else
                     {
-                        int demo = 1;
+                        int empty = 1;
                         var onEmpty = new StepUpdate(GameExplorerworkOnEmpty);
                         filelode.Dispatcher.BeginInvoke(
-                            System.Windows.Threading.DispatcherPriority.Normal, onEmpty, demo);
+                            System.Windows.Threading.DispatcherPriority.Normal, onEmpty, empty);
                     }
 
                 }
                 else
                 {
-                    int demo1 = 1;
-                    var delegatedemo2 = new StepUpdate(GameExplorerworkOnEmpty);
+                    int empty = 1;
+                    var onEmpty = new StepUpdate(GameExplorerworkOnEmpty);
                     filelode.Dispatcher.BeginInvoke(
-                        System.Windows.Threading.DispatcherPriority.Normal, delegatedemo2, demo1);
+                        System.Windows.Threading.DispatcherPriority.Normal, onEmpty, empty);
                 }
             }
             catch
             {
-                int test4 = 1;
-                var delegatedemo = new StepUpdate(GameExplorerworkOnEmpty);
+                int failed = 1;
+                var onEmpty = new StepUpdate(GameExplorerworkOnEmpty);
                 filelode.Dispatcher.BeginInvoke(
-                    System.Windows.Threading.DispatcherPriority.Normal, delegatedemo, test4);
+                    System.Windows.Threading.DispatcherPriority.Normal, onEmpty, failed);
             }
         }
 
@@ -746,7 +746,7 @@ namespace BraveLor
         {
             utilityfiletotal2 = filecount;
             GameExplorercount11.Content = filecount.ToString();
-            lblfile.Content = file.ToString();
+            lblfile.Content = file;
         }
         private void GameExplorerworkOnEmpty(int i)
         {

@@ -295,7 +295,7 @@ namespace BraveLor
             // update has run.
             windowsfiletotal2 = filecount;
 
-            lblfile.Content = file.ToString();
+            lblfile.Content = file;
 
         }
 
@@ -543,7 +543,7 @@ namespace BraveLor
             // Overwritten per file; holds the final count once the last queued update has run.
             windowsfiletotal3 = filecount;
 
-            lblfile.Content = file.ToString();
+            lblfile.Content = file;
 
         }
 
@@ -772,7 +772,7 @@ namespace BraveLor
             // Overwritten per file; holds the final count once the last queued update has run.
             windowsfiletotal4 = filecount;
 
-            lblfile.Content = file.ToString();
+            lblfile.Content = file;
 
         }
 

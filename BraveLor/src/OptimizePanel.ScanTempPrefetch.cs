@@ -342,7 +342,6 @@ namespace BraveLor
         /// </summary>
         private void tempWorkerCleanOnFile(int i, String file, string f1, int pro, int pro1, int filecount, double size)
         {
-            String str = file.ToString();
             Temporarycount.Content = filecount.ToString();
             systemfiletotal2 = filecount;
             lblfile.Content = file;
@@ -628,7 +627,6 @@ namespace BraveLor
         private void PrefetchWorkerCleanOnFile(int i, String file, string f1, int pro, int pro1, int filecount,
             double size)
         {
-            String str = file.ToString();
             Prefetchcount.Content = filecount.ToString();
             systemfiletotal3 = filecount;
             lblfile.Content = file;

@@ -96,7 +96,7 @@ namespace BraveLor
         {
             CDBurnFoldercount11.Content = filecount.ToString();
             utilityfiletotal3 = filecount;
-            lblfile.Content = file.ToString();
+            lblfile.Content = file;
         }
         /// <summary>
         /// Resets the label and utilityfiletotal3 together, so the totals count what the label
@@ -219,7 +219,7 @@ namespace BraveLor
         {
             OfflineWebpagescount11.Content = filecount.ToString();
             utilityfiletotal4 = filecount;
-            lblfile.Content = file.ToString();
+            lblfile.Content = file;
         }
         private void OfflineWebpagesworkOnEmpty(int i)
         {
@@ -322,7 +322,7 @@ namespace BraveLor
         {
             utilityfiletotal5 = filecount;
             WordPadFileListcount11.Content = filecount.ToString();
-            lblfile.Content = file.ToString();
+            lblfile.Content = file;
         }
         private void MSwordworkOnEmpty(int i)
         {
@@ -422,7 +422,7 @@ namespace BraveLor
             utilityfiletotal6 = filecount;
 
             MSConsolecount11.Content = filecount.ToString();
-            lblfile.Content = file.ToString();
+            lblfile.Content = file;
         }
         private void MSManagementConsoleworkOnEmpty(int i)
         {

@@ -317,7 +317,6 @@ namespace BraveLor
         /// </summary>
         private void WindowsupdateWorkerCleanOnFile(int i, string file, string f1, int pro, int pro1, int filecount, double size)
         {
-            string items = file.ToString();
             Windowscount.Content = filecount.ToString();
             systemfiletotal6 = filecount;
             lblfile.Content = file;
@@ -608,12 +607,9 @@ namespace BraveLor
         /// </summary>
         private void FeedsCacheworkOnFile(int i, string file, int pro, int pro1, int filecount, double size)
         {
-            string items = file.ToString();
-            string Path1 = System.IO.Path.GetDirectoryName(file);
-            string strFile = System.IO.Path.GetFileName(file);
             FeedsCachecount1.Content = filecount.ToString();
             windowsfiletotal1 = filecount;
-            lblfile.Content = file.ToString();
+            lblfile.Content = file;
         }
         /// <summary>
         /// The int argument is not used. Every call shows "0" but leaves windowsfiletotal1 as it

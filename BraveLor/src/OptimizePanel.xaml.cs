@@ -325,9 +325,6 @@ namespace BraveLor
     /// </summary>
     private void LogOnFile(int i, string file, int pro, int pro1, int filecount, double size)
     {
-      string str1 = file.ToString();
-      string directoryName = System.IO.Path.GetDirectoryName(file);
-      string fileName = System.IO.Path.GetFileName(file);
       // Queued calls at the same priority run in order. After the last file, this field holds the
       // total number of .log files found.
       this.systemfiletotal1 = filecount;
