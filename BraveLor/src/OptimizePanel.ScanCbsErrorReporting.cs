@@ -200,10 +200,10 @@ namespace BraveLor {
                             // faster than it is drawn.
                             System.Threading.Thread.Sleep(5);
                             item = (item + 1);
-                            double filecount = 0d;
+                            double size = 0d;
                             // BeginInvoke queues the call and returns at once. The arguments map
                             // by position onto CBSWorkerCleanOnFile: i to i, file to file, f1 to f1,
-                            // i1 to pro, j to pro1, item to filecount, and the double filecount to
+                            // i1 to pro, j to pro1, item to filecount, and size to
                             // size. The shown "filecount" is therefore the running item number (3
                             // for the third file), and size always gets 0. The delegate must take
                             // these seven values in this order and type, or the call fails on the
@@ -214,7 +214,7 @@ namespace BraveLor {
                                         i1,
                                         j,
                                         item,
-                                        filecount});
+                                        size});
                         }
                     }
                     else {
@@ -417,7 +417,7 @@ namespace BraveLor {
                             i = (i + 1);
                             System.Threading.Thread.Sleep(5);
                             item = (item + 1);
-                            double filecount = 0;
+                            double size = 0;
                             // Setting e.Cancel makes RunWorkerCompleted see Cancelled as true,
                             // which stops the chain there. No later file of this folder is posted.
                             if (this.tempWorkerClean.CancellationPending) {
@@ -432,7 +432,7 @@ namespace BraveLor {
                                         i1,
                                         j,
                                         item,
-                                        filecount});
+                                        size});
                         }
                     }
                     else {

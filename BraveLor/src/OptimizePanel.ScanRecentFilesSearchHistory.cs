@@ -191,9 +191,9 @@ namespace BraveLor
             try
             {
                 // These stay 0; they only fill the pro and pro1 parameters of the label delegate.
-                var bleachreports2 = 0;
-                var bleachreports4 = 0;
-                var bleachreports5 = 0;
+                var pro = 0;
+                var pro1 = 0;
+                var filecount = 0;
 
                 // A missing folder is reported the same way as an empty one, as a count of "0".
                 if (Directory.Exists(RecentNetworkConnections))
@@ -225,7 +225,7 @@ namespace BraveLor
 
                                 // One-based running count: with 3 files the label shows 1, 2, 3
                                 // and windowsfiletotal2 ends at 3.
-                                bleachreports5++;
+                                filecount++;
 
                                 FileInfo fileInfo = new FileInfo(file);
                                 if (!fileInfo.Exists)
@@ -256,7 +256,7 @@ namespace BraveLor
 
                                    (System.Windows.Threading.DispatcherPriority.Normal,
 
-                                    new FileUpdate(RecentNetworkConnectionsworkOnFile), 0, new object[] { file, bleachreports2, bleachreports4, bleachreports5, source_size });
+                                    new FileUpdate(RecentNetworkConnectionsworkOnFile), 0, new object[] { file, pro, pro1, filecount, source_size });
                             }
                         }
                     }
@@ -463,9 +463,9 @@ namespace BraveLor
         {
             try
             {
-                var bleachreports2 = 0;
-                var bleachreports4 = 0;
-                var bleachreports5 = 0;
+                var pro = 0;
+                var pro1 = 0;
+                var filecount = 0;
 
                 // A missing folder shows "0", like an empty one.
                 if (Directory.Exists(recent_path))
@@ -489,7 +489,7 @@ namespace BraveLor
 
                                 Thread.Sleep(5);
 
-                                bleachreports5++;
+                                filecount++;
 
                                 FileInfo fileInfo = new FileInfo(file);
                                 if (!fileInfo.Exists)
@@ -512,7 +512,7 @@ namespace BraveLor
 
                                    (System.Windows.Threading.DispatcherPriority.Normal,
 
-                                    new FileUpdate(RecentFileworkOnFile), 0, new object[] { file, bleachreports2, bleachreports4, bleachreports5, source_size });
+                                    new FileUpdate(RecentFileworkOnFile), 0, new object[] { file, pro, pro1, filecount, source_size });
                             }
                         }
                     }
@@ -693,9 +693,9 @@ namespace BraveLor
         {
             try
             {
-                var bleachreports2 = 0;
-                var bleachreports4 = 0;
-                var bleachreports5 = 0;
+                var pro = 0;
+                var pro1 = 0;
+                var filecount = 0;
 
                 if (Directory.Exists(Searchhistory))
                 {
@@ -718,7 +718,7 @@ namespace BraveLor
 
                                 Thread.Sleep(5);
 
-                                bleachreports5++;
+                                filecount++;
 
                                 FileInfo fileInfo = new FileInfo(file);
                                 if (!fileInfo.Exists)
@@ -741,7 +741,7 @@ namespace BraveLor
 
                                    (System.Windows.Threading.DispatcherPriority.Normal,
 
-                                    new FileUpdate(SearchHistoryworkOnFile), 0, new object[] { file, bleachreports2, bleachreports4, bleachreports5, source_size });
+                                    new FileUpdate(SearchHistoryworkOnFile), 0, new object[] { file, pro, pro1, filecount, source_size });
                             }
                         }
                     }

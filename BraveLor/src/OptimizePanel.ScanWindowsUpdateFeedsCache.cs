@@ -244,7 +244,7 @@ namespace BraveLor
         {
             try
             {
-                int listBoxItemsCount = 0, progressWindowsMarker = 0, progressBarMarker = 0, progressType = 0;
+                int fileNumber = 0, pro = 0, pro1 = 0, filecount = 0;
                 // When the folder is missing nothing is posted, so Windowscount and
                 // systemfiletotal6 keep whatever values they had before.
                 if (Directory.Exists(WindowsUpdate))
@@ -265,13 +265,13 @@ namespace BraveLor
 
 
 
-                            listBoxItemsCount++;//counting files
+                            fileNumber++;//counting files
                             // Paces the per-file updates so the label can be followed. With 1,000
                             // files the scan takes at least about five seconds.
                             Thread.Sleep(5);
-                            // progressType is the running file count that reaches the UI as
+                            // filecount is the running file count that reaches the UI as
                             // filecount. The first file posts 1 and the tenth posts 10.
-                            progressType++;
+                            filecount++;
                             double size = 0;
 
                             if (tempWorkerClean.CancellationPending)
@@ -282,12 +282,12 @@ namespace BraveLor
                                 return;
                             }
 
-                            NamedFileUpdate del = new NamedFileUpdate(WindowsupdateWorkerCleanOnFile);
+                            NamedFileUpdate onFile = new NamedFileUpdate(WindowsupdateWorkerCleanOnFile);
                             // The values are boxed at this call, so each queued update carries the
                             // counter as it was for this file. The argument order must match
                             // WindowsupdateWorkerCleanOnFile's parameters (i, file, f1, pro, pro1,
                             // filecount, size), or the call fails when the Dispatcher runs it.
-                            this.filelode.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, del, listBoxItemsCount, new object[] { item, strFile, progressWindowsMarker, progressBarMarker, progressType, size });
+                            this.filelode.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, onFile, fileNumber, new object[] { item, strFile, pro, pro1, filecount, size });
 
                         }
 
@@ -296,8 +296,8 @@ namespace BraveLor
                     {
                         const int i = 1;
                        
-                        StepUpdate storedel = new StepUpdate(WindowsupdateWorkerCleanOnEmpty);
-                        this.filelode.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, storedel, i);
+                        StepUpdate onEmpty = new StepUpdate(WindowsupdateWorkerCleanOnEmpty);
+                        this.filelode.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, onEmpty, i);
                     }
                 }
             }
@@ -306,8 +306,8 @@ namespace BraveLor
             {
                 // Any exception during listing or posting shows 0 for this category.
                 const int i = 1;
-                StepUpdate storedel = new StepUpdate(WindowsupdateWorkerCleanOnEmpty);
-                this.filelode.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, storedel, i);
+                StepUpdate onEmpty = new StepUpdate(WindowsupdateWorkerCleanOnEmpty);
+                this.filelode.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, onEmpty, i);
             }
         }
 
@@ -521,7 +521,7 @@ namespace BraveLor
             try
             {
 
-                int listBoxItemsCount = 0, progressWindowsMarker = 0, progressBarMarker = 0, progressType = 0;
+                int index = 0, pro = 0, pro1 = 0, filecount = 0;
                 // Unlike the Windows Update scan, a missing folder here still posts a count of 0.
                 if (Directory.Exists(FeedsCache))
                 {
@@ -543,7 +543,7 @@ namespace BraveLor
 
                             // This counter becomes filecount in the UI update. The third file
                             // posts 3.
-                            progressType++;
+                            filecount++;
 
                             // Reads each file's length. A file removed between listing and this
                             // line throws, and the catch then shows 0.
@@ -560,19 +560,19 @@ namespace BraveLor
                                 return;
                             }
 
-                            FileUpdate del = new FileUpdate(FeedsCacheworkOnFile);
+                            FileUpdate onFile = new FileUpdate(FeedsCacheworkOnFile);
                             // The argument order must match FeedsCacheworkOnFile (i,
                             // file, pro, pro1, filecount, size). The values are boxed now, so each
                             // update keeps this file's counter.
-                            this.filelode.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, del, listBoxItemsCount, new object[] { item, progressWindowsMarker, progressBarMarker, progressType, size });
+                            this.filelode.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, onFile, index, new object[] { item, pro, pro1, filecount, size });
 
                         }
                     }
                     else
                     {
                         const int i = 1;
-                        StepUpdate storedel = new StepUpdate(FeedsCacheworkOnEmpty);
-                        this.filelode.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, storedel, i);
+                        StepUpdate onEmpty = new StepUpdate(FeedsCacheworkOnEmpty);
+                        this.filelode.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, onEmpty, i);
                     }
                 }
                 else
@@ -581,8 +581,8 @@ namespace BraveLor
 
                     // A missing folder is reported the same way as an empty one.
                     const int i = 1;
-                    StepUpdate storedel = new StepUpdate(FeedsCacheworkOnEmpty);
-                    this.filelode.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, storedel, i);
+                    StepUpdate onEmpty = new StepUpdate(FeedsCacheworkOnEmpty);
+                    this.filelode.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, onEmpty, i);
 
                 }
 
@@ -594,8 +594,8 @@ namespace BraveLor
                 // The passed value is ignored by FeedsCacheworkOnEmpty, so every outcome routed
                 // there shows "0".
                 const int i = 3;
-                StepUpdate storedel = new StepUpdate(FeedsCacheworkOnEmpty);
-                this.filelode.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, storedel, i);
+                StepUpdate onEmpty = new StepUpdate(FeedsCacheworkOnEmpty);
+                this.filelode.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, onEmpty, i);
 
             }
         }
