@@ -250,16 +250,15 @@ namespace BraveLor
       try
       {
         int i = 0;
-        int num1 = 0;
-        int num2 = 0;
-        int num3 = 0;
-        int num4 = 0;
+        int pro = 0;
+        int filecount = 0;
+        int pro1 = 0;
         // An unticked Log File toggle takes the path of a missing folder and shows 0.
         if ((bool) e.Argument && Directory.Exists(OptimizePanel.Log2))
         {
           // With AllDirectories, one unreadable subfolder makes GetFiles throw. The whole count is
           // then dropped and the catch below shows 0.
-          IEnumerable<string> source = ((IEnumerable<string>) Directory.GetFiles(OptimizePanel.Log2, "*.log", SearchOption.AllDirectories));
+          IEnumerable<string> source = Directory.GetFiles(OptimizePanel.Log2, "*.log", SearchOption.AllDirectories);
           // An empty folder goes to the same zero display as a missing one.
           if (source.Count<string>() != 0)
           {
@@ -268,13 +267,13 @@ namespace BraveLor
               // Each file adds 5 ms, so 1,000 log files take at least 5 seconds. This also limits
               // how fast updates are queued to the UI thread.
               Thread.Sleep(5);
-              ++num2;
+              ++filecount;
               // The size is read before the cancellation check. A file gone since the listing is
               // passed over, and the scan goes on with the next one.
               FileInfo info = new FileInfo(file);
               if (!info.Exists)
                 continue;
-              double length = (double) info.Length;
+              double length = info.Length;
               // Cancellation is checked once per file. Updates already queued before the break
               // still reach the UI afterwards.
               if (this.Log.CancellationPending)
@@ -282,18 +281,13 @@ namespace BraveLor
                 e.Cancel = true;
                 break;
               }
-              // The values are copied to locals and boxed when BeginInvoke is called. The UI
+              // The values are boxed when BeginInvoke is called. The UI
               // callback therefore sees the count for this iteration, not whatever the loop has
               // reached by the time it runs.
-              int num5 = i;
-              int num6 = num1;
-              int num7 = num4;
-              int num8 = num2;
-              double num9 = length;
               // WPF controls may only be touched on their own thread, so the UI update is queued
               // to the dispatcher. BeginInvoke does not wait, so the scan loop keeps running while
               // the label catches up.
-              this.filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, (Delegate) new OptimizePanel.FileUpdate(this.LogOnFile), (object) num5, (object) file, (object) num6, (object) num7, (object) num8, (object) num9);
+              this.filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, (Delegate) new OptimizePanel.FileUpdate(this.LogOnFile), (object) i, (object) file, (object) pro, (object) pro1, (object) filecount, (object) length);
             }
           }
           else
