@@ -25,10 +25,10 @@ namespace BraveLor
         {
             try
             {
+                int index = 0;
                 int pro = 0;
-                int pro1 = 0;
-                int detail = 0;
                 int filecount = 0;
+                int pro1 = 0;
 
                 if (Directory.Exists(CDBurn) == true)
                 {
@@ -44,7 +44,7 @@ namespace BraveLor
                             // files takes at least 10 seconds to scan.
                             Thread.Sleep(5);
 
-                            detail = detail + 1;
+                            filecount = filecount + 1;
                             FileInfo ff = new FileInfo(file);
                             if (!ff.Exists)
                                 continue;
@@ -57,11 +57,11 @@ namespace BraveLor
                                 break;
                             }
 
-                            // BeginInvoke passes pro first and then the array items in order, so
-                            // the label method receives i = pro, file = file, pro = pro1, pro1 =
-                            // filecount, filecount = detail and size = size. The count shown is
-                            // therefore detail, the running number of files reported so far.
-                            filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new FileUpdate(CDBurnStorageFolderworkOnFile), pro, new object[] { file, pro1, filecount, detail, size });
+                            // BeginInvoke passes index first and then the array items in order, so
+                            // the label method receives i = index, file = file, pro = pro, pro1 =
+                            // pro1, filecount = filecount and size = size. The count shown is
+                            // therefore filecount, the running number of files reported so far.
+                            filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new FileUpdate(CDBurnStorageFolderworkOnFile), index, new object[] { file, pro, pro1, filecount, size });
                         }
                     }
                     else
@@ -88,7 +88,7 @@ namespace BraveLor
         }
 
         /// <summary>
-        /// Runs on the UI thread once per file. Its filecount parameter holds the worker's detail,
+        /// Runs on the UI thread once per file. Its filecount parameter holds the worker's filecount,
         /// so after the third file the label and utilityfiletotal3 read 3, and a folder of 12 files
         /// ends at 12.
         /// </summary>
@@ -167,10 +167,10 @@ namespace BraveLor
         {
             try
             {
+                int index = 0;
                 int pro = 0;
-                int pro1 = 0;
-                int detail = 0;
                 int filecount = 0;
+                int pro1 = 0;
 
                 if (Directory.Exists(OfflineWebpages) == true)
                 {
@@ -181,7 +181,7 @@ namespace BraveLor
                         {
                             Thread.Sleep(5);
 
-                            detail = detail + 1;
+                            filecount = filecount + 1;
                             FileInfo ff = new FileInfo(file);
                             if (!ff.Exists)
                                 continue;
@@ -192,7 +192,7 @@ namespace BraveLor
                                 break;
                             }
 
-                            filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new FileUpdate(OfflineWebpagesworkOnFile), pro, new object[] { file, pro1, filecount, detail, size });
+                            filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new FileUpdate(OfflineWebpagesworkOnFile), index, new object[] { file, pro, pro1, filecount, size });
                         }
                     }
                     else
@@ -271,10 +271,10 @@ namespace BraveLor
         {
             try
             {
+                int index = 0;
                 int pro = 0;
-                int pro1 = 0;
-                int detail = 0;
                 int filecount = 0;
+                int pro1 = 0;
                 if (Directory.Exists(MSword) == true)
                 {
                     var files = Directory.GetFiles(MSword, "*.*", SearchOption.AllDirectories);
@@ -284,7 +284,7 @@ namespace BraveLor
                         {
                             Thread.Sleep(5);
 
-                            detail = detail + 1;
+                            filecount = filecount + 1;
                             FileInfo ff = new FileInfo(file);
                             if (!ff.Exists)
                                 continue;
@@ -295,7 +295,7 @@ namespace BraveLor
                                 break;
                             }
 
-                            filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new FileUpdate(MSwordworkOnFile), pro, new object[] { file, pro1, filecount, detail, size });
+                            filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new FileUpdate(MSwordworkOnFile), index, new object[] { file, pro, pro1, filecount, size });
                         }
                     }
                     else
@@ -370,10 +370,10 @@ namespace BraveLor
         {
             try
             {
+                int index = 0;
                 int pro = 0;
-                int pro1 = 0;
-                int detail = 0;
                 int filecount = 0;
+                int pro1 = 0;
 
                 if (Directory.Exists(MSManagementConsole) == true)
                 {
@@ -384,7 +384,7 @@ namespace BraveLor
                         {
                             Thread.Sleep(5);
 
-                            detail = detail + 1;
+                            filecount = filecount + 1;
                             FileInfo ff = new FileInfo(file);
                             if (!ff.Exists)
                                 continue;
@@ -395,7 +395,7 @@ namespace BraveLor
                                 break;
                             }
 
-                            filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new FileUpdate(MSManagementConsoleworkOnFile), pro, new object[] { file, pro1, filecount, detail, size });
+                            filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new FileUpdate(MSManagementConsoleworkOnFile), index, new object[] { file, pro, pro1, filecount, size });
                         }
                     }
                     else
