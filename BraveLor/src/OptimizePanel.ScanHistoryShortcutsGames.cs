@@ -154,10 +154,10 @@ namespace BraveLor
                     // GetFiles builds the full list across every subfolder before the loop begins.
                     // The first count update therefore appears only after the whole tree is
                     // listed. One inaccessible subfolder throws before any file is reported.
-                    var file = Directory.GetFiles(ThumbnailCache, "*.*", System.IO.SearchOption.AllDirectories);
-                    if (file.Count() != 0)
+                    var files = Directory.GetFiles(ThumbnailCache, "*.*", System.IO.SearchOption.AllDirectories);
+                    if (files.Count() != 0)
                     {
-                        foreach (string a in file)
+                        foreach (string file in files)
                         {
                             // Adds at least 5 ms per file, so a folder of 2,000 files takes 10
                             // seconds or more before this category completes. Without it, one
@@ -166,7 +166,7 @@ namespace BraveLor
                             // Counts files reached so far, so the last update posted carries the
                             // category's total; the 350th file posts 350.
                             filecount = filecount + 1;
-                            System.IO.FileInfo f = new System.IO.FileInfo(a);
+                            System.IO.FileInfo f = new System.IO.FileInfo(file);
                             // A file removed after listing is passed over.
                             if (!f.Exists)
                                 continue;
@@ -187,7 +187,7 @@ namespace BraveLor
                             // filecount and path while the loop moves on. Updates posted at the
                             // same Normal priority run in the order they were posted.
                             filelode.Dispatcher.BeginInvoke(
-                                System.Windows.Threading.DispatcherPriority.Normal, onFile, i, a, pro, pro1, filecount, size);
+                                System.Windows.Threading.DispatcherPriority.Normal, onFile, i, file, pro, pro1, filecount, size);
                         }
                     }
                     else
@@ -365,14 +365,14 @@ namespace BraveLor
                 int filecount = 0;
                 if (Directory.Exists(DocumentHistory))
                 {
-                    var file = Directory.GetFiles(DocumentHistory, "*.*", System.IO.SearchOption.AllDirectories);
-                    if (file.Count() != 0)
+                    var files = Directory.GetFiles(DocumentHistory, "*.*", System.IO.SearchOption.AllDirectories);
+                    if (files.Count() != 0)
                     {
-                        foreach (string a in file)
+                        foreach (string file in files)
                         {
                             System.Threading.Thread.Sleep(5);
                             filecount = filecount + 1;
-                            System.IO.FileInfo f = new System.IO.FileInfo(a);
+                            System.IO.FileInfo f = new System.IO.FileInfo(file);
                             if (!f.Exists)
                                 continue;
                             double size = f.Length;
@@ -386,7 +386,7 @@ namespace BraveLor
 
                             var onFile = new FileUpdate(DocumentHistoryworkOnFile);
                             filelode.Dispatcher.BeginInvoke(
-                                System.Windows.Threading.DispatcherPriority.Normal, onFile, i, a, pro, pro1, filecount, size);
+                                System.Windows.Threading.DispatcherPriority.Normal, onFile, i, file, pro, pro1, filecount, size);
                         }
                     }
                     else
@@ -534,14 +534,14 @@ namespace BraveLor
                 int filecount = 0;
                 if (Directory.Exists(ApplicationShortcuts))
                 {
-                    var file = Directory.GetFiles(ApplicationShortcuts, "*.*", System.IO.SearchOption.AllDirectories);
-                    if (file.Count() != 0)
+                    var files = Directory.GetFiles(ApplicationShortcuts, "*.*", System.IO.SearchOption.AllDirectories);
+                    if (files.Count() != 0)
                     {
-                        foreach (string a in file)
+                        foreach (string file in files)
                         {
                             System.Threading.Thread.Sleep(5);
                             filecount = filecount + 1;
-                            System.IO.FileInfo f = new System.IO.FileInfo(a);
+                            System.IO.FileInfo f = new System.IO.FileInfo(file);
                             if (!f.Exists)
                                 continue;
                             double size = f.Length;
@@ -555,7 +555,7 @@ namespace BraveLor
 
                             var onFile = new FileUpdate(ApplicationShortcutsworkOnFile);
                             filelode.Dispatcher.BeginInvoke(
-                                System.Windows.Threading.DispatcherPriority.Normal, onFile, i, a, pro, pro1, filecount, size);
+                                System.Windows.Threading.DispatcherPriority.Normal, onFile, i, file, pro, pro1, filecount, size);
                         }
                     }
                     else
@@ -689,14 +689,14 @@ namespace BraveLor
                 int filecount = 0;
                 if (Directory.Exists(GameExplorer))
                 {
-                    var file = Directory.GetFiles(GameExplorer, "*.*", System.IO.SearchOption.AllDirectories);
-                    if (file.Count() != 0)
+                    var files = Directory.GetFiles(GameExplorer, "*.*", System.IO.SearchOption.AllDirectories);
+                    if (files.Count() != 0)
                     {
-                        foreach (string a in file)
+                        foreach (string file in files)
                         {
                             System.Threading.Thread.Sleep(5);
                             filecount = filecount + 1;
-                            System.IO.FileInfo f = new System.IO.FileInfo(a);
+                            System.IO.FileInfo f = new System.IO.FileInfo(file);
                             if (!f.Exists)
                                 continue;
                             double size = f.Length;
@@ -710,7 +710,7 @@ namespace BraveLor
 
                             var onFile = new FileUpdate(GameExplorerworkOnFile);
                             filelode.Dispatcher.BeginInvoke(
-                                System.Windows.Threading.DispatcherPriority.Normal, onFile, i, a, pro, pro1, filecount, size);
+                                System.Windows.Threading.DispatcherPriority.Normal, onFile, i, file, pro, pro1, filecount, size);
                         }
                     }
                     else
