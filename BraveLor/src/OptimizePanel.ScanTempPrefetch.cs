@@ -248,9 +248,9 @@ namespace BraveLor
             try
             {
                 int i = 0;
-                int filecountforfiledelete = 0;
+                int pro = 0;
                 int progresscounter = 0;
-                int clean = 0;
+                int pro1 = 0;
                 // A missing folder is skipped with no callback queued, so the labels keep their
                 // previous values.
                 if (Directory.Exists(temp_file_path))
@@ -271,8 +271,7 @@ namespace BraveLor
                         // every file in both folders.
                         foreach (string CurrentFile in tempfile)
                         {
-                            string FilePath = CurrentFile;
-                            string strFilename = Path.GetFileName(FilePath);
+                            string strFilename = Path.GetFileName(CurrentFile);
 
                             i++;
                             // Adds at least 5 ms per file, so 1,000 files take five seconds or
@@ -281,13 +280,13 @@ namespace BraveLor
                             progresscounter++;
                             var size = 0.0;
                             // Arguments bind by position to tempWorkerCleanOnFile, so progresscounter
-                            // lands in its filecount parameter, while filecountforfiledelete and
-                            // clean (both always 0 here) land in pro and pro1. BeginInvoke does
+                            // lands in its filecount parameter, while pro and
+                            // pro1 (both always 0 here) land in pro and pro1. BeginInvoke does
                             // not wait. Each call is queued on the UI thread with the values it
                             // had at that moment, so reports arrive in file order even though the
                             // loop runs ahead of them.
                             filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new NamedFileUpdate(tempWorkerCleanOnFile),
-                                i, FilePath, strFilename, filecountforfiledelete, clean, progresscounter, size);
+                                i, CurrentFile, strFilename, pro, pro1, progresscounter, size);
                         }
                     }
                     else
@@ -307,15 +306,14 @@ namespace BraveLor
                     {
                         foreach (string CurrentFile in tempfile)
                         {
-                            string FilePath = CurrentFile;
-                            string strFilename = Path.GetFileName(FilePath);
+                            string strFilename = Path.GetFileName(CurrentFile);
 
                             i++;
                             Thread.Sleep(5);
                             progresscounter++;
                             var size = 0.0;
                             filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new NamedFileUpdate(tempWorkerCleanOnFile),
-                                i, FilePath, strFilename, filecountforfiledelete, clean, progresscounter, size);
+                                i, CurrentFile, strFilename, pro, pro1, progresscounter, size);
                         }
                     }
                     else
@@ -574,9 +572,9 @@ namespace BraveLor
             try
             {
                 int i = 0;
-                int filecountforfiledelete = 0;
+                int pro = 0;
                 int progresscounter = 0;
-                int clean = 0;
+                int pro1 = 0;
                 if (Directory.Exists(prefetch))
                 {
                     IEnumerable<string> tempfile =
@@ -588,8 +586,7 @@ namespace BraveLor
                         // every matching file.
                         foreach (string CurrentFile in tempfile)
                         {
-                            string FilePath = CurrentFile;
-                            string strFilename = Path.GetFileName(FilePath);
+                            string strFilename = Path.GetFileName(CurrentFile);
 
                             i++;
                             Thread.Sleep(5);
@@ -599,7 +596,7 @@ namespace BraveLor
                             // filecount parameter of PrefetchWorkerCleanOnFile.
                             filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal,
                                 new NamedFileUpdate(PrefetchWorkerCleanOnFile),
-                                i, FilePath, strFilename, filecountforfiledelete, clean, progresscounter, size);
+                                i, CurrentFile, strFilename, pro, pro1, progresscounter, size);
                         }
                     }
                     else

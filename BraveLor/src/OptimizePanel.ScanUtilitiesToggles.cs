@@ -342,8 +342,8 @@ namespace BraveLor
             if (e.Cancelled == false)
             {
                 // Utility totals of 2, 0, 5, 1, 0 and 3 give 11.
-                int total4 = utilityfiletotal1 + utilityfiletotal2 + utilityfiletotal3 + utilityfiletotal4 + utilityfiletotal5 + utilityfiletotal6;
-                lbltotal2.Text = total4.ToString();
+                int total = utilityfiletotal1 + utilityfiletotal2 + utilityfiletotal3 + utilityfiletotal4 + utilityfiletotal5 + utilityfiletotal6;
+                lbltotal2.Text = total.ToString();
 
                 if (Completework.IsBusy != true)
                 {

@@ -293,15 +293,15 @@ namespace BraveLor
           else
           {
             // A folder with no .log files shows 0 instead of leaving the previous count on screen.
-            int num7 = 1;
-            this.filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, (Delegate) new OptimizePanel.StepUpdate(this.LogOnEmpty), (object) num7);
+            int empty = 1;
+            this.filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, (Delegate) new OptimizePanel.StepUpdate(this.LogOnEmpty), (object) empty);
           }
         }
         else
         {
           // A missing folder shows 0 the same way.
-          int num7 = 1;
-          this.filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, (Delegate) new OptimizePanel.StepUpdate(this.LogOnEmpty), (object) num7);
+          int empty = 1;
+          this.filelode.Dispatcher.BeginInvoke(DispatcherPriority.Normal, (Delegate) new OptimizePanel.StepUpdate(this.LogOnEmpty), (object) empty);
         }
       }
       catch
