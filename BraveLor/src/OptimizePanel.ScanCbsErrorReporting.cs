@@ -183,7 +183,7 @@ namespace BraveLor {
             try {
                 int i = 0;
                 int i1 = 0;
-                int item = 0;
+                int filecount = 0;
                 int j = 0;
                 if (System.IO.Directory.Exists(CBSLogs)) {
                     // With AllDirectories, GetFiles throws if any subfolder can't be read. One
@@ -199,11 +199,11 @@ namespace BraveLor {
                             // files take at least 2 s, and the dispatcher queue does not grow
                             // faster than it is drawn.
                             System.Threading.Thread.Sleep(5);
-                            item = (item + 1);
+                            filecount = filecount + 1;
                             double size = 0d;
                             // BeginInvoke queues the call and returns at once. The arguments map
                             // by position onto CBSWorkerCleanOnFile: i to i, file to file, f1 to f1,
-                            // i1 to pro, j to pro1, item to filecount, and size to
+                            // i1 to pro, j to pro1, filecount to filecount, and size to
                             // size. The shown "filecount" is therefore the running item number (3
                             // for the third file), and size always gets 0. The delegate must take
                             // these seven values in this order and type, or the call fails on the
@@ -213,7 +213,7 @@ namespace BraveLor {
                                         f1,
                                         i1,
                                         j,
-                                        item,
+                                        filecount,
                                         size});
                         }
                     }
@@ -407,7 +407,7 @@ namespace BraveLor {
             try {
                 int i = 0;
                 int i1 = 0;
-                int item = 0;
+                int filecount = 0;
                 int j = 0;
                 if (System.IO.Directory.Exists(windowsErrorReporting)) {
                     System.Collections.Generic.IEnumerable<string> files = System.IO.Directory.GetFiles(windowsErrorReporting, "*.*", System.IO.SearchOption.AllDirectories);
@@ -416,7 +416,7 @@ namespace BraveLor {
                             string f1 = System.IO.Path.GetFileName(file);
                             i = (i + 1);
                             System.Threading.Thread.Sleep(5);
-                            item = (item + 1);
+                            filecount = filecount + 1;
                             double size = 0;
                             // Setting e.Cancel makes RunWorkerCompleted see Cancelled as true,
                             // which stops the chain there. No later file of this folder is posted.
@@ -424,14 +424,14 @@ namespace BraveLor {
                                 e.Cancel = true;
                                 return;
                             }
-                            // Same positional mapping as the CBS scan: item lands in the filecount
+                            // Same positional mapping as the CBS scan: filecount lands in the filecount
                             // parameter and the constant 0 lands in size.
                             this.filelode.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, new NamedFileUpdate(this.ErrorReportingWorkerCleanOnFile), i, new object[] {
                                         file,
                                         f1,
                                         i1,
                                         j,
-                                        item,
+                                        filecount,
                                         size});
                         }
                     }
