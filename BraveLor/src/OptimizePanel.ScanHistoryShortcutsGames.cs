@@ -193,7 +193,7 @@ namespace BraveLor
                     else
                     {
                         // An empty folder, a missing folder and a failure all end with the count
-                        // label at "0". The running total field is left as it was.
+                        // label and the running total at 0.
                         int empty = 1;
                         var onEmpty = new StepUpdate(ThumbnailworkOnEmpty);
                         filelode.Dispatcher.BeginInvoke(
@@ -211,7 +211,7 @@ namespace BraveLor
             catch
             {
                 // After a failure partway through, this replaces any count already shown with "0",
-                // while the running total keeps the last value posted.
+                // and the running total with 0.
                 int failed = 3; var onEmpty = new StepUpdate(ThumbnailworkOnEmpty);
                 filelode.Dispatcher.BeginInvoke(
                     System.Windows.Threading.DispatcherPriority.Normal, onEmpty, failed);
@@ -230,7 +230,7 @@ namespace BraveLor
             lblfile.Content = file;
         }
         /// <summary>
-        /// Resets only the visible count; no total field is changed here.
+        /// Resets the visible count and windowsfiletotal5 together.
         /// </summary>
         private void ThumbnailworkOnEmpty(int i)
         {

@@ -273,8 +273,8 @@ namespace BraveLor
             catch
             {
                 // Any exception lands here and resets the count label to "0", even if counts were
-                // already shown. Examples are an unreadable subfolder during the listing, or a
-                // file removed before its Length is read. Because it is swallowed, the completed
+                // already shown. An example is an unreadable subfolder during the listing.
+                // Because it is swallowed, the completed
                 // handler sees neither an error nor a cancellation and moves on to the next
                 // selected scan.
                 var r = 3;

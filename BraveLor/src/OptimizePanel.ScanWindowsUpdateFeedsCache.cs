@@ -254,7 +254,7 @@ namespace BraveLor
                     // throws and ends the scan in the catch below.
                     var items = Directory.GetFiles(WindowsUpdate, "*.*", SearchOption.AllDirectories);
 
-                    // An empty folder posts a count of 0. Only the label is reset, not
+                    // An empty folder posts a count of 0, for the label and
                     // systemfiletotal6.
                     if (items.Count() != 0)
                     {
@@ -545,8 +545,8 @@ namespace BraveLor
                             // posts 3.
                             filecount++;
 
-                            // Reads each file's length. A file removed between listing and this
-                            // line throws, and the catch then shows 0.
+                            // Reads each file's length. A file removed since the listing is
+                            // passed over.
                             FileInfo fileLength = new FileInfo(item);
                             if (!fileLength.Exists)
                                 continue;
@@ -612,8 +612,8 @@ namespace BraveLor
             lblfile.Content = file;
         }
         /// <summary>
-        /// The int argument is not used. Every call shows "0" but leaves windowsfiletotal1 as it
-        /// was.
+        /// The int argument is not used. Every call shows "0" and sets windowsfiletotal1 to
+        /// 0.
         /// </summary>
         private void FeedsCacheworkOnEmpty(int i)
         {
