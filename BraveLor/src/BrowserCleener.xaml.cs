@@ -407,7 +407,7 @@ namespace BraveLor
                                 e.Cancel = true;
                                 return;
                             }
-                            UpdateMyDelegatedelegate up = new UpdateMyDelegatedelegate(ChromeScanOnFile);
+                            FileUpdate up = new FileUpdate(ChromeScanOnFile);
                             listbox1.Dispatcher.BeginInvoke(DispatcherPriority.Normal, up, (object)i, new object[] { file1, (object)a });
                             }
                         }
@@ -441,7 +441,7 @@ namespace BraveLor
                                 e.Cancel = true;
                                 return;
                             }
-                            UpdateMyDelegatedelegate up = new UpdateMyDelegatedelegate(ChromeScanOnFile);
+                            FileUpdate up = new FileUpdate(ChromeScanOnFile);
                             listbox1.Dispatcher.BeginInvoke(DispatcherPriority.Normal, up, aa, file1, bb);
 
 
@@ -473,7 +473,7 @@ namespace BraveLor
                                     e.Cancel = true;
                                     return;
                                 }
-                                UpdateMyDelegatedelegate up = new UpdateMyDelegatedelegate(ChromeScanOnFile);
+                                FileUpdate up = new FileUpdate(ChromeScanOnFile);
                                 listbox1.Dispatcher.BeginInvoke(DispatcherPriority.Normal, up, ii, file1, bbb);
 
                             }
@@ -502,7 +502,7 @@ namespace BraveLor
                                 e.Cancel = true;
                                 return;
                             }
-                            UpdateMyDelegatedelegate up = new UpdateMyDelegatedelegate(ChromeScanOnFile);
+                            FileUpdate up = new FileUpdate(ChromeScanOnFile);
                             listbox1.Dispatcher.BeginInvoke(DispatcherPriority.Normal, up, ii, file1, bbb);
 
                         }
@@ -531,7 +531,7 @@ namespace BraveLor
                                 e.Cancel = true;
                                 return;
                             }
-                            UpdateMyDelegatedelegate up = new UpdateMyDelegatedelegate(ChromeScanOnFile);
+                            FileUpdate up = new FileUpdate(ChromeScanOnFile);
                             listbox1.Dispatcher.BeginInvoke(DispatcherPriority.Normal, up, ii, file1, bbb);
 
                         }
@@ -561,7 +561,7 @@ namespace BraveLor
                                 e.Cancel = true;
                                 return;
                             }
-                            UpdateMyDelegatedelegate up = new UpdateMyDelegatedelegate(ChromeScanOnFile);
+                            FileUpdate up = new FileUpdate(ChromeScanOnFile);
                             listbox1.Dispatcher.BeginInvoke(DispatcherPriority.Normal, up, ii, file1, bbb);
 
                         
@@ -605,7 +605,7 @@ namespace BraveLor
                             return;
                         }
 
-                        UpdateMyDelegatedelegate1 up = new UpdateMyDelegatedelegate1(InternetExScanOnFile);
+                        FileUpdate up = new FileUpdate(InternetExScanOnFile);
                         listbox1.Dispatcher.BeginInvoke(DispatcherPriority.Normal, up, (object)i, new object[] { f, (object)a });
                     }
 
@@ -778,7 +778,7 @@ namespace BraveLor
                             return;
                         }
 
-                        UpdateMyDelegatedelegate3 up = new UpdateMyDelegatedelegate3(FirefoxScanOnFile);
+                        FileUpdate up = new FileUpdate(FirefoxScanOnFile);
                         listbox1.Dispatcher.BeginInvoke(DispatcherPriority.Normal, up, (object)i, new object[] { file1, (object)a });
 
                     }
@@ -816,7 +816,7 @@ namespace BraveLor
                     return;
                 }
 
-                UpdateMyDelegatedelegate3 up = new UpdateMyDelegatedelegate3(FirefoxScanOnFile);
+                FileUpdate up = new FileUpdate(FirefoxScanOnFile);
                 listbox1.Dispatcher.BeginInvoke(DispatcherPriority.Normal, up, (object)i, new object[] { file1, (object)a });
 
 
@@ -892,7 +892,7 @@ namespace BraveLor
                             return;
                         }
 
-                        UpdateMyDelegatedelegate2 up = new UpdateMyDelegatedelegate2(OperaScanOnFile);
+                        FileUpdate up = new FileUpdate(OperaScanOnFile);
                         scanfile.Dispatcher.BeginInvoke(DispatcherPriority.Normal, up, (object)i, new object[] { file, (object)a });
                     }
                 }
@@ -932,7 +932,7 @@ namespace BraveLor
                                 return;
                             }
 
-                            UpdateMyDelegatedelegate2 up = new UpdateMyDelegatedelegate2(OperaScanOnFile);
+                            FileUpdate up = new FileUpdate(OperaScanOnFile);
                             scanfile.Dispatcher.BeginInvoke(DispatcherPriority.Normal, up, (object)i, new object[] { file1, (object)a });
                         }
                     }
@@ -971,7 +971,7 @@ namespace BraveLor
                                 return;
                             }
 
-                            UpdateMyDelegatedelegate2 up = new UpdateMyDelegatedelegate2(OperaScanOnFile);
+                            FileUpdate up = new FileUpdate(OperaScanOnFile);
                             scanfile.Dispatcher.BeginInvoke(DispatcherPriority.Normal, up, (object)i, new object[] { file1, (object)a });
                         }
                     }
@@ -1010,7 +1010,7 @@ namespace BraveLor
                                 return;
                             }
 
-                            UpdateMyDelegatedelegate2 up = new UpdateMyDelegatedelegate2(OperaScanOnFile);
+                            FileUpdate up = new FileUpdate(OperaScanOnFile);
                             scanfile.Dispatcher.BeginInvoke(DispatcherPriority.Normal, up, (object)i, new object[] { file1, (object)a });
                         }
                     }
@@ -1049,7 +1049,7 @@ namespace BraveLor
                                     return;
                                 }
 
-                                UpdateMyDelegatedelegate2 up = new UpdateMyDelegatedelegate2(OperaScanOnFile);
+                                FileUpdate up = new FileUpdate(OperaScanOnFile);
                                 scanfile.Dispatcher.BeginInvoke(DispatcherPriority.Normal, up, (object)i, new object[] { file1, (object)a });
                         }
                     }
@@ -1126,7 +1126,7 @@ namespace BraveLor
         {
             int ii = 1;
 
-            lastscan13 up = new lastscan13(ShowScanDone);
+            StepUpdate up = new StepUpdate(ShowScanDone);
             scanfile.Dispatcher.BeginInvoke(DispatcherPriority.Normal, up, (object)ii);
         }
         private void ShowScanDone(int i)
@@ -1484,7 +1484,7 @@ namespace BraveLor
                                     e.Cancel = true;
                                     return;
                                 }
-                                googleClean1 up = new googleClean1(ChromeCleanOnFile);
+                                FileUpdate up = new FileUpdate(ChromeCleanOnFile);
                                 listbox1.Dispatcher.BeginInvoke(DispatcherPriority.Normal, up, (object)i, new object[] { file1, (object)a });
                             }
                         }
@@ -1518,7 +1518,7 @@ namespace BraveLor
                                 e.Cancel = true;
                                 return;
                             }
-                            googleClean1 up = new googleClean1(ChromeCleanOnFile);
+                            FileUpdate up = new FileUpdate(ChromeCleanOnFile);
                             listbox1.Dispatcher.BeginInvoke(DispatcherPriority.Normal, up, (object)i, new object[] {file1, (object)b });
                         }
                     }
@@ -1544,7 +1544,7 @@ namespace BraveLor
                                 e.Cancel = true;
                                 return;
                             }
-                            googleClean1 up = new googleClean1(ChromeCleanOnFile);
+                            FileUpdate up = new FileUpdate(ChromeCleanOnFile);
                             listbox1.Dispatcher.BeginInvoke(DispatcherPriority.Normal, up, (object)i, new object[] {file1, (object) bbb });
 
                         }
@@ -1571,7 +1571,7 @@ namespace BraveLor
                                 e.Cancel = true;
                                 return;
                             }
-                            googleClean1 up = new googleClean1(ChromeCleanOnFile);
+                            FileUpdate up = new FileUpdate(ChromeCleanOnFile);
                             listbox1.Dispatcher.BeginInvoke(DispatcherPriority.Normal, up, (object)i, new object[] { file1, (object)bbb });
 
                         }
@@ -1598,7 +1598,7 @@ namespace BraveLor
                                 e.Cancel = true;
                                 return;
                             }
-                            googleClean1 up = new googleClean1(ChromeCleanOnFile);
+                            FileUpdate up = new FileUpdate(ChromeCleanOnFile);
                             listbox1.Dispatcher.BeginInvoke(DispatcherPriority.Normal, up, (object)i, new object[] { file1, (object)bbb });
 
                         }
@@ -1626,7 +1626,7 @@ namespace BraveLor
                             e.Cancel = true;
                             return;
                         }
-                        googleClean1 up = new googleClean1(ChromeCleanOnFile);
+                        FileUpdate up = new FileUpdate(ChromeCleanOnFile);
                         listbox1.Dispatcher.BeginInvoke(DispatcherPriority.Normal, up, (object)i, new object[] { file1, (object)bbb });
 
 
@@ -1752,7 +1752,7 @@ namespace BraveLor
                             return;
                         }
 
-                        InternetexplWorkerClean1 up = new InternetexplWorkerClean1(InternetExCleanOnFile);
+                        FileUpdate up = new FileUpdate(InternetExCleanOnFile);
                         listbox1.Dispatcher.BeginInvoke(DispatcherPriority.Normal, up, (object)i, new object[] { f, (object)b });
                     }
 
@@ -1873,7 +1873,7 @@ namespace BraveLor
                             return;
                         }
 
-                        MozillaWorkerClean1 up = new MozillaWorkerClean1(FirefoxCleanOnFile);
+                        FileUpdate up = new FileUpdate(FirefoxCleanOnFile);
                         listbox1.Dispatcher.BeginInvoke(DispatcherPriority.Normal, up, (object)i, new object[] { file1, (object)b });
 
                     }
@@ -1911,7 +1911,7 @@ namespace BraveLor
                             return;
                         }
 
-                        MozillaWorkerClean1 up = new MozillaWorkerClean1(FirefoxCleanOnFile);
+                        FileUpdate up = new FileUpdate(FirefoxCleanOnFile);
                         listbox1.Dispatcher.BeginInvoke(DispatcherPriority.Normal, up, (object)i, new object[] { file1, (object)b });
 
 
@@ -2024,7 +2024,7 @@ namespace BraveLor
                             return;
                         }
 
-                        OperaWorkerClean1 up = new OperaWorkerClean1(OperaCleanOnFile);
+                        FileUpdate up = new FileUpdate(OperaCleanOnFile);
                         scanfile.Dispatcher.BeginInvoke(DispatcherPriority.Normal, up, (object)i, new object[] { file, (object)b });
                     }
                 }
@@ -2064,7 +2064,7 @@ namespace BraveLor
                                 return;
                             }
 
-                            OperaWorkerClean1 up = new OperaWorkerClean1(OperaCleanOnFile);
+                            FileUpdate up = new FileUpdate(OperaCleanOnFile);
                             scanfile.Dispatcher.BeginInvoke(DispatcherPriority.Normal, up, (object)i, new object[] { file1, (object)b });
                         }
                     }
@@ -2103,7 +2103,7 @@ namespace BraveLor
                                 return;
                             }
 
-                            OperaWorkerClean1 up = new OperaWorkerClean1(OperaCleanOnFile);
+                            FileUpdate up = new FileUpdate(OperaCleanOnFile);
                             scanfile.Dispatcher.BeginInvoke(DispatcherPriority.Normal, up, (object)i, new object[] { file1, (object)b });
                         }
                     }
@@ -2142,7 +2142,7 @@ namespace BraveLor
                                 return;
                             }
 
-                            OperaWorkerClean1 up = new OperaWorkerClean1(OperaCleanOnFile);
+                            FileUpdate up = new FileUpdate(OperaCleanOnFile);
                             scanfile.Dispatcher.BeginInvoke(DispatcherPriority.Normal, up, (object)i, new object[] { file1, (object)b });
                         }
                     }
@@ -2181,7 +2181,7 @@ namespace BraveLor
                                 return;
                             }
 
-                            OperaWorkerClean1 up = new OperaWorkerClean1(OperaCleanOnFile);
+                            FileUpdate up = new FileUpdate(OperaCleanOnFile);
                             scanfile.Dispatcher.BeginInvoke(DispatcherPriority.Normal, up, (object)i, new object[] { file1, (object)b });
                         }
                     }
@@ -2239,7 +2239,7 @@ namespace BraveLor
         {
             int ii = 1;
 
-            browser13 up = new browser13(ShowCleanDone);
+            StepUpdate up = new StepUpdate(ShowCleanDone);
             scanfile.Dispatcher.BeginInvoke(DispatcherPriority.Normal, up, (object)ii);
         }
         private void ShowCleanDone(int i)
@@ -2277,16 +2277,8 @@ namespace BraveLor
                 }
             }
         }
-        delegate void UpdateMyDelegatedelegate(int i, string file, int pro);
-        delegate void UpdateMyDelegatedelegate1(int i, string file, int pro1);
-        delegate void UpdateMyDelegatedelegate2(int i, string file, int pro2);
-        delegate void UpdateMyDelegatedelegate3(int i, string file, int pro3);
-        delegate void googleClean1(int i, string file, int pro);
-        delegate void InternetexplWorkerClean1(int i, string file, int pro);
-        delegate void OperaWorkerClean1(int i, string file, int pro);
-        delegate void MozillaWorkerClean1(int i, string file, int pro);
-        delegate void lastscan13(int i);
-        delegate void browser13(int i);
+        delegate void FileUpdate(int i, string file, int pro);
+        delegate void StepUpdate(int i);
         private void KillProcess(string ProcessName)
         {
             ProcessName = ProcessName.ToLower();
