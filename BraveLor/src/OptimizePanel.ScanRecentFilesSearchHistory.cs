@@ -190,7 +190,7 @@ namespace BraveLor
         {
             try
             {
-                // These stay 0; they only fill the pro and pro1 parameters of the label delegate.
+                // pro and pro1 stay 0 and only fill those parameters of the OnFile step; filecount counts.
                 var pro = 0;
                 var pro1 = 0;
                 var filecount = 0;
